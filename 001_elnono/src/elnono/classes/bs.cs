@@ -1,0 +1,8 @@
+namespace ApimailCore
+{
+	internal class IndexRange
+	{
+		public int StartIndex;
+		public int EndIndex;
+	}
+}
