@@ -75,6 +75,28 @@ namespace ControlApimailV3
         }
 
 
+        /// <summary>
+        /// Noms des clefs Apicrypt : fichiers {dossier}\clefs\{nom}.1yy
+        /// </summary>
+        private void P(ref ArrayList param_keyList)
+        {
+            string folder = Path.Combine(this.apicryptKeyFolder, "clefs");
+            if (!Directory.Exists(folder))
+            {
+                return;
+            }
+            foreach (string file in Directory.GetFiles(folder, "*.1??"))
+            {
+                string name = Path.GetFileNameWithoutExtension(file);
+                if (!param_keyList.Contains(name))
+                {
+                    param_keyList.Add(name);
+                }
+            }
+            param_keyList.Sort();
+        }
+
+
         private void loadJournal(object param)
         {
             object[] value = (object[])param;
@@ -92,7 +114,7 @@ namespace ControlApimailV3
                 string unused = null;
                 DateTime now = DateTime.Now;
                 int year = now.Year;
-                this.readApicryptKeyMd5(string.Format("{0}\\clefs\\{1}.1{2}", this.apicryptKeyFolder, this.comboBox_apiKeyName.Text, year.ToString().Substring(2, 2)), ref md5sum);
+                this.readApicryptKeyMd5(Path.Combine(this.apicryptKeyFolder, "clefs", string.Format("{0}.1{1}", this.comboBox_apiKeyName.Text, year.ToString().Substring(2, 2))), ref md5sum);
                 Thread thread = this.tJournalViewer;
                 if (thread != null && thread.IsAlive == true)
                 {
@@ -121,7 +143,7 @@ namespace ControlApimailV3
                     string unused = null;
                     DateTime now = DateTime.Now;
                     int year = now.Year;
-                    this.readApicryptKeyMd5(string.Format("{0}\\clefs\\{1}.1{2}", this.apicryptKeyFolder, this.comboBox_apiKeyName.Text, year.ToString().Substring(2, 2)), ref md5sum);
+                    this.readApicryptKeyMd5(Path.Combine(this.apicryptKeyFolder, "clefs", string.Format("{0}.1{1}", this.comboBox_apiKeyName.Text, year.ToString().Substring(2, 2))), ref md5sum);
                     Thread thread = this.tJournalViewer;
                     if (thread != null && thread.IsAlive == true)
                     {
@@ -196,7 +218,7 @@ namespace ControlApimailV3
                 mD.ComputeHash(Encoding.UTF8.GetBytes(s));
                 string md5sum = BitConverter.ToString(mD.Hash);
                 md5sum = md5sum.Replace("-", "");
-                string url = string.Format("https://journal.apicrypt.org/journal/affichageechanges.php?typeAuth=md5&apimail={0}" +
+                string url = string.Format(ApimailV3.ConfigServeurs.Url("UrlJournal", "https://journal.apicrypt.org") + "/journal/affichageechanges.php?typeAuth=md5&apimail={0}" +
                     "&md5sum={1}", param_apikeyname, md5sum);
 
                 setInfoText("Récupération des données");
@@ -695,7 +717,7 @@ namespace ControlApimailV3
                     string unused = null;
                     DateTime now = DateTime.Now;
                     int year = now.Year;
-                    this.readApicryptKeyMd5(string.Format("{0}\\clefs\\{1}.1{2}", this.apicryptKeyFolder, this.comboBox_apiKeyName.Text, year.ToString().Substring(2, 2)), ref md5sum);
+                    this.readApicryptKeyMd5(Path.Combine(this.apicryptKeyFolder, "clefs", string.Format("{0}.1{1}", this.comboBox_apiKeyName.Text, year.ToString().Substring(2, 2))), ref md5sum);
                     Thread thread = this.tJournalViewer;
                     if (thread != null && thread.IsAlive == true)
                     {
