@@ -29,7 +29,10 @@ namespace Security.Tests.Journal
                 "<TX><L><T>2026-12-03 11:00:00</T><D>dr.durand</D><S>Recu</S><DS></DS><SU>Courrier</SU></L>" +
                 "<L><T>2026-12-04 12:00:00</T><D>dr.petit</D><S>Envoye</S><DS></DS><SU>Compte rendu</SU></L></TX>");
             int port = FreePort();
-            web = WebStandIn.Start(port, folder, folder);
+            string server = Path.Combine(folder, "serveur");
+            Directory.CreateDirectory(Path.Combine(server, "clefs"));
+            File.Copy(Path.Combine(folder, "clefs", "dr.martin.1" + DateTime.Now.ToString("yy")), Path.Combine(server, "clefs", "dr.martin.1" + DateTime.Now.ToString("yy")));
+            web = WebStandIn.Start(port, folder, server);
             ConfigServeurs.Valeurs["UrlJournal"] = "http://127.0.0.1:" + port;
         }
 
@@ -83,12 +86,22 @@ namespace Security.Tests.Journal
         }
 
         [Fact]
-        public void WrongMd5sumIsRefused()
+        public void WrongKeyIsRefusedWithAnError()
         {
-            string answer = WebStandIn.Answer(new Uri("http://x/journal/affichageechanges.php?typeAuth=md5&apimail=dr.martin&md5sum=00"), folder, folder);
-            Assert.DoesNotContain("<RX>", answer);
-            answer = WebStandIn.Answer(new Uri("http://x/journal/affichageechanges.php?typeAuth=md5&apimail=inconnu&md5sum=00"), folder, folder);
-            Assert.DoesNotContain("<RX>", answer);
+            File.WriteAllBytes(Path.Combine(folder, "clefs", "dr.martin.1" + DateTime.Now.ToString("yy")), new byte[300]);
+            using (Form form = new Form())
+            {
+                ApiJournalViewer viewer = new ApiJournalViewer(folder);
+                form.Controls.Add(viewer);
+                form.Show();
+                viewer.Visible = true;
+                Form error = null;
+                WaitFor(() => (error = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible)) != null);
+                Assert.NotNull(error);
+                Assert.Contains("MessageBox", error.GetType().Name);
+                error.Invoke(new Action(error.Close));
+                Assert.Equal(0, Find<DataGridView>(viewer, "dataGridViewMsgSend").RowCount);
+            }
         }
     }
 }
