@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace MailStore
 {
-	public class EmailWrapper : IDisposable
+	public partial class EmailWrapper : IDisposable
 	{
 		private unsafe Email* nativeEmail;
 

@@ -94,119 +94,132 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void* malloc(uint p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_column_int(SqliteStatement* p0, int p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_reset(SqliteStatement* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_bind_int(SqliteStatement* p0, int p1, int p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_step(SqliteStatement* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void free(void* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", EntryPoint = "free", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe void delete(void* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "strdup", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe sbyte* _strdup(sbyte* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_close(SqliteConnection* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_prepare_v2(SqliteConnection* p0, sbyte* p1, int p2, SqliteStatement** p3, sbyte** p4);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int _strlwr_s(sbyte* p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_open_v2(sbyte* p0, SqliteConnection** p1, int p2, sbyte* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_column_type(SqliteStatement* p0, int p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("libc", EntryPoint = "malloc", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe void* @new(uint p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_total_changes(SqliteConnection* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int sqlite3_finalize(SqliteStatement* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("sqlite3", CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe byte* sqlite3_column_text(SqliteStatement* p0, int p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe uint fread(void* p0, uint p1, uint p2, CFile* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "localtime", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe B* _localtime64(long* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "time", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe long _time64(long* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe uint fwrite(void* p0, uint p1, uint p2, CFile* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern int rand();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int fseek(CFile* p0, int p1, int p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int fclose(CFile* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe CFile* fopen(sbyte* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int ftell(CFile* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -263,17 +276,17 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe sbyte* strchr(sbyte* p0, int p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "strstr", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe sbyte* FindSubstringNative(sbyte* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libcrypto.so.3", EntryPoint = "OPENSSL_sk_push", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int sk_push(StackHandle* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -397,32 +410,32 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int fopen_s(CFile** p0, sbyte* p1, sbyte* p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "strncasecmp", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int _strnicmp(sbyte* p0, sbyte* p1, uint p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libcrypto.so.3", EntryPoint = "OPENSSL_sk_new_null", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe StackHandle* sk_new_null();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", EntryPoint = "unlink", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int _unlink(sbyte* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe uint strcspn(sbyte* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void __std_exception_copy(F* p0, F* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -444,7 +457,7 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void* calloc(uint p0, uint p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -453,7 +466,7 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void __std_exception_destroy(F* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1042,92 +1055,92 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe sbyte* strncpy(sbyte* p0, sbyte* p1, uint p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_GenereDefiAuthen(ushort p0, ushort* p1, byte* p2, qT* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_InformationsPS2(ushort p0, qU* p1, qT* p2, ushort* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe sbyte* strcat(sbyte* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_VerifAuthen2(ushort p0, ushort p1, byte* p2, ushort p3, byte* p4, ushort p5, byte* p6, qT* p7);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe uint strlen(sbyte* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_CalculSign2(ushort p0, ushort p1, byte* p2, ushort* p3, byte* p4, qT* p5, ushort* p6);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_IntroductionCarte(ushort p0, ushort p1, qT* p2, ushort* p3, ushort* p4, byte* p5);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_PresCodePorteur(ushort p0, byte* p1, qT* p2, ushort* p3);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_LectureX509(ushort p0, ushort p1, ushort* p2, byte* p3, qT* p4, ushort* p5);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_FermetureSession(ushort p0, qT* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_OuvertureSession(sbyte* p0, sbyte* p1, qT* p2, ushort* p3, byte* p4);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_CalculAuthen2(ushort p0, ushort p1, byte* p2, ushort* p3, byte* p4, qT* p5, ushort* p6);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe sbyte* strcpy(sbyte* p0, sbyte* p1);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("cps.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern unsafe ushort CPS_VerifSign2(ushort p0, ushort p1, byte* p2, ushort p3, byte* p4, ushort p5, byte* p6, qT* p7);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void* memcpy(void* p0, void* p1, uint p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void* memset(void* p0, int p1, uint p2);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe int __FrameUnwindFilter(bc* p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1136,17 +1149,17 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern void _cexit();
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
+    [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.StdCall, SetLastError = true)]
     internal static extern void Sleep(uint p0);
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("libc", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern void abort();
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
@@ -1155,7 +1168,7 @@ internal partial class Module1
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
+    [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern void terminate();
 
     private static unsafe void FreeField(byte* owner, int offset)
@@ -1197,14 +1210,14 @@ internal partial class Module1
     internal static unsafe int CloseAddressBook(AddressBook* book)
     {
         byte* owner = (byte*)book;
-        FreeField(owner, 36);
+        FreeField(owner, 40);
         FreeField(owner, 32);
-        int* connection = (int*)(owner + 60);
+        nint* connection = (nint*)(owner + 64);
         if (*connection != 0)
         {
-            for (int offset = 64; offset <= 88; offset += 4)
+            for (int offset = 72; offset <= 120; offset += 8)
             {
-                sqlite3_finalize((SqliteStatement*)*(int*)(owner + offset));
+                sqlite3_finalize((SqliteStatement*)*(nint*)(owner + offset));
             }
 
             sqlite3_close((SqliteConnection*)*connection);
@@ -1217,11 +1230,11 @@ internal partial class Module1
     internal static unsafe int RemoveByUniqueId(AddressBook* book, sbyte* param_uniqueID)
     {
         EnsureAddressBookOpen(book);
-        SqliteStatement* deleteStatement = (SqliteStatement*)*(int*)((byte*)book + 80);
+        SqliteStatement* deleteStatement = (SqliteStatement*)*(nint*)((byte*)book + 104);
         sqlite3_bind_text(deleteStatement, 1, param_uniqueID, -1, -1);
         sqlite3_step(deleteStatement);
         sqlite3_reset(deleteStatement);
-        sqlite3_reset((SqliteStatement*)*(int*)((byte*)book + 84));
+        sqlite3_reset((SqliteStatement*)*(nint*)((byte*)book + 112));
         return 0;
     }
 
@@ -1229,7 +1242,7 @@ internal partial class Module1
     {
         EnsureAddressBookOpen(book);
         *count = 0u;
-        SqliteStatement* countStatement = (SqliteStatement*)*(int*)((byte*)book + 68);
+        SqliteStatement* countStatement = (SqliteStatement*)*(nint*)((byte*)book + 80);
         sqlite3_step(countStatement);
         *count = (uint)sqlite3_column_int(countStatement, 0);
         sqlite3_reset(countStatement);

@@ -1,0 +1,7 @@
+namespace CryptoSupport
+{
+	public class OutputCharsetOptions
+	{
+		public enum Charset { Default, UTF8 }
+	}
+}
