@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 
 namespace nsoftware.core
 {
-	using  ipm80o = nsoftware.core.ipm80o;
 	using  ipm80g = nsoftware.core.j2cs.ipm80g;
 	
 	internal 

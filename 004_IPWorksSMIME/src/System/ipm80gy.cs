@@ -3,7 +3,6 @@ using System.Security.Cryptography;
 
 namespace nsoftware.core
 {
-	using  ipm80o = nsoftware.core.ipm80o;
 	using  ipm80h = nsoftware.core.j2cs.ipm80h;
 	
 	internal 

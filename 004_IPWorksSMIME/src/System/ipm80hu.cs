@@ -4,9 +4,7 @@ using System;
 namespace nsoftware.core
 {
 	using  ipm80g = nsoftware.core.j2cs.ipm80g;
-	using  ipm80o = nsoftware.core.ipm80o;
 	using  ipm80h = nsoftware.core.j2cs.ipm80h;
-	using  ipm80dl = nsoftware.core.ipm80dl;
 	internal 
 	class BerContentReader : nsoftware.core.j2cs.ipm80g
 	{

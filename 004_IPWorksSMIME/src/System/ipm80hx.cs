@@ -5,14 +5,14 @@ namespace nsoftware.core
 {
 	
 	internal 
-	class KeyParameters
+	class ipm80hx
 	{
-		public  byte[] Key = null;
+		public  byte[] a = null;
 		
-		public  string Algorithm = "";
+		public  string b = "";
 		
-		public  byte[] Parameters = null;
-		public  KeyParameters()
+		public  byte[] c = null;
+		public  ipm80hx()
 		{
 		}
 	}

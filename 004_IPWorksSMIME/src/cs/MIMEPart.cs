@@ -3,6 +3,7 @@ using System.IO;
 using System.ComponentModel;
 using nsoftware.core;
 using nsoftware.core.j2cs;
+using ipm80a = nsoftware.core.j2cs.ipm80a;
 namespace nsoftware.IPWorksSMIME {
   /// <summary>
   /// The MIMEPart type.

@@ -13,7 +13,7 @@ namespace nsoftware.core
 	/// headers from string data and can write a header list back into raw form.
 	/// </para>
 	/// </remarks>
-	internal class MessageHeaders 
+	internal class ipm80a 
 	{
 
 		private static bool IsWhitespace(char c)
@@ -33,7 +33,7 @@ namespace nsoftware.core
 		/// <summary>
 		/// Initialize with the given string contents. 
 		/// </summary>
-		internal MessageHeaders(string headers)
+		internal ipm80a(string headers)
 		{
 			this.SetHeaders(headers);
 			this.Parse();
@@ -54,7 +54,7 @@ namespace nsoftware.core
 		/// </summary>
 		/// <returns>the number of headers
 		/// </returns>
-		public int Count()
+		public int a()
 		{
 			return this.headerList.a();
 		}
@@ -66,7 +66,7 @@ namespace nsoftware.core
 		/// </param>
 		/// <returns>the name of the header
 		/// </returns>
-		public string GetName(int index)
+		public string a(int index)
 		{
 			return ((ipm80dz) this.headerList.b(index)).b();
 		}
@@ -78,7 +78,7 @@ namespace nsoftware.core
 		/// </param>
 		/// <returns>the value of the header
 		/// </returns>
-		public string GetValue(int index)
+		public string b(int index)
 		{
 			return ((ipm80dz) this.headerList.b(index)).a();
 		}
@@ -88,10 +88,10 @@ namespace nsoftware.core
 		/// </summary>
 		public void Parse()
 		{
-			ParseHeaders(this.headerList, this.rawHeaders);
+			b(this.headerList, this.rawHeaders);
 		}
 
-		internal static string GetHeaderName(string line)
+		internal static string c(string line)
 		{
 			int colon;
 			bool valid = line != null && line.Length != 0 && !IsWhitespace(line[0]);
@@ -111,7 +111,7 @@ namespace nsoftware.core
 			}
 		}
 
-		internal static string GetHeaderValue(string line)
+		internal static string b(string line)
 		{
 			int colon;
 			bool valid = line != null && line.Length != 0 && !IsWhitespace(line[0]);
@@ -143,7 +143,7 @@ namespace nsoftware.core
 		/// </param>
 		/// <param name="raw">the raw headers
 		/// </param>
-		public static void ParseHeaders(ipm80i list, string raw)
+		public static void b(ipm80i list, string raw)
 		{
 			list.Clear();
 			if (raw == null || raw.Length == 0)
@@ -226,7 +226,7 @@ namespace nsoftware.core
 		/// </param>
 		/// <returns><code>true</code> if the header was found
 		/// </returns>
-		public static bool ContainsHeader(ipm80i list, string name)
+		public static bool a(ipm80i list, string name)
 		{
 			for (int index = 0; index < list.a(); index++)
 			{

@@ -5,12 +5,12 @@ namespace nsoftware.core
 	/// <summary>
 	/// Computes SHA-1 and MD5 digests, either at once or incrementally side by side.
 	/// </summary>
-	internal class CombinedHash
+	internal class ipm80ce
 	{
 		private ipm80c0 sha1 = null;
 		private ipm80cp md5 = null;
 
-		public static byte[] ComputeMd5(byte[] data)
+		public static byte[] b(byte[] data)
 		{
 			if (ipm80h4.q)
 			{
@@ -20,18 +20,18 @@ namespace nsoftware.core
 			return hash;
 		}
 
-		public static byte[] ComputeSha1(byte[] data)
+		public static byte[] a(byte[] data)
 		{
 			byte[] hash = new ipm80c0().ComputeHash(data);
 			return hash;
 		}
 
-		public void InitSha1()
+		public void c()
 		{
 			this.sha1 = new ipm80c0();
 		}
 
-		public void InitMd5()
+		public void a()
 		{
 			if (ipm80h4.q)
 			{
@@ -40,12 +40,12 @@ namespace nsoftware.core
 			this.md5 = new ipm80cp();
 		}
 
-		public void UpdateSha1(byte[] data)
+		public void c(byte[] data)
 		{
 			this.sha1.TransformBlock(data, 0, data.Length, data, 0);
 		}
 
-		public void UpdateMd5(byte[] data)
+		public void d(byte[] data)
 		{
 			if (this.md5 != null)
 			{
@@ -53,12 +53,12 @@ namespace nsoftware.core
 			}
 		}
 
-		public void UpdateSha1(byte[] data, int offset, int length)
+		public void a(byte[] data, int offset, int length)
 		{
 			this.sha1.TransformBlock(data, offset, length, data, 0);
 		}
 
-		public void UpdateMd5(byte[] data, int offset, int length)
+		public void b(byte[] data, int offset, int length)
 		{
 			if (this.md5 != null)
 			{
@@ -66,14 +66,14 @@ namespace nsoftware.core
 			}
 		}
 
-		public byte[] FinishSha1()
+		public byte[] d()
 		{
 			byte[] empty = new byte[0];
 			this.sha1.TransformFinalBlock(empty, 0, 0);
 			return this.sha1.Hash;
 		}
 
-		public byte[] FinishMd5()
+		public byte[] b()
 		{
 			if (this.md5 != null)
 			{

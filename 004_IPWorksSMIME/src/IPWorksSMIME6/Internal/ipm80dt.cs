@@ -251,7 +251,7 @@ namespace nsoftware.core {
 					throw new ipm80o(194, "Unrecognized hash algorithm.");
 				}
 				byte[] digest = null;
-				var signedData = new ipm80c();
+				var signedData = new ipm80bl();
 				signedData.a.a = 1;
 				signedData.b.a(digestAlgorithm);
 				signedData.c.a.a = ipm80ff.g;

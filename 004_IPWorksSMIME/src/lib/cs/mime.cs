@@ -10,6 +10,7 @@ using static nsoftware.core.ipm80dl;
 using static nsoftware.core.ipm80fn;
 using static nsoftware.core.j2cs.ipm80g;
 using nsoftware.core.j2cs;
+using ipm80a = nsoftware.core.j2cs.ipm80a;
 using static nsoftware.core.j2cs.ipm80a;
 using static nsoftware.core.ipm80gg;
 

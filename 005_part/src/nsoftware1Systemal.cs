@@ -1,0 +1,7 @@
+namespace nsoftware.Sys.Internal.Private
+{
+	enum nsoftware1Systemal
+	{
+		Dedicated = 1, Passive, Demand, Maximum
+	}
+}

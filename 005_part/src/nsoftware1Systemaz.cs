@@ -1,0 +1,7 @@
+namespace nsoftware.Sys.Internal.Private
+{
+	enum nsoftware1Systemaz
+	{
+		Other, Manual, WellKnown, Dhcp, LinkLayerAddress, Random
+	}
+}
