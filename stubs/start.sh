@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts Apimail V3 here: builds, starts the local stand-ins (web stand-in for the journal, directory,
-# specialities and autoconfig addresses), points the program's settings at them and opens the program
+# specialities and autoconfig addresses; the Apicrypt 2 companion on the pipe ApiPipe), points the program's settings at them and opens the program
 # (under Xvfb when there is no display). Data: stubs/data (keys in stubs/data/clefs, journal, directory).
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
@@ -14,7 +14,9 @@ key="$data/clefs/demo.1$(date +%y)"
 bin="$root/001_elnono/bin/Debug/net48"
 mono "$root/stubs/WebStandIn/bin/Debug/net48/WebStandIn.exe" "$port" "$data" "$data" &
 web=$!
-trap 'kill $web 2>/dev/null' EXIT
+mono "$root/stubs/ApiCompanion/bin/Debug/net48/ApiCompanion.exe" "$data" "$data/mails" &
+companion=$!
+trap 'kill $web $companion 2>/dev/null' EXIT
 sed -e "s#key=\"\(Url[A-Za-z]*\)\" value=\"\"#key=\"\1\" value=\"http://127.0.0.1:$port\"#" \
     "$root/001_elnono/App.config" > "$bin/ApimailV3.exe.config"
 cd "$bin"

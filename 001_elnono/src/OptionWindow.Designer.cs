@@ -286,13 +286,5 @@ namespace ApimailV3
 			}
 		}
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing)
-			{
-				DisposeComponents();
-			}
-			base.Dispose(disposing);
-		}
 	}
 }

@@ -337,7 +337,7 @@ namespace ApimailV3
             int index = 0;
             int userCount = 0;
             StringBuilder builder = new StringBuilder();
-            builder.Append("http://annuaire.example/AnnuaireApimailV3/query.php?");
+            builder.Append(ConfigServeurs.Url("UrlAnnuaire", "http://annuaire.example") + "/AnnuaireApimailV3/query.php?");
             if (dep.Length > 0)
             {
                 builder.AppendFormat("&dep={0}", dep);
@@ -535,7 +535,7 @@ namespace ApimailV3
         {
             try
             {
-                HttpDownloader downloader = new HttpDownloader("http://specialites.example/recupSpe.php");
+                HttpDownloader downloader = new HttpDownloader(ConfigServeurs.Url("UrlSpecialites", "http://specialites.example") + "/recupSpe.php");
                 downloader.startDownloadWithText("Récupération de la liste des spécialités");
                 string xmlFile = "";
                 downloader.getData(ref xmlFile);

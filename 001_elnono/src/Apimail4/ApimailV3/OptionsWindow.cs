@@ -589,7 +589,7 @@ namespace ApimailV3
 				{
 					disposable.Dispose();
 				}
-				HttpDownloaderLib.HttpDownloader httpDownloader = new HttpDownloaderLib.HttpDownloader(string.Format("http://autoconfig.example/autoconfig/getconfig.php?apimail={0}&version=ApimailV3%20{1}&divers={2}", mail, version, systemInfo));
+				HttpDownloaderLib.HttpDownloader httpDownloader = new HttpDownloaderLib.HttpDownloader(string.Format(ConfigServeurs.Url("UrlAutoconfig", "http://autoconfig.example") + "/autoconfig/getconfig.php?apimail={0}&version=ApimailV3%20{1}&divers={2}", mail, version, systemInfo));
 				httpDownloader.startDownloadWithText(string.Format("Autoconfiguration pour {0}", mail));
 				httpDownloader.getData(ref configData);
 				if (configData.Length == 0)
@@ -736,7 +736,8 @@ namespace ApimailV3
 				optionManager.replaceEmailAccount(0, this.emailParam);
 			}
 			FrmAdvancedSMTP frmAdvancedSMTP = new FrmAdvancedSMTP(this.emailParam);
-			if (frmAdvancedSMTP.WasCancelled())
+			frmAdvancedSMTP.ShowDialog();
+			if (!frmAdvancedSMTP.WasCancelled())
 			{
 				this.emailParam = frmAdvancedSMTP.GetEmailParam();
 			}
@@ -848,7 +849,11 @@ namespace ApimailV3
 			frmAskForNewPassword.ShowDialog();
 			if (!frmAskForNewPassword.Cancelled)
 			{
-				MessageBox.Show("Attention la modification des paramètres de séucrité va prendre quelques minutes ", "Attention", MessageBoxButtons.YesNo);
+				if (MessageBox.Show("Attention la modification des paramètres de séucrité va prendre quelques minutes ", "Attention", MessageBoxButtons.YesNo) == DialogResult.Yes)
+				{
+					optionManager.setNewCryptKey(frmAskForNewPassword.Password);
+					optionManager.save();
+				}
 			}
 			this.Visible = true;
 		}

@@ -166,6 +166,7 @@ namespace	ApimailCore
 			set
 			{
 				debugEnabled=value;
+				debugWindow=value?new	ApimailV3	.	DebugWindow("logReceptionPop.txt"):null;
 				if	(value)
 				{
 					pop.OnPITrail+= new	nsoftware.IPWorksSSL.Pops.OnPITrailHandler(OnPopPITrail);
