@@ -323,7 +323,7 @@ namespace nsoftware.Sys.Internal.Public {
 	}
 
 	[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-	internal class ipm80r
+	internal partial class ipm80k
 	{
 
 		#region Public Methods

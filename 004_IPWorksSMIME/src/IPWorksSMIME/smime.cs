@@ -556,11 +556,11 @@ namespace nsoftware.IPWorksSMIME {
 		[DefaultValue("")]
 		public string Message {
 			get {
-				return ipm80a.a(obj.ah());
+				return nsoftware.core.j2cs.ipm80a.a(obj.ah());
 			}
 			set {
 				try {
-					obj.h(ipm80a.a(value));
+					obj.h(nsoftware.core.j2cs.ipm80a.a(value));
 				}
 				catch (ipm80o e) {
 					throw new IPWorksSMIMESmimeException(e);

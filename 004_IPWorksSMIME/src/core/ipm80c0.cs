@@ -5,7 +5,7 @@ namespace nsoftware.core
 	/// <summary>
 	/// SHA-1.
 	/// </summary>
-	internal class ipm80c0 : HashAlgorithm
+	internal class ipm80c0 : SHA1
 	{
 		private HashAlgorithm a = SHA1.Create();
 
@@ -17,6 +17,9 @@ namespace nsoftware.core
 		public override void Initialize() { a.Initialize(); }
 
 		protected override void HashCore(byte[] array, int ibStart, int cbSize) { a.TransformBlock(array, ibStart, cbSize, null, 0); }
+
+		/// <summary>The name Mono maps to the OID of the signatures' DigestInfo.</summary>
+		public override string ToString() { return "SHA1"; }
 
 		protected override byte[] HashFinal() { a.TransformFinalBlock(new byte[0], 0, 0); return a.Hash; }
 	}

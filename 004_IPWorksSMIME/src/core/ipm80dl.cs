@@ -126,6 +126,18 @@ internal class ipm80dl
 		return a(b(format, f(data)));
 	}
 
+	/// <summary>The text (Latin-1) encoded in the format of the codec, as text.</summary>
+	public static string a(int format, string data)
+	{
+		return a(a(format, f(data)));
+	}
+
+	/// <summary>The number in lowercase hexadecimal.</summary>
+	public static string b(int value)
+	{
+		return value.ToString("x");
+	}
+
 	public static string b(byte[] data)
 	{
 		return a(data);
@@ -203,6 +215,11 @@ internal class ipm80dl
 		return f(Convert.ToBase64String(data, offset, count, Base64FormattingOptions.InsertLineBreaks));
 	}
 
+	public static byte[] f(byte[] data)
+	{
+		return f(data, 0, data.Length);
+	}
+
 	/// <summary>Decodes base64 text, skipping what is not base64.</summary>
 	public static byte[] g(byte[] data)
 	{
@@ -236,6 +253,61 @@ internal class ipm80dl
 	public static string j(string s)
 	{
 		return s == null ? "" : s;
+	}
+
+	/// <summary>The data PEM armoured under the label.</summary>
+	public static byte[] c(byte[] data, string label)
+	{
+		return f("-----BEGIN " + label + "-----\r\n" + Convert.ToBase64String(data, Base64FormattingOptions.InsertLineBreaks) + "\r\n-----END " + label + "-----\r\n");
+	}
+
+	/// <summary>The data of PEM text (the block of the label, else the first), or of base64 text; DER is kept.</summary>
+	public static byte[] b(byte[] pem, string label)
+	{
+		if (pem.Length > 0 && pem[0] == 0x30 && c(pem)) return pem;
+		string text = a(pem);
+		int start = text.IndexOf("-----BEGIN " + label + "-----");
+		if (start < 0) start = text.IndexOf("-----BEGIN ");
+		if (start >= 0)
+		{
+			start = text.IndexOf('\n', start) + 1;
+			text = text.Substring(start, text.IndexOf("-----END", start) - start);
+		}
+		return g(f(text));
+	}
+
+	/// <summary>The data armoured as RFC 4716 text (label, indent of the header, line width, comment).</summary>
+	public static byte[] a(byte[] data, string label, int indent, int width, string comment)
+	{
+		StringBuilder sb = new StringBuilder("---- BEGIN " + label + " ----\r\n");
+		if (comment != null && comment.Length > 0) sb.Append("Comment: \"" + comment + "\"\r\n");
+		string b64 = Convert.ToBase64String(data);
+		for (int k = 0; k < b64.Length; k += width) sb.Append(b64.Substring(k, Math.Min(width, b64.Length - k)) + "\r\n");
+		return f(sb.Append("---- END " + label + " ----\r\n").ToString());
+	}
+
+	/// <summary>The strings joined by the separator.</summary>
+	public static string a(string[] values, string separator)
+	{
+		return string.Join(separator, values);
+	}
+
+	/// <summary>The characters of the string, zero ended.</summary>
+	public static char[] a(string s)
+	{
+		return (j(s) + "\0").ToCharArray();
+	}
+
+	/// <summary>Whether the arrays hold the same bytes.</summary>
+	public static bool a(byte[] x, byte[] y)
+	{
+		if (x == null || y == null) return x == y;
+		if (x.Length != y.Length) return false;
+		for (int k = 0; k < x.Length; k++)
+		{
+			if (x[k] != y[k]) return false;
+		}
+		return true;
 	}
 
 }

@@ -72,6 +72,12 @@ internal class ipm80eh
 		return (v.Sign < 0 ? "-" : "") + (s.Length == 0 ? "0" : s);
 	}
 
+	/// <summary>The low 32 bits of the integer.</summary>
+	public int l()
+	{
+		return (int)(uint)(v & uint.MaxValue);
+	}
+
 	public override string ToString()
 	{
 		return l(10);

@@ -50,6 +50,12 @@ internal class ipm80gg
 		}
 	}
 
+	/// <summary>The value of the key in the table, or null.</summary>
+	public static object a(IDictionary table, object key)
+	{
+		return table[key];
+	}
+
 	/// <summary>
 	/// Records an OID and its short name in the table, both ways.
 	/// </summary>

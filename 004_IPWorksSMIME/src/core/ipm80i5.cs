@@ -30,6 +30,7 @@ internal class ipm80i5 : ipm80d9
 		case ipm80ff.i: return new ipm80bl();
 		case ipm80ff.h: return new ipm80hb();
 		case "1.2.840.113549.1.9.16.1.9": return new ipm80e9();
+		case "1.2.840.113549.1.7.6": return new ipm80ez();
 		}
 		return new ipm80d9.Any();
 	}

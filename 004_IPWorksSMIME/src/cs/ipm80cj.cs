@@ -238,7 +238,7 @@ namespace nsoftware.core {
                 ipm80ea blob = new ipm80ea();
                 if (certificate.aa() == 1) {
                     blob.a("ssh-rsa");
-                    ipm80i rsaKey = (ipm80i)certificate.an();
+                    RsaPublicKey rsaKey = (RsaPublicKey)certificate.an();
                     blob.a(rsaKey.b1().k());
                     blob.a(rsaKey.b2().k());
                 } else if (certificate.aa() == 2) {
@@ -409,7 +409,7 @@ namespace nsoftware.core {
             }
         }
         else {
-            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(new CspParameters(1, cspName, keyName));
+            RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(new CspParameters(1, cspName, keyName) { KeyNumber = keyType });
             rsa.PersistKeyInCsp = false;
             rsa.Clear();
         }
@@ -419,7 +419,7 @@ namespace nsoftware.core {
         if (ipm80h4.p) {
             ipm80ee writer = new ipm80ee();
 
-            ipm80v subjectName = new ipm80v();
+            Sys.Internal.Public.ipm80v subjectName = new Sys.Internal.Public.ipm80v();
 
             ipm80ab provider = new ipm80ab();
             try {
@@ -435,7 +435,7 @@ namespace nsoftware.core {
             try {
                 subjectName.a(subject);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 283, ex.Message);
             }
 
@@ -446,9 +446,9 @@ namespace nsoftware.core {
 
             int bufferSize = 1000;
             try {
-                ipm80n.a(bufferSize, provider.c(), keyType, ref certInfo.c);
+                Sys.Internal.Public.ipm80n.a(bufferSize, provider.c(), keyType, ref certInfo.c);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 283, ex.Message);
             }
 
@@ -456,9 +456,9 @@ namespace nsoftware.core {
             int requestLength = 2000;
             byte[] request = new byte[requestLength];
             try {
-                ipm80n.a(provider.c(), keyType, algorithmOid, certInfo, request, ref requestLength);
+                Sys.Internal.Public.ipm80n.a(provider.c(), keyType, algorithmOid, certInfo, request, ref requestLength);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 285, ex.Message);
             }
 
@@ -572,7 +572,7 @@ namespace nsoftware.core {
                 int paramLength = param.Length;
                 String algorithm = "";
                 if (ipm80ae.asl.Invoke(container.e(), 7u, param, ref paramLength, 0u)) {
-                    algorithm = ipm80l.a(ipm80ae.a(3u, param, 0));
+                    algorithm = Sys.Internal.Public.ipm80l.a(ipm80ae.a(3u, param, 0));
                 }
                 if (ipm80ae.asl.Invoke(container.e(), 9u, param, ref paramLength, 0u)) {
                     keyBits = BitConverter.ToInt32(param, 0);
@@ -704,12 +704,12 @@ namespace nsoftware.core {
 
             if (certContext != IntPtr.Zero) {
                 try {
-                    chainContext = ipm80n.j(certContext);
-                    ipm80ag trust = ipm80n.b(chainContext);
+                    chainContext = Sys.Internal.Public.ipm80n.j(certContext);
+                    Sys.Internal.Public.ipm80ag trust = Sys.Internal.Public.ipm80n.b(chainContext);
                     errorStatus = trust.a;
                     infoStatus = trust.b;
                 }
-                catch (ipm80aa ex) {
+                catch (Sys.Internal.Public.ipm80aa ex) {
                     throw new ipm80o(ex, 274, ex.Message); 
                 }
                 finally {

@@ -7,17 +7,17 @@ namespace nsoftware.core
 	/// <summary>
 	/// Base class for SASL mechanisms that build a client response.
 	/// </summary>
-	public abstract class SaslMechanism
+	public abstract class ipm80d1
 	{
 		protected internal int encoding = - 1;
 
-		protected SaslMechanism()
+		protected ipm80d1()
 		{
 		}
 
-		public abstract string CreateResponse(string user, string password, string authorizationId);
+		public abstract string bh(string user, string password, string authorizationId);
 
-		public void SetEncoding(int encoding)
+		public void a(int encoding)
 		{
 			this.encoding = encoding;
 		}
@@ -26,10 +26,10 @@ namespace nsoftware.core
 	/// <summary>
 	/// PLAIN mechanism: authorization id, user and password separated by NUL characters.
 	/// </summary>
-	internal class SaslPlain:SaslMechanism
+	internal class ipm80fu:ipm80d1
 	{
 		
-		public override string CreateResponse(string user, string password, string authorizationId)
+		public override string bh(string user, string password, string authorizationId)
 		{
 			string response = "";
 			response = authorizationId + '\x0000' + user + '\x0000' + password;
@@ -44,7 +44,7 @@ namespace nsoftware.core
 	/// <summary>
 	/// DIGEST-MD5 mechanism.
 	/// </summary>
-	internal class SaslDigestMd5:SaslMechanism
+	internal class ipm80fa:ipm80d1
 	{
 		
 		private int step = 1;
@@ -68,14 +68,14 @@ namespace nsoftware.core
 		private static string FixedCnonceMarker;
 		private static ipm80ap encoder;
 		
-		static SaslDigestMd5()
+		static ipm80fa()
 		{
 			byte[] colonBytes = new byte[1];
 			colonBytes[0] = 58;
-			SaslDigestMd5.Colon = colonBytes;
-			SaslDigestMd5.FixedCnonceMarker = "*";
-			SaslDigestMd5.encoder = null;
-			SaslDigestMd5.encoder = new ipm80ap(null, new object());
+			ipm80fa.Colon = colonBytes;
+			ipm80fa.FixedCnonceMarker = "*";
+			ipm80fa.encoder = null;
+			ipm80fa.encoder = new ipm80ap(null, new object());
 		}
 
 		private static string DecodeString(int mode, string text, string charset)
@@ -93,13 +93,13 @@ namespace nsoftware.core
 		private static byte[] Decode(int mode, byte[] data)
 		{
 			ipm80ap lockObject;
-			System.Threading.Monitor.Enter(lockObject = SaslDigestMd5.encoder);
+			System.Threading.Monitor.Enter(lockObject = ipm80fa.encoder);
 			try
 			{
-				SaslDigestMd5.encoder.e(mode);
-				SaslDigestMd5.encoder.a(data);
-				SaslDigestMd5.encoder.r();
-				return SaslDigestMd5.encoder.ag();
+				ipm80fa.encoder.e(mode);
+				ipm80fa.encoder.a(data);
+				ipm80fa.encoder.r();
+				return ipm80fa.encoder.ag();
 			}
 			finally
 			{
@@ -116,13 +116,13 @@ namespace nsoftware.core
 		private static byte[] Encode(int mode, byte[] data)
 		{
 			ipm80ap lockObject;
-			System.Threading.Monitor.Enter(lockObject = SaslDigestMd5.encoder);
+			System.Threading.Monitor.Enter(lockObject = ipm80fa.encoder);
 			try
 			{
-				SaslDigestMd5.encoder.e(mode);
-				SaslDigestMd5.encoder.b(data);
-				SaslDigestMd5.encoder.t();
-				return SaslDigestMd5.encoder.s();
+				ipm80fa.encoder.e(mode);
+				ipm80fa.encoder.b(data);
+				ipm80fa.encoder.t();
+				return ipm80fa.encoder.s();
 			}
 			finally
 			{
@@ -146,12 +146,12 @@ namespace nsoftware.core
 			this.nonceCount = 1;
 		}
 		
-		public void SetDigestUri(string value)
+		public void b(string value)
 		{
 			this.digestUri = value;
 		}
 		
-		public void ProcessChallenge(string challenge)
+		public void a(string challenge)
 		{
 			if (challenge.Length == 0)
 			{
@@ -187,7 +187,7 @@ namespace nsoftware.core
 						}
 					}
 				}
-				if (this.qop.Length > 0 && !this.cnonce.StartsWith(SaslDigestMd5.FixedCnonceMarker))
+				if (this.qop.Length > 0 && !this.cnonce.StartsWith(ipm80fa.FixedCnonceMarker))
 				{
 					ipm80ee buffer = new ipm80ee();
 					buffer.b(this.charset);
@@ -207,10 +207,10 @@ namespace nsoftware.core
 			this.step++;
 		}
 		
-		public override string CreateResponse(string user, string password, string authorizationId)
+		public override string bh(string user, string password, string authorizationId)
 		{
 			string clientNonce = this.cnonce;
-			if (clientNonce.StartsWith(SaslDigestMd5.FixedCnonceMarker))
+			if (clientNonce.StartsWith(ipm80fa.FixedCnonceMarker))
 			{
 				clientNonce = ipm80dl.a(clientNonce, 1);
 			}
@@ -226,43 +226,43 @@ namespace nsoftware.core
 			ipm80ee buffer = new ipm80ee();
 			buffer.b(this.charset);
 			buffer.c(user);
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.c(this.realm);
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.c(password);
 			if (ipm80dl.c(this.algorithm, "md5-sess"))
 			{
 				buffer.a(Hash(hashMode, buffer.e()));
-				buffer.d(SaslDigestMd5.Colon);
+				buffer.d(ipm80fa.Colon);
 				buffer.c(this.nonce);
-				buffer.d(SaslDigestMd5.Colon);
+				buffer.d(ipm80fa.Colon);
 				buffer.c(clientNonce);
 				if (authorizationId != null && authorizationId.Length > 0)
 				{
-					buffer.d(SaslDigestMd5.Colon);
+					buffer.d(ipm80fa.Colon);
 					buffer.c(authorizationId);
 				}
 			}
 			byte[] a1 = buffer.e();
 			buffer.a(this.requestMethod);
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.c(this.digestUri);
 			if (ipm80dl.c(this.qop, "auth-int") || ipm80dl.c(this.qop, "auth-conf"))
 			{
-				buffer.d(SaslDigestMd5.Colon);
+				buffer.d(ipm80fa.Colon);
 				buffer.c(this.emptyBodyHash);
 			}
 			byte[] a2 = buffer.e();
 			buffer.a(ToHex(Hash(hashMode, a1)));
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.c(this.nonce);
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.d(nonceCountHex);
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.c(clientNonce);
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.c(this.qop);
-			buffer.d(SaslDigestMd5.Colon);
+			buffer.d(ipm80fa.Colon);
 			buffer.d(ToHex(Hash(hashMode, a2)));
 			byte[] digest;
 			digest = ToHex(Hash(hashMode, buffer.e()));

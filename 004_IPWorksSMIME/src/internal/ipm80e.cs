@@ -8,7 +8,7 @@ namespace nsoftware.core
 	/// <summary>
 	/// Accepts only the names of queued files.
 	/// </summary>
-	internal class QueuedFileFilter : nsoftware.core.j2cs.ipm80e
+	internal class ipm80gk : nsoftware.core.j2cs.ipm80e
 	{
 		public bool bt(nsoftware.core.j2cs.ipm80f directory, string name)
 		{

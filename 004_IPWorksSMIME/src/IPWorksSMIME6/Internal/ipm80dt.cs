@@ -78,7 +78,7 @@ namespace nsoftware.core {
 						reader.a(ipm80dl.f("\r\n" + delimiter));
 						if (decompress && headerText.ToLower().IndexOf("application/pkcs7-mime") != -1 && headerText.ToLower().IndexOf("compressed-data") != -1) {
 							smime.i(headerText);
-							input = new ipm80gl(new DigestInputStream(reader, digest), headerText);
+							input = new CompressedDataReader(new DigestInputStream(reader, digest), headerText);
 							headerText = ReadHeaderBlock(input);
 							while ((count = input.a0(buffer)) > 0) {
 								output.dz(buffer, 0, count);

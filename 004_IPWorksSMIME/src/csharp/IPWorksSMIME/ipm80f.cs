@@ -54,15 +54,15 @@ namespace nsoftware.core.j2cs {
 			}
 		}
 
-		/// <summary>The files of the directory that the filter accepts.</summary>
-		public ipm80f[] a(ipm80e filter) {
+		/// <summary>The names of the files of the directory that the filter accepts.</summary>
+		public string[] a(ipm80e filter) {
 			string[] names = Directory.GetFiles(b);
 			Array.Sort(names, StringComparer.Ordinal);
 			System.Collections.ArrayList list = new System.Collections.ArrayList();
 			foreach (string n in names) {
-				if (filter == null || filter.bt(this, Path.GetFileName(n))) list.Add(new ipm80f(n));
+				if (filter == null || filter.bt(this, Path.GetFileName(n))) list.Add(Path.GetFileName(n));
 			}
-			return (ipm80f[])list.ToArray(typeof(ipm80f));
+			return (string[])list.ToArray(typeof(string));
 		}
 
 		/// <summary>Length of the file.</summary>

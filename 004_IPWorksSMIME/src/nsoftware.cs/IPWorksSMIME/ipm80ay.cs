@@ -5,6 +5,7 @@ using nsoftware.Sys.Internal.Public;
 using System.Collections;
 
 namespace nsoftware.core {
+using ipm80l = nsoftware.Sys.Internal.Public.ipm80l;
 internal class ipm80ay : ipm80aq, ipm80be {
     protected IntPtr aff = IntPtr.Zero;
     public bool afg = false;
@@ -47,24 +48,24 @@ internal class ipm80ay : ipm80aq, ipm80be {
         if (certHandle != IntPtr.Zero) {
             IntPtr chainContext = IntPtr.Zero;
             try {
-                chainContext = ipm80n.j(certHandle);
-            } catch (ipm80aa ex) {
+                chainContext = Sys.Internal.Public.ipm80n.j(certHandle);
+            } catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 274, ex.Message);
             }
             try {
-                IntPtr chain = ipm80n.i(chainContext);
-                int chainCount = ipm80n.h(chainContext);
+                IntPtr chain = Sys.Internal.Public.ipm80n.i(chainContext);
+                int chainCount = Sys.Internal.Public.ipm80n.h(chainContext);
                 for (int i = 0; i < chainCount; i++) {
-                    IntPtr element = ipm80n.f(chain);
-                    int elementCount = ipm80n.e(chain);
+                    IntPtr element = Sys.Internal.Public.ipm80n.f(chain);
+                    int elementCount = Sys.Internal.Public.ipm80n.e(chain);
                     for (int j = 0;
-                        j < elementCount && (ipm80n.d(element) != IntPtr.Zero); j++) {
-                        IntPtr elementCert = ipm80n.d(element);
+                        j < elementCount && (Sys.Internal.Public.ipm80n.d(element) != IntPtr.Zero); j++) {
+                        IntPtr elementCert = Sys.Internal.Public.ipm80n.d(element);
                         string subject = ipm80l.c(elementCert);
                         certificates.Add(new ipm80d2(acq, acs, acn, subject));
-                        element = ipm80n.c(element);
+                        element = Sys.Internal.Public.ipm80n.c(element);
                     }
-                    chain = ipm80n.g(chain);
+                    chain = Sys.Internal.Public.ipm80n.g(chain);
                 }
             } finally {
                 if (chainContext != IntPtr.Zero) {
@@ -127,7 +128,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
                     try {
                         aff = ipm80l.a(data, password);
                     }
-                    catch (ipm80aa ex) {
+                    catch (Sys.Internal.Public.ipm80aa ex) {
                         throw new ipm80o(ex, 271, ex.Message);
                     }
                     afg = true;
@@ -155,7 +156,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
             }
             return ipm80l.a(aff, subject, encoded);
         }
-        catch (ipm80aa ex) {
+        catch (Sys.Internal.Public.ipm80aa ex) {
             throw new ipm80o(ex, 272, ex.Message);
         }
     }
@@ -219,11 +220,11 @@ internal class ipm80ay : ipm80aq, ipm80be {
     private ipm80ih GetPublicKey(IntPtr handle) {
         ipm80ih result = null;
         if (handle != IntPtr.Zero) {
-            ipm80c keyInfo = ipm80l.b(handle);
+            Sys.Internal.Public.ipm80c keyInfo = ipm80l.b(handle);
             int keyType = this.GetKeyType(handle);
             byte[] keyData = ipm80l.a(keyInfo);
             if (keyType == 1) {
-                result = new ipm80b(keyData, "").a();
+                result = new RsaPublicKey(keyData);
             }
             else if (keyType == 2) {
                 ipm80jg reader = new ipm80jg(keyData);
@@ -401,7 +402,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
         try {
            ipm80l.a(aff, certHandle, flags);
         }
-        catch (ipm80aa ex) {
+        catch (Sys.Internal.Public.ipm80aa ex) {
            throw new ipm80o(ex, 282, ex.Message);
         }
     }
@@ -411,7 +412,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
         try {
            ipm80l.a(aff, encoded, flags, ref certHandle);
         }
-        catch (ipm80aa ex) {
+        catch (Sys.Internal.Public.ipm80aa ex) {
            throw new ipm80o(ex, 282, ex.Message);
         }
     }
@@ -482,9 +483,9 @@ internal class ipm80ay : ipm80aq, ipm80be {
             ipm80ah blob = new ipm80ah();
             byte[] data = null;
             try {
-                data = ipm80n.a((ipm80l.g(certHandle) * 2), store, blob, password, 4);
+                data = Sys.Internal.Public.ipm80n.a((ipm80l.g(certHandle) * 2), store, blob, password, 4);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 288, ex.Message);
             }
             try {
@@ -555,10 +556,10 @@ internal class ipm80ay : ipm80aq, ipm80be {
     
     internal void a(string subject, int serialNumber, int days, string providerName, int keyFlags, bool selfSigned) {
         IntPtr certHandle = IntPtr.Zero;
-        ipm80v name = new ipm80v();
+        Sys.Internal.Public.ipm80v name = new Sys.Internal.Public.ipm80v();
         ipm80ab keyContainer = new ipm80ab();
         int keySpec = 1;
-        ipm80t certInfo = default(ipm80t);
+        Sys.Internal.Public.ipm80t certInfo = default(Sys.Internal.Public.ipm80t);
         try {
             string containerName = "" + DateTime.Now.Ticks;
             uint containerFlags = 8;
@@ -570,24 +571,24 @@ internal class ipm80ay : ipm80aq, ipm80be {
             try {
                 name.a(subject);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 283, ex.Message);
             }
             certInfo = this.CreateCertInfo(name.a(), serialNumber, days);
             int length = 3000;
             try {
-                ipm80n.a(length, keyContainer.c(), keySpec, ref certInfo.h);
+                Sys.Internal.Public.ipm80n.a(length, keyContainer.c(), keySpec, ref certInfo.h);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 283, ex.Message);
             }
             byte[] encoded = new byte[length];
             if (selfSigned) {
                 certInfo.d = name.a();
                 try {
-                    ipm80n.a(keyContainer.c(), keySpec, certInfo, certInfo.c, encoded, ref length);
+                    Sys.Internal.Public.ipm80n.a(keyContainer.c(), keySpec, certInfo, certInfo.c, encoded, ref length);
                 }
-                catch (ipm80aa ex) {
+                catch (Sys.Internal.Public.ipm80aa ex) {
                     throw new ipm80o(ex, 283, ex.Message);
                 }
             }
@@ -596,9 +597,9 @@ internal class ipm80ay : ipm80aq, ipm80be {
             }
             this.a(encoded, 3, ref certHandle);
             try {
-                ipm80n.a(containerName, providerName, (acq == 1 ? 0x20u : 0), keySpec, 1, certHandle);
+                Sys.Internal.Public.ipm80n.a(containerName, providerName, (acq == 1 ? 0x20u : 0), keySpec, 1, certHandle);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 282, ex.Message);
             }
         }
@@ -613,9 +614,9 @@ internal class ipm80ay : ipm80aq, ipm80be {
     }    
     
     
-    private ipm80t CreateCertInfo(ipm80ah subjectName, long serialNumber, int days) {
-        ipm80t certInfo;
-        certInfo = default(ipm80t);
+    private Sys.Internal.Public.ipm80t CreateCertInfo(ipm80ah subjectName, long serialNumber, int days) {
+        Sys.Internal.Public.ipm80t certInfo;
+        certInfo = default(Sys.Internal.Public.ipm80t);
         certInfo.a = 2;
         certInfo.k = 0;
         certInfo.g = subjectName;
@@ -625,7 +626,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
         System.Runtime.InteropServices.Marshal.Copy(serial, 0, certInfo.b.b, serial.Length);
         certInfo.b.a = serial.Length;
         byte[] algorithm = ipm80dl.f("1.2.840.113549.1.1.5" + '\0');
-        ipm80n.a(algorithm, ref certInfo);
+        Sys.Internal.Public.ipm80n.a(algorithm, ref certInfo);
         ipm80s fileTime = default(ipm80s);
         nsoftware.Sys.Internal.Public.ipm80ab systemTime = default(nsoftware.Sys.Internal.Public.ipm80ab);
         ipm80w.a(ref systemTime);
@@ -648,8 +649,8 @@ internal class ipm80ay : ipm80aq, ipm80be {
         if (!ipm80ae.a(65537, 4, encoded, decoded.Length, 0, decoded, ref length)) {
             throw new nsoftware.Sys.Internal.Public.ipm80a();
         }
-        nsoftware.Sys.Internal.Public.ipm80o requestInfo = ipm80n.a(decoded);
-        ipm80t certInfo = this.CreateCertInfo(requestInfo.b, serialNumber, days);
+        nsoftware.Sys.Internal.Public.ipm80o requestInfo = Sys.Internal.Public.ipm80n.a(decoded);
+        Sys.Internal.Public.ipm80t certInfo = this.CreateCertInfo(requestInfo.b, serialNumber, days);
         certInfo.h = requestInfo.c;
         byte[] signedCert = this.SignCertInfo(certInfo);
         byte[] pem = ipm80dl.c(signedCert, "CERTIFICATE");
@@ -657,7 +658,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
     }
     
     
-    private byte[] SignCertInfo(ipm80t certInfo) {
+    private byte[] SignCertInfo(Sys.Internal.Public.ipm80t certInfo) {
         int length = 3000;
         byte[] buffer = new byte[length];
         ipm80ay issuerStore = (issuerCertificate != null) ? issuerCertificate.ad() as ipm80ay : this;
@@ -665,10 +666,10 @@ internal class ipm80ay : ipm80aq, ipm80be {
         if (issuerStore != null) {
             issuer = issuerStore.a(acp, acr);
         }
-        if ((issuer == IntPtr.Zero) || (ipm80n.a(issuer) == IntPtr.Zero)) {
+        if ((issuer == IntPtr.Zero) || (Sys.Internal.Public.ipm80n.a(issuer) == IntPtr.Zero)) {
             throw new ipm80o(144, "Can\'t find Issuer certificate.");
         }
-        certInfo.d = ipm80n.k(issuer);
+        certInfo.d = Sys.Internal.Public.ipm80n.k(issuer);
         IntPtr provider = IntPtr.Zero;
         int keySpec = 0;
         bool callerFree = false;
@@ -677,9 +678,9 @@ internal class ipm80ay : ipm80aq, ipm80be {
             throw new ipm80o(286, message);
         }
         try {
-            ipm80n.a(provider, keySpec, certInfo, ipm80n.l(issuer), buffer, ref length);
+            Sys.Internal.Public.ipm80n.a(provider, keySpec, certInfo, Sys.Internal.Public.ipm80n.l(issuer), buffer, ref length);
         }
-        catch (ipm80aa ex) {
+        catch (Sys.Internal.Public.ipm80aa ex) {
             throw new ipm80o(ex, 283, ex.Message);
         }
         byte[] result = new byte[length];
@@ -697,9 +698,9 @@ internal class ipm80ay : ipm80aq, ipm80be {
             byte[] encoded = ipm80dl.b(certificate, "CERTIFICATE");
             this.a(encoded, 3, ref certHandle);
             try {
-                ipm80n.a(containerName, providerName, 0, keySpec, 1, certHandle);
+                Sys.Internal.Public.ipm80n.a(containerName, providerName, 0, keySpec, 1, certHandle);
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 282, ex.Message);
             }
         }
@@ -767,7 +768,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
         ipm80ab keyContainer = new ipm80ab();
         ipm80ab cleanupContainer = new ipm80ab();
         IntPtr store = IntPtr.Zero;
-        ipm80v blobWriter = new ipm80v();
+        Sys.Internal.Public.ipm80v blobWriter = new Sys.Internal.Public.ipm80v();
         uint containerFlags = 0;
         System.Version version = Environment.OSVersion.Version;
         if ((version.Major == 5) && (version.Minor == 0)) {          
@@ -814,7 +815,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
             try {
                 aff = ipm80l.a(pfxBlob, "-");
             }
-            catch (ipm80aa ex) {
+            catch (Sys.Internal.Public.ipm80aa ex) {
                 throw new ipm80o(ex, 271, ex.Message);
             }
             afg = true;
@@ -845,7 +846,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
         try {
            return ipm80l.a(aff, subject, null);
         }
-        catch (ipm80aa ex) {
+        catch (Sys.Internal.Public.ipm80aa ex) {
            throw new ipm80o(ex, 274, ex.Message);
         }
     }

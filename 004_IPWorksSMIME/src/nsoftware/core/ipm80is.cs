@@ -234,7 +234,7 @@ namespace nsoftware.core {
             a(8);
         }
         public void e() {
-            alb = new ipm80cn(alb);
+            alb = new Base64DecodingReader(alb);
             try {
                 ipm80i5 contentInfo = new ipm80i5();
                 ipm80cd reader = null;
@@ -309,7 +309,7 @@ namespace nsoftware.core {
                     akn.Clear();
                 }
                 if (akg) {
-                    target = new ipm80ha(alc);
+                    target = new Base64EncodingWriter(alc);
                 }
                 byte[][] certificates = new byte[ako.a()][];
                 for (int i = 0; i < ako.a(); i++)
@@ -426,11 +426,11 @@ namespace nsoftware.core {
                 }
             }
             if (akg) {
-                output = new ipm80ha(output, encoderFlag);
+                output = new Base64EncodingWriter(output, encoderFlag);
             }
             ipm80d2[] chain = base.m ? ak.n() : null;
             byte[] prefix = akm ? ipm80dl.e(akv + "\r\n") : ipm80h4.b;
-            ipm80dt.a(prefix, input, output, ak.o(), ak.t(), ak.q(), aku, base.l, base.k, chain);
+            Pkcs7Signature.SignData(prefix, input, output, ak.o(), ak.t(), ak.q(), aku, base.l, base.k, chain);
         }
 	    
         public override void dp() {
@@ -482,7 +482,7 @@ namespace nsoftware.core {
             }
             ipm80g target = alc;
             if (akg) {
-                target = new ipm80ha(alc);
+                target = new Base64EncodingWriter(alc);
             }
             target = a(target, prefix, certificates, ako.a(), akt, akf, true);
             akj = aki = false;
@@ -589,16 +589,16 @@ namespace nsoftware.core {
             if ((mediaType.IndexOf("multipart")) == -1) {
                 ipm80g source = input;
                 if (akg) {
-                    source = new ipm80cn(source);
+                    source = new Base64DecodingReader(source);
                 }
-                string content = ipm80dt.a(source, alc, result, boundary, ((ipm80h4)this).s, akp, option, this);
+                string content = Pkcs7Signature.VerifySignature(source, alc, result, boundary, ((ipm80h4)this).s, akp, option, this);
                 if (content.IndexOf("application/pkcs7-mime") != -1 && content.IndexOf("compressed-data") != -1) {
                     akq = content;
                 }
                 akn = ParseHeaders(content);
             }
             else {
-                akn = ParseHeaders(ipm80dt.a(input, alc, result, boundary, ((ipm80h4)this).s, akp, option, this));
+                akn = ParseHeaders(Pkcs7Signature.VerifySignature(input, alc, result, boundary, ((ipm80h4)this).s, akp, option, this));
                 if (result.b != null) {
                     if (result.b.Equals(ipm80ff.ad)) {
                         aki = true;
@@ -901,7 +901,7 @@ namespace nsoftware.core {
             else {
                 throw new ipm80o(201, "No recipient info could be matched with this certificate.  Please select another certificate or set the RecipientCert configuration.");
             }
-            alb = new ipm80cn(alb);
+            alb = new Base64DecodingReader(alb);
             try {
                 ipm80i5 contentInfo = new ipm80i5();
                 ipm80cd reader = null;
@@ -937,7 +937,7 @@ namespace nsoftware.core {
                 if (akt.StartsWith(ipm80ff.al) && iv.Length != 16) {
                     throw new ipm80o(192, "Length of initialization vector must be 16.");
                 }
-                if ((akt.Equals(ipm80ff.af) || akt.StartsWith(ipm80ff.al)) && iv.Length != 8) {
+                if ((akt.Equals(ipm80ff.ag) || akt.Equals(ipm80ff.ai)) && iv.Length != 8) {
                     throw new ipm80o(192, "Length of initialization vector must be 8.");
                 }
                 if (envelope.b.a() == 0) {
@@ -953,7 +953,7 @@ namespace nsoftware.core {
                     serialText = serialText.Length % 2 == 1 ? "0" + serialText : serialText;
                     string recipientIssuer = ipm80h4.km;
                     bool serialMatches = false;
-                    if (ipm80dt.a(serialValue, serialNumber.k())) {
+                    if (Pkcs7Signature.BytesEqual(serialValue, serialNumber.k())) {
                         serialMatches = true;
                         serialMatch = r;
                     }
@@ -995,22 +995,22 @@ namespace nsoftware.core {
                 if (!match.c.a.a.Equals(ipm80ff.c))
                     throw new ipm80o(194, "Unrecognized secret key encryption algorithm. Please use RSA.");
                 byte[] encryptedKey = match.d.a;
-                byte[] key = ipm80fm.a(encryptedKey, ak.t(), ak.o());
-                nsoftware.core.j2cs.ipm80g plain = new ipm80hu(alb, reader.d());
+                byte[] key = RsaPkcs1.Decrypt(encryptedKey, ak.t(), ak.o());
+                nsoftware.core.j2cs.ipm80g plain = new BerContentReader(alb, reader.d());
                 if (akt.Equals(ipm80ff.ag)) {
-                    plain = new ipm80d(plain, key, iv);
+                    plain = new TripleDesDecryptingReader(plain, key, iv);
                 }
                 else if (akt.Equals(ipm80ff.ae)) {
-                    plain = new ipm80dd(plain, key, iv, effectiveBits);
+                    plain = new Rc2DecryptingReader(plain, key, iv, effectiveBits);
                 }
                 else if (akt.Equals(ipm80ff.ai)) {
-                    plain = new ipm80fg(plain, key, iv);
+                    plain = new DesDecryptingReader(plain, key, iv);
                 }
                 else if (akt.Equals(ipm80ff.af)) {
-                    plain = new ipm80gy(plain, key);
+                    plain = new Rc4DecryptingReader(plain, key);
                 }
                 else if (akt.StartsWith(ipm80ff.al)) {
-                    plain = new ipm80bc(plain, key, iv);
+                    plain = new AesDecryptingReader(plain, key, iv);
                 }
                 return plain;
             }
@@ -1049,7 +1049,7 @@ namespace nsoftware.core {
             generator.a(iv);
             generator.a(key);
             for (int i = 0; i < count; i++) {
-                encryptedKeys[i] = ipm80fm.a(key, publicKeys[i].a.a, publicKeys[i].b.a, false);
+                encryptedKeys[i] = RsaPkcs1.Encrypt(key, publicKeys[i].a.a, publicKeys[i].b.a, false);
             }
             ipm80i5 contentInfo = new ipm80i5();
             contentInfo.a.a = ipm80ff.h;
@@ -1095,19 +1095,19 @@ namespace nsoftware.core {
             try {
                 output = new ipm80iy(160, output, contentInfo.jf, flag);
                 if (akt.Equals(ipm80ff.ag)) {
-                    cipherStream = new ipm80fz(output, key, iv, prefix);
+                    cipherStream = new TripleDesEncryptingWriter(output, key, iv, prefix);
                 }
                 else if (akt.Equals(ipm80ff.ae)) {
-                    cipherStream = new ipm80f8(output, key, iv, keyBits, prefix);
+                    cipherStream = new Rc2EncryptingWriter(output, key, iv, keyBits, prefix);
                 }
                 else if (akt.Equals(ipm80ff.ai)) {
-                    cipherStream = new ipm80ci(output, key, iv, prefix);
+                    cipherStream = new DesEncryptingWriter(output, key, iv, prefix);
                 }
                 else if (akt.Equals(ipm80ff.af)) {
-                    cipherStream = new ipm80eq(output, key, prefix);
+                    cipherStream = new Rc4EncryptingWriter(output, key, prefix);
                 }
                 else if (akt.StartsWith(ipm80ff.al)) {
-                    cipherStream = new ipm80h0(output, key, iv, prefix);
+                    cipherStream = new AesEncryptingWriter(output, key, iv, prefix);
                 }
                 else {
                     throw new ipm80o(194, "Unsupported encryption algorithm \"" + algorithm + "\".");

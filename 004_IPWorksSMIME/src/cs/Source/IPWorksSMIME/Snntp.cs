@@ -1,4 +1,5 @@
 using nsoftware.core;
+using CoreException = nsoftware.core.ipm80o;
 
 namespace nsoftware.IPWorksSMIME {
   using System;
@@ -59,11 +60,11 @@ using System.Security.Permissions;
         obj.setUser("");
       }
       catch (CoreException) { }
-      if (CoreComponent.SkipLicenseCheck()) rtk_pass = true;
+      if (ipm80h4.a()) rtk_pass = true;
       else {
         if (rtk != null) {
           this.rtk = rtk;
-          LicenseRegistry.Set(25, typeof(Snntp), rtk);
+          ipm80bn.a(25, typeof(Snntp), rtk);
           rtk_pass = true; 
         } 
         else if (GetHttpContext() != null && System.ComponentModel.LicenseManager.CurrentContext.UsageMode == System.ComponentModel.LicenseUsageMode.Runtime)     {
@@ -71,7 +72,7 @@ using System.Security.Permissions;
                  System.ComponentModel.LicenseContext oldContext = System.ComponentModel.LicenseManager.CurrentContext;
                   try {
                       System.ComponentModel.LicenseManager.CurrentContext =
-                          new WebLicenseContext();
+                          new ipm80go();
                       System.ComponentModel.LicenseManager.LockContext(licenseManagerLock); 
 
                      System.ComponentModel.LicenseManager.Validate(typeof(Snntp), this); 
@@ -98,7 +99,7 @@ using System.Security.Permissions;
         if (this.rtk == null || this.rtk.Length <= 0) {
           try {
             int rtk_status = 0;
-            rtk = LicenseRegistry.Get(25, typeof(Snntp), ref rtk_status);
+            rtk = ipm80bn.a(25, typeof(Snntp), ref rtk_status);
 
           }
           catch (Exception) { }
@@ -231,7 +232,7 @@ using System.Security.Permissions;
     }
 
     // Event Invocation
-    void IComponentEvents.FireConnectionStatus(string connectionEvent, int statusCode, string description) {
+    void ipm80hg.a(string connectionEvent, int statusCode, string description) {
       
       if (onConnectionStatus != null) {
         SnntpConnectionStatusEventArgs e = new SnntpConnectionStatusEventArgs();
@@ -245,7 +246,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onConnectionStatus, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -255,7 +256,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -264,7 +265,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireError(int errorCode, string description) {
+    void ipm80hg.c(int errorCode, string description) {
       
       if (onError != null) {
         SnntpErrorEventArgs e = new SnntpErrorEventArgs();
@@ -277,7 +278,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onError, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -290,7 +291,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireGroupList(string group, int firstArticle, int lastArticle, bool canPost) {
+    void ipm80hg.a(string group, int firstArticle, int lastArticle, bool canPost) {
       
       if (onGroupList != null) {
         SnntpGroupListEventArgs e = new SnntpGroupListEventArgs();
@@ -305,7 +306,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onGroupList, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -315,7 +316,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -324,7 +325,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireGroupOverview(int articleNumber, string subject, string from, string articleDate, string messageId, string references, int articleSize, int articleLines, string otherHeaders) {
+    void ipm80hg.a(int articleNumber, string subject, string from, string articleDate, string messageId, string references, int articleSize, int articleLines, string otherHeaders) {
       
       if (onGroupOverview != null) {
         SnntpGroupOverviewEventArgs e = new SnntpGroupOverviewEventArgs();
@@ -344,7 +345,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onGroupOverview, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -354,7 +355,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -363,7 +364,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireGroupSearch(int articleNumber, string header) {
+    void ipm80hg.a(int articleNumber, string header) {
       
       if (onGroupSearch != null) {
         SnntpGroupSearchEventArgs e = new SnntpGroupSearchEventArgs();
@@ -376,7 +377,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onGroupSearch, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -386,7 +387,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -395,7 +396,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireHeader(string field, string value) {
+    void ipm80hg.a(string field, string value) {
       
       if (onHeader != null) {
         SnntpHeaderEventArgs e = new SnntpHeaderEventArgs();
@@ -408,7 +409,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onHeader, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -418,7 +419,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -427,7 +428,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FirePITrail(int direction, string message) {
+    void ipm80hg.b(int direction, string message) {
       
       if (onPITrail != null) {
         SnntpPITrailEventArgs e = new SnntpPITrailEventArgs();
@@ -440,7 +441,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onPITrail, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -450,7 +451,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -459,7 +460,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireStartTransfer(int direction) {
+    void ipm80hg.a(int direction) {
       
       if (onStartTransfer != null) {
         SnntpStartTransferEventArgs e = new SnntpStartTransferEventArgs();
@@ -471,7 +472,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onStartTransfer, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -481,7 +482,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -490,7 +491,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text, bool EOL) {
+    void ipm80hg.a(int direction, long bytesTransferred, int percentDone, byte[] text, bool EOL) {
       
       if (onTransfer != null) {
         SnntpTransferEventArgs e = new SnntpTransferEventArgs();
@@ -506,7 +507,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onTransfer, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -516,7 +517,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -525,7 +526,7 @@ using System.Security.Permissions;
       }
     }
 
-    void IComponentEvents.FireEndTransfer(int direction) {
+    void ipm80hg.b(int direction) {
       
       if (onEndTransfer != null) {
         SnntpEndTransferEventArgs e = new SnntpEndTransferEventArgs();
@@ -537,7 +538,7 @@ using System.Security.Permissions;
               IAsyncResult ar = invoker.BeginInvoke(onEndTransfer, new object[] {this, e});
               while (!ar.IsCompleted)
               {
-                EventUtil.PumpEvents(this, 10);
+                ipm80gg.a(this, 10);
               }
               invoker.EndInvoke(ar);
             }
@@ -547,7 +548,7 @@ using System.Security.Permissions;
           CoreException ex2 = new CoreException(ex, -1, "External application error: " + ex.Message);
           if (onError != null) {
             SnntpErrorEventArgs ex3 = new SnntpErrorEventArgs();
-            ex3._ErrorCode = ex2.Code;
+            ex3._ErrorCode = ex2.a();
             ex3._Description = ex2.Message;
             onError(this, ex3);
           }
@@ -580,7 +581,7 @@ using System.Security.Permissions;
     [System.ComponentModel.Category("SNNTP")]
     public Certificate Certificate {
       get {
-        CertificateCore entryObj = obj.getCertificate();
+        ipm80d2 entryObj = obj.getCertificate();
         return entryObj == null ? null : new Certificate(entryObj);
       }
 
@@ -607,7 +608,7 @@ using System.Security.Permissions;
     [System.ComponentModel.Category("SNNTP")]
     public Firewall Firewall {
       get {
-        FirewallCore entryObj = obj.getFirewall();
+        ipm80a9 entryObj = obj.getFirewall();
         return entryObj == null ? null : new Firewall(entryObj);
       }
 
@@ -677,7 +678,7 @@ using System.Security.Permissions;
     [System.ComponentModel.Category("SNNTP")]
     public Certificate SignerCert {
       get {
-        CertificateCore entryObj = obj.getSignerCert();
+        ipm80d2 entryObj = obj.getSignerCert();
         return entryObj == null ? null : new Certificate(entryObj);
       }
 
@@ -1503,7 +1504,7 @@ using System.Security.Permissions;
     
     public void AddRecipientCert(byte[] certEncoded) {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1517,7 +1518,7 @@ using System.Security.Permissions;
 
     public string Config(string configurationString) {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1532,7 +1533,7 @@ using System.Security.Permissions;
 
     public void Connect() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1546,7 +1547,7 @@ using System.Security.Permissions;
 
     public void Decrypt() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1560,7 +1561,7 @@ using System.Security.Permissions;
 
     public void DecryptAndVerifySignature() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1574,7 +1575,7 @@ using System.Security.Permissions;
 
     public void Disconnect() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1588,7 +1589,7 @@ using System.Security.Permissions;
 
     public void DoEvents() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1602,7 +1603,7 @@ using System.Security.Permissions;
 
     public void Encrypt() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1616,7 +1617,7 @@ using System.Security.Permissions;
 
     public void FetchArticle() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1630,7 +1631,7 @@ using System.Security.Permissions;
 
     public void FetchArticleBody() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1644,7 +1645,7 @@ using System.Security.Permissions;
 
     public void FetchArticleHeaders() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1658,7 +1659,7 @@ using System.Security.Permissions;
 
     public void GroupOverview() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1672,7 +1673,7 @@ using System.Security.Permissions;
 
     public void GroupSearch() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1686,7 +1687,7 @@ using System.Security.Permissions;
 
     public void Interrupt() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1700,7 +1701,7 @@ using System.Security.Permissions;
 
     public void ListGroups() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1714,7 +1715,7 @@ using System.Security.Permissions;
 
     public void ListNewGroups() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1728,7 +1729,7 @@ using System.Security.Permissions;
 
     public string LocalizeDate(string dateTime) {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1742,7 +1743,7 @@ using System.Security.Permissions;
 
     public void PostArticle() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1756,7 +1757,7 @@ using System.Security.Permissions;
 
     public void ResetHeaders() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1770,12 +1771,12 @@ using System.Security.Permissions;
 
     public void SetArticleStream(System.IO.Stream articleStream) {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
       try {
-        obj.SetArticleStream(nsoftware.core.j2cs.StreamAdapter.Wrap(articleStream));
+        obj.SetArticleStream(nsoftware.core.j2cs.ipm80g.a(articleStream));
       }
       catch(CoreException e) {
         throw new IPWorksSMIMESnntpException(e);
@@ -1784,7 +1785,7 @@ using System.Security.Permissions;
 
     public void Sign() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1798,7 +1799,7 @@ using System.Security.Permissions;
 
     public void SignAndEncrypt() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 
@@ -1812,7 +1813,7 @@ using System.Security.Permissions;
 
     public void VerifySignature() {
       if (!rtk_pass) { 
-        LicenseRegistry.Set(25, typeof(Snntp), rtk);
+        ipm80bn.a(25, typeof(Snntp), rtk);
         rtk_pass = true; 
       }
 

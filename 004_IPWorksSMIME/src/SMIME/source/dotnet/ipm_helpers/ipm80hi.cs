@@ -44,7 +44,7 @@ namespace nsoftware.core
             e(ipm80h4.k);
             try { s(4096); u(25); } catch (ipm80o) { ; }
             cf();
-            ((ipm80fk)this).n = 25;
+            ((ipm80a7)this).n = 25;
         }
 
         public override void b8(int A_0)
@@ -86,7 +86,7 @@ namespace nsoftware.core
                 throw new ipm80o(202, "Could not find QueueDir \"" + A_0 + "\".");
             }
             ////get the list of queued files
-            qFiles = queueDir.a((ipm80e)new ipm80gk());
+            qFiles = queueDir.a((j2cs.ipm80e)new ipm80gk());
             if (qFiles.Length == 0) { 
                 return;
             }
@@ -238,7 +238,7 @@ namespace nsoftware.core
         public void b(ipm80g A_0)
         {
             d(A_0);
-            if (((ipm80fk)this).oh != null) { ((ipm80a7)this).f = ipm80h4.km; }
+            if (((ipm80a7)this).oh != null) { ((ipm80a7)this).f = ipm80h4.km; }
         }
         ////sends a single-line command and reads the response
         internal void n(string A_0)
@@ -267,20 +267,20 @@ namespace nsoftware.core
             bool isError;
             for (isError = false; true;)
             {
-                ch(1, ((ipm80fk)this).og);
+                ch(1, ((ipm80a7)this).og);
                 int byteLength;
-                byteLength = ((ipm80fk)this).og.Length;
+                byteLength = ((ipm80a7)this).og.Length;
                 if (byteLength > 0)
                 {
-                    switch (((ipm80fk)this).og[0])
+                    switch (((ipm80a7)this).og[0])
                     {
                         case '1':
                             break;
                         case '2':
                             if (byteLength > 3)
                             {
-                                if (currentAction == 5) { l(ipm80dl.a(((ipm80fk)this).og, 4)); }
-                                if (((ipm80fk)this).og[3] != '-') { return; }
+                                if (currentAction == 5) { l(ipm80dl.a(((ipm80a7)this).og, 4)); }
+                                if (((ipm80a7)this).og[3] != '-') { return; }
                             }
                             else
                             {
@@ -304,7 +304,7 @@ namespace nsoftware.core
                 {
                     isError = true;
                 }
-                if (isError) { throw new ipm80o(161, "SMTP protocol error. " + ((ipm80fk)this).og + "."); }
+                if (isError) { throw new ipm80o(161, "SMTP protocol error. " + ((ipm80a7)this).og + "."); }
                 az();
             }
         }
@@ -552,7 +552,7 @@ namespace nsoftware.core
         {
             n(((ipm80h4)this).s.a("VRFY ", ah(), maxHeaderLength));
             recipients.Clear();
-            recipients.Add((object)new ipm80er("", ((ipm80fk)this).og, "", 0));
+            recipients.Add((object)new ipm80er("", ((ipm80a7)this).og, "", 0));
         }
 
         ////reset all properties except for port and MTA/SMTPHost
@@ -604,8 +604,8 @@ namespace nsoftware.core
                 {
                     n((string)null);
                     greeted = true;
-                    n("HELO " + clientHost);
-                    n("");
+                    n("EHLO " + clientHost);
+                    n("STARTTLS");
                     c5();
                 }
                 if (!greeted)
@@ -630,7 +630,7 @@ namespace nsoftware.core
                 if (heloOk) { n("HELO " + clientHost); }
                 encoder = new ipm80ap(null, ((ipm80h4)this).w);
                 encoder.xc = 1;
-                switch (((ipm80fk)this).k)
+                switch (((ipm80a7)this).k)
                 {
                     case 0:
                         if (user.Length > 0 && password.Length > 0)
@@ -655,7 +655,7 @@ namespace nsoftware.core
                         break;
                     case 2:
                         n("AUTH NTLM " + a("NTLM", user, password, af(), ""));
-                        n(a("NTLM", user, password, af(), ipm80dl.a(((ipm80fk)this).og, ((ipm80fk)this).og.IndexOf(" "))));
+                        n(a("NTLM", user, password, af(), ipm80dl.a(((ipm80a7)this).og, ((ipm80a7)this).og.IndexOf(" "))));
                         break;
                     case 6:
                         ////build the service principle name
@@ -663,7 +663,7 @@ namespace nsoftware.core
                         spn = c3();
                         if (spn == null || spn.Length == 0) { spn = "SMTP/" + af(); }
                         n("AUTH GSSAPI " + a("Kerberos", user, password, spn, ""));
-                        n(e(ipm80dl.a(((ipm80fk)this).og, ((ipm80fk)this).og.IndexOf(" ") + 1), user));
+                        n(e(ipm80dl.a(((ipm80a7)this).og, ((ipm80a7)this).og.IndexOf(" ") + 1), user));
                         break;
                 }
             }
