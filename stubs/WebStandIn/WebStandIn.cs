@@ -76,7 +76,7 @@ public static class WebStandIn
         if (path.EndsWith("/recupSpe.php"))
         {
             var list = File.ReadAllLines(Path.Combine(dataFolder, "specialites.txt")).Where(l => l.Length > 0);
-            return new XElement("specialites", list.Select(l => new XElement("spe", Latin1(l)))).ToString();
+            return new XElement("specialites", list.Select(l => new XElement("spe", Latin1(l)))).ToString(SaveOptions.DisableFormatting);
         }
         if (path.EndsWith("/query.php"))
         {
@@ -87,7 +87,7 @@ public static class WebStandIn
                 return "<EMPTY>";
             bool base64 = query["encode"] == "base64";
             return new XElement("annuaire", found.Select(u => new XElement("utilisateur",
-                u.Elements().Where(e => e.Name != "dep").Select(e => new XElement(e.Name, base64 ? Latin1(e.Value) : e.Value))))).ToString();
+                u.Elements().Where(e => e.Name != "dep").Select(e => new XElement(e.Name, base64 ? Latin1(e.Value) : e.Value))))).ToString(SaveOptions.DisableFormatting);
         }
         return "<ERR>Page inconnue</ERR>";
     }

@@ -9,6 +9,7 @@ using Xunit;
 namespace Security.Tests.App
 {
     // Log-in and options of Apimail (issue [login]); the forms run under xvfb-run.
+    [Collection("Formulaires")]
     public class LoginTests : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), "apimail" + Guid.NewGuid().ToString("N"));

@@ -21,6 +21,9 @@ namespace ApimailV3
 		private string workFolder;
 		private string keyFolder;
 		private AddressBookWrapper addressBook;
+		private MailGestWrapper mailbox;
+		private MailGestWrapper sentBox;
+		private ApimailCore.MailRetrieverBase retriever;
 		private ToolStrip toolStrip;
 		private ToolStripButton toolStripButtonReceive;
 		private ToolStripButton toolStripButtonNewMail;
@@ -50,6 +53,15 @@ namespace ApimailV3
 			InitializeComponent();
 			addressBook = new AddressBookWrapper();
 			addressBook.setWorkFolder(workFolder);
+			mailbox = new MailGestWrapper();
+			mailbox.setWorkFolder(workFolder);
+			mailbox.setNomBal("Reception");
+			if (gestion.GlobalOptions.CryptMBox && !string.IsNullOrEmpty(password))
+			{
+				mailbox.setCryptKey(password);
+			}
+			mailbox.loadTocFile();
+			RefreshMailList();
 			journalViewer = new ApiJournalViewer(keyFolder);
 			journalViewer.Dock = DockStyle.Fill;
 			tabPageJournal.Controls.Add(journalViewer);
@@ -91,13 +103,13 @@ namespace ApimailV3
 			this.toolStripButtonQuit});
 			this.toolStrip.Name = "toolStrip";
 			this.toolStripButtonReceive.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.toolStripButtonReceive.Enabled = false;
 			this.toolStripButtonReceive.Name = "toolStripButtonReceive";
 			this.toolStripButtonReceive.Text = "Relever le courrier";
+			this.toolStripButtonReceive.Click += new EventHandler(this.toolStripButtonReceive_Click);
 			this.toolStripButtonNewMail.DisplayStyle = ToolStripItemDisplayStyle.Text;
-			this.toolStripButtonNewMail.Enabled = false;
 			this.toolStripButtonNewMail.Name = "toolStripButtonNewMail";
 			this.toolStripButtonNewMail.Text = "Nouveau message";
+			this.toolStripButtonNewMail.Click += new EventHandler(this.toolStripButtonNewMail_Click);
 			this.toolStripButtonOptions.DisplayStyle = ToolStripItemDisplayStyle.Text;
 			this.toolStripButtonOptions.Name = "toolStripButtonOptions";
 			this.toolStripButtonOptions.Text = "Options";
@@ -180,6 +192,101 @@ namespace ApimailV3
 			toolStripStatusLabel.Text = text;
 		}
 
+		/// <summary>Liste de la boîte de réception : expéditeur, objet, date.</summary>
+		public unsafe void RefreshMailList()
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new MethodInvoker(RefreshMailList));
+				return;
+			}
+			int count = 0;
+			mailbox.getNumberOfMail(&count);
+			listViewMails.BeginUpdate();
+			listViewMails.Items.Clear();
+			for (int i = 0; i < count; i++)
+			{
+				EmailWrapper email = mailbox.getMailAt(i);
+				if (email == null)
+				{
+					continue;
+				}
+				string from = "", subject = "", date = "";
+				email.getEmailFrom(ref from);
+				email.getSubject(ref subject);
+				email.getDateEmail(ref date);
+				listViewMails.Items.Add(new ListViewItem(new string[] { from, subject, date }));
+				((IDisposable)email).Dispose();
+			}
+			listViewMails.EndUpdate();
+		}
+
+		private void toolStripButtonReceive_Click(object sender, EventArgs e)
+		{
+			ApiV3EmailParam compte = gestion.getEmailAccount(0);
+			if (gestion.OptionAPICRYPT2.UseApicrypt2)
+			{
+				retriever = new ApimailCore.MailReceiver(gestion, mailbox);
+			}
+			else if (compte != null && compte.ServeurPop.Length > 0)
+			{
+				retriever = new ApimailCore.PopRetriever(gestion, compte, mailbox);
+			}
+			else
+			{
+				MessageBox.Show("Aucun compte de messagerie : renseignez-le dans les options");
+				return;
+			}
+			retriever.Debug = compte != null && compte.SavePopDLDebug;
+			retriever.NewMail += new ApimailCore.RangeChangedHandler(OnNewMail);
+			retriever.RetrieveFinish += new ApimailCore.IntHandler(OnRetrieveFinish);
+			retriever.RetrieveError += new ApimailCore.StringHandler(OnRetrieveError);
+			retriever.ChangeStatusText += new ApimailCore.TextHandler(SetStatus);
+			toolStripButtonReceive.Enabled = false;
+			retriever.retrieveMail(null);
+		}
+
+		private void OnNewMail(int first, int count)
+		{
+			RefreshMailList();
+		}
+
+		private void OnRetrieveFinish(int received)
+		{
+			RefreshMailList();
+			BeginInvoke(new MethodInvoker(delegate { toolStripButtonReceive.Enabled = true; }));
+		}
+
+		private void OnRetrieveError(string message)
+		{
+			BeginInvoke(new MethodInvoker(delegate { MessageBox.Show(message, "Erreur de relève"); }));
+		}
+
+		private void toolStripButtonNewMail_Click(object sender, EventArgs e)
+		{
+			ApiV3EmailParam compte = gestion.getEmailAccount(0);
+			if (compte == null || compte.ServeurSmtp.Length == 0)
+			{
+				MessageBox.Show("Aucun compte de messagerie : renseignez-le dans les options");
+				return;
+			}
+			if (sentBox == null)
+			{
+				sentBox = new MailGestWrapper();
+				sentBox.setWorkFolder(workFolder);
+				sentBox.setNomBal("Envoyes");
+				if (gestion.GlobalOptions.CryptMBox && !string.IsNullOrEmpty(password))
+				{
+					sentBox.setCryptKey(password);
+				}
+				sentBox.loadTocFile();
+			}
+			EmailComposer composer = new EmailComposer(gestion, compte, addressBook, sentBox);
+			composer.EmailSent += delegate { SetStatus("Message envoyé"); };
+			composer.SetTitle("Nouveau message");
+			composer.Show();
+		}
+
 		private void toolStripButtonOptions_Click(object sender, EventArgs e)
 		{
 			OptionWindow optionWindow = new OptionWindow(addressBook, gestion, codePorteur);
@@ -204,6 +311,12 @@ namespace ApimailV3
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
+			if (retriever != null)
+			{
+				retriever.Stop();
+			}
+			mailbox.save();
+			((IDisposable)mailbox).Dispose();
 			((IDisposable)addressBook).Dispose();
 			base.OnFormClosed(e);
 		}

@@ -658,7 +658,7 @@ namespace ApimailV3
                 searcher = new DirectorySearcher(entry);
                 searcher.SearchScope = SearchScope.Subtree;
                 searcher.PageSize = 50;
-                searcher.Asynchronous = true;
+                // searcher.Asynchronous = true; : absent du System.DirectoryServices de Mono (MissingMethodException)
             }
             catch (Exception)
             {
@@ -692,7 +692,7 @@ namespace ApimailV3
             }
             else
             {
-                searcher.Filter = string.Format("(&(objectClass=person)({0}{1}) )", andPrefix, builder.ToString());
+                searcher.Filter = string.Format("(&(objectClass=person){0})", builder.ToString().Replace(") (", ")(").TrimEnd());
             }
             try
             {

@@ -86,7 +86,7 @@ namespace	ApimailCore
 
 		private	nsoftware	.	IPWorksSSL	.	Smtps	smtpClient;
 
-		private	nsoftware	.	IPWorks	.	Mime	mime;
+		private	nsoftware	.	IPWorksSMIME	.	Mime	mime;
 
 		private	string	errorString;
 

@@ -53,6 +53,7 @@ namespace ApimailV3
                     comboBoxApicryptSelectedCert.Items.Add(name);
                     index++;
                 }
+                if (comboBoxApicryptSelectedCert.Items.Count > 0)
                 comboBoxApicryptSelectedCert.SelectedIndex = selectedIndex;
                 comboBoxApicryptSelectedCert.Visible = true;
             }

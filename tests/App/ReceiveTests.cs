@@ -1,0 +1,147 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Mail;
+using System.Threading;
+using ApimailCore;
+using MailStore;
+using Options;
+using Xunit;
+
+namespace Security.Tests.App
+{
+    // Receive (issue [receive]): PopRetriever against the local POP3 server of tests/servers.sh, MailReceiver through
+    // the companion stand-in, and the rules of the UID registry.
+    public class ReceiveTests : IDisposable
+    {
+        readonly string folder = Path.Combine(Path.GetTempPath(), "reception" + Guid.NewGuid().ToString("N"));
+
+        public ReceiveTests()
+        {
+            Directory.CreateDirectory(folder);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(folder, true);
+        }
+
+        GestionOption Options()
+        {
+            var options = new GestionOption(null, Path.Combine(folder, "options.xml"));
+            options.load();
+            options.GlobalOptions.UIDFilePath = Path.Combine(folder, "uid.xml");
+            return options;
+        }
+
+        MailGestWrapper Mailbox()
+        {
+            var mailbox = new MailGestWrapper();
+            mailbox.setWorkFolder(folder);
+            mailbox.setNomBal("Reception");
+            mailbox.loadTocFile();
+            return mailbox;
+        }
+
+        static unsafe int Count(MailGestWrapper mailbox)
+        {
+            int count = 0;
+            mailbox.getNumberOfMail(&count);
+            return count;
+        }
+
+        // Runs one retrieval; returns the number received and the errors raised.
+        static int Run(MailRetrieverBase retriever, out string error)
+        {
+            int received = -1;
+            string failed = null;
+            var done = new ManualResetEvent(false);
+            retriever.RetrieveError += message => failed = message;
+            retriever.RetrieveFinish += count => { received = count; done.Set(); };
+            retriever.retrieveMail(null);
+            Assert.True(done.WaitOne(60000));
+            error = failed;
+            return received;
+        }
+
+        static string Subject(MailGestWrapper mailbox, int index)
+        {
+            string subject = "";
+            mailbox.getMailAt(index).getSubject(ref subject);
+            return subject;
+        }
+
+        [Fact]
+        public void PopRetrieverReceivesNewMailOnceAndReportsAWrongPassword()
+        {
+            int pop = int.Parse(Environment.GetEnvironmentVariable("POP3_PORT") ?? "2110");
+            int smtp = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525");
+            string subject = "Résultats " + Guid.NewGuid().ToString("N");
+            using (var client = new SmtpClient("127.0.0.1", smtp))
+                client.Send(new MailMessage("labo@example.org", "test@localhost", subject, "Bonjour"));
+            var account = new ApiV3EmailParam { UserPOP = "test", PasswordPOP = "test", ServeurPop = "127.0.0.1:" + pop };
+            GestionOption options = Options();
+            MailGestWrapper mailbox = Mailbox();
+            string error;
+            Assert.True(Run(new PopRetriever(options, account, mailbox), out error) >= 1);
+            Assert.Null(error);
+            int count = Count(mailbox);
+            Assert.Contains(subject, Enumerable.Range(0, count).Select(i => Subject(mailbox, i)));
+            Assert.Equal(0, Run(new PopRetriever(options, account, mailbox), out error));
+            Assert.Equal(count, Count(mailbox));
+
+            account.PasswordPOP = "mauvais";
+            Assert.Equal(0, Run(new PopRetriever(options, account, mailbox), out error));
+            Assert.NotNull(error);
+        }
+
+        [Fact]
+        public void MailReceiverReceivesTheMessagesOfTheCompanion()
+        {
+            string keys = Path.Combine(folder, "clefs2");
+            Directory.CreateDirectory(Path.Combine(keys, "clefs"));
+            File.WriteAllText(Path.Combine(keys, "clefs", "dr.martin.1" + DateTime.Now.ToString("yy")), new string('k', 300));
+            string mails = Path.Combine(folder, "mails");
+            Directory.CreateDirectory(Path.Combine(mails, "dr.martin"));
+            File.WriteAllText(Path.Combine(mails, "dr.martin", "1.eml"), "From: labo@medical69.example\r\nSubject: Courrier APICRYPT 2\r\n\r\nBonjour\r\n");
+            var companion = new ApiCompanion.Companion(keys, mails).Start();
+            try
+            {
+                GestionOption options = Options();
+                options.OptionAPICRYPT2.Username = "dr.martin";
+                options.OptionAPICRYPT2.Password = "secret";
+                options.OptionAPICRYPT2.KeyPath = keys;
+                MailGestWrapper mailbox = Mailbox();
+                string error;
+                Assert.Equal(1, Run(new MailReceiver(options, mailbox), out error));
+                Assert.Null(error);
+                Assert.Equal("Courrier APICRYPT 2", Subject(mailbox, 0));
+                Assert.Empty(Directory.GetFiles(Path.Combine(mails, "dr.martin")));
+            }
+            finally
+            {
+                companion.Stop();
+            }
+        }
+
+        [Fact]
+        public void UidRegistryFindsSavedUidsWithTheirDate()
+        {
+            string file = Path.Combine(folder, "uid.xml");
+            var registry = new UidRegistry();
+            DateTime old = new DateTime(2026, 1, 2, 3, 4, 5);
+            registry.AddUid("a1", old);
+            registry.AddUidWithCurrentTime("b2");
+            Assert.Equal(0, registry.SaveUidFile(file));
+            var back = new UidRegistry();
+            back.LoadUidFile(file);
+            ValueType date = null;
+            Assert.Equal(0, back.LookupUid("a1", ref date));
+            Assert.Equal(old, (DateTime)date);
+            Assert.Equal(1, back.LookupUid("b2", ref date));
+            Assert.Equal(-1, back.LookupUid("c3", ref date));
+            new UidRegistry().LoadUidFile(Path.Combine(folder, "absent.xml"));
+            Assert.True(File.Exists(Path.Combine(folder, "absent.xml")));
+        }
+    }
+}
