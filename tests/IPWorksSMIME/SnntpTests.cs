@@ -1,11 +1,15 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using nsoftware.core;
+using nsoftware.IPWorksSMIME;
 using Xunit;
 
 namespace Security.Tests.IPWorksSMIME
 {
-    // The NNTP engine ipm80el of Snntp on the local inn2 (tests/servers.sh): groups, post, read back.
+    // Snntp on the local inn2 (tests/servers.sh): its NNTP engine ipm80el (groups, post, read back), S/MIME through SnntpCore, the licence check.
     public class SnntpTests
     {
         static ipm80el News()
@@ -45,6 +49,53 @@ namespace Security.Tests.IPWorksSMIME
                 Assert.Contains("411", missing.Message);
             }
             finally { news.p(); }
+        }
+
+        [Fact]
+        public void SignedArticleIsPostedAndVerified()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "snntp" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var openssl = Process.Start(new ProcessStartInfo("sh", "-c \"openssl req -x509 -newkey rsa:2048 -nodes -keyout k.pem -out c.pem -days 2 -subj /CN=Docteur"
+                + " && openssl pkcs12 -export -in c.pem -inkey k.pem -out c.pfx -passout pass:pw -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1\"") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true });
+            openssl.StandardError.ReadToEnd();
+            openssl.WaitForExit();
+            var news = new SnntpCore(null, null);
+            news.setNewsServer("127.0.0.1");
+            news.setNewsPort(TransportTests.Port("NNTP_PORT", 1119));
+            try
+            {
+                news.setCommand("MODE READER");
+                news.setCertificate(new ipm80d2(2, Path.Combine(dir, "c.pfx"), "pw", "*"));
+                string subject = "Signe " + Guid.NewGuid().ToString("N");
+                news.setArticleFrom("docteur@example.org");
+                news.setArticleSubject(subject);
+                news.setNewsgroups("local.test");
+                news.setArticleText("Compte rendu signe\r\n");
+                news.Sign();
+                Assert.Contains("multipart/signed", news.getOtherHeaders());
+                news.PostArticle();
+                news.setCurrentGroup("local.test");
+                news.setCurrentArticle("" + news.getLastArticle());
+                news.FetchArticle();
+                Assert.Equal(subject, news.getArticleSubject());
+                news.VerifySignature();
+                Assert.Contains("CN=Docteur", new Certificate(news.getSignerCert()).Subject);
+                Assert.Equal("Compte rendu signe\r\n", news.getArticleText());
+            }
+            finally
+            {
+                news.Disconnect();
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void PublicComponentNeedsALicence()
+        {
+            var snntp = new Snntp();
+            Assert.Throws<LicenseException>(() => snntp.ListGroups());
+            Assert.Throws<LicenseException>(() => new Snntp("not-a-key"));
         }
     }
 }

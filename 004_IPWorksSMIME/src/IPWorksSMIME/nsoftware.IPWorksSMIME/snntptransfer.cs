@@ -12,7 +12,7 @@ namespace nsoftware.IPWorksSMIME {
 		public byte[] TextB { get { return _TextB; } }
 		internal byte[] _TextB = null;
 		
-		public string Text { get { return StringConverter.FromBytes(TextB);} }
+		public string Text { get { return ipm80a.a(TextB);} }
 		public bool EOL { get { return _EOL; } }
 		internal bool _EOL = false;
 		

@@ -34,6 +34,7 @@ namespace nsoftware.core
         private bool closeStreams = true;
         /// <summary>TLS start of the running connection: 1 at connect, 2 by command, 3 the engine decides.</summary>
         protected internal int az = 0;
+        /// <summary>State the engine sets when a call starts (ipm80a7.v sets 1).</summary>
         protected internal int ax = 0;
         /// <summary>Whether the connection runs over TLS.</summary>
         protected internal bool oc = false;

@@ -137,7 +137,8 @@ namespace nsoftware.core
             smime.h(w());
             if (operation == 1) smime.n(); else if (operation == 2) smime.h(); else smime.g();
             b(smime.ah());
-            p(others + "MIME-Version: 1.0" + ipm80h4.ko + ipm80dl.h(smime.ag()));
+            string entity = ipm80dl.h(smime.ag()).TrimEnd('\r', '\n') + ipm80h4.ko;
+            p(others + (entity.IndexOf("MIME-Version:", StringComparison.OrdinalIgnoreCase) < 0 ? "MIME-Version: 1.0" + ipm80h4.ko : "") + entity);
         }
 
         /// <summary>
