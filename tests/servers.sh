@@ -31,7 +31,7 @@ missing() { local p; for p in $PKGS; do dpkg-query -W -f='${Status}\n' "$p" 2>/d
 innconf() { # inn2 configures only once inn.conf names a domain; listen on 127.0.0.1:NNTP_PORT
   local kv
   for kv in domain:localdomain pathhost:localhost server:127.0.0.1 bindaddress:127.0.0.1 bindaddress6:none \
-    port:$NNTP_PORT nnrpdpostport:$NNTP_PORT; do sed -i -E "s|^#?${kv%%:*}:.*|${kv%%:*}: ${kv#*:}|" /etc/news/inn.conf; done
+    port:$NNTP_PORT nnrpdpostport:$NNTP_PORT nnrpdloadlimit:0 doinnwatch:false; do sed -i -E "s|^#?${kv%%:*}:.*|${kv%%:*}: ${kv#*:}|" /etc/news/inn.conf; done
 }
 
 install_pkgs() {

@@ -940,7 +940,7 @@ namespace nsoftware.IPWorksSMIME {
   }
   #region Event Args Classes
   /// <summary>Data for the OnConnectionStatus event.</summary>
-  public class ShtmlmailerConnectionStatusEventArgs : EventArgs {
+  public partial class ShtmlmailerConnectionStatusEventArgs : EventArgs {
     /// <summary>Additional information about the connection event.</summary>
     public string _ConnectionEvent;
     /// <summary>A numeric code identifying the status change.</summary>
@@ -958,7 +958,7 @@ namespace nsoftware.IPWorksSMIME {
     #endregion
   }
   /// <summary>Data for the OnEndTransfer event.</summary>
-  public class ShtmlmailerEndTransferEventArgs : EventArgs {
+  public partial class ShtmlmailerEndTransferEventArgs : EventArgs {
     /// <summary>0 for upload, 1 for download.</summary>
     public int _Direction;
     #region Constructors
@@ -970,7 +970,7 @@ namespace nsoftware.IPWorksSMIME {
     #endregion
   }
   /// <summary>Data for the OnError event.</summary>
-  public class ShtmlmailerErrorEventArgs : EventArgs {
+  public partial class ShtmlmailerErrorEventArgs : EventArgs {
     /// <summary>An error code indicating the reason for the error.</summary>
     public int _ErrorCode;
     /// <summary>A description corresponding to the ErrorCode.</summary>
@@ -985,7 +985,7 @@ namespace nsoftware.IPWorksSMIME {
     #endregion
   }
   /// <summary>Data for the OnPITrail event.</summary>
-  public class ShtmlmailerPITrailEventArgs : EventArgs {
+  public partial class ShtmlmailerPITrailEventArgs : EventArgs {
     /// <summary>0 for outgoing message, 1 for incoming reply.</summary>
     public int _Direction;
     /// <summary>The message.</summary>
@@ -1000,7 +1000,7 @@ namespace nsoftware.IPWorksSMIME {
     #endregion
   }
   /// <summary>Data for the OnStartTransfer event.</summary>
-  public class ShtmlmailerStartTransferEventArgs : EventArgs {
+  public partial class ShtmlmailerStartTransferEventArgs : EventArgs {
     /// <summary>0=send, 1=receive.</summary>
     public int _Direction;
     #region Constructors
@@ -1012,7 +1012,7 @@ namespace nsoftware.IPWorksSMIME {
     #endregion
   }
   /// <summary>Data for the OnTransfer event.</summary>
-  public class ShtmlmailerTransferEventArgs : EventArgs {
+  public partial class ShtmlmailerTransferEventArgs : EventArgs {
     /// <summary>Indicates whether this notification is for an upload or a download operation (0=upload, 1=download).</summary>
     public int _Direction;
     /// <summary>The total number of bytes transferred so far.</summary>

@@ -131,7 +131,7 @@ if(htmlText.b()>0) { // We could use internal routines and set things directly, 
 alternative=new ipm80dg(null,((ipm80h4) this).w);
 alternative.j().Add(new ipm80ef());
 alternative.j().Add(new ipm80ef());
-alternative.aw(dv());
+alternative.ar("Charset="+dx());
 alternative.f("multipart/alternative");
 alternative.a(0,((ipm80h4) this).s.a(textBody.a()));
 alternative.c(0,"text/plain");
@@ -195,6 +195,8 @@ contentId=g(i).c();
 message.a(part,imageFile);
 message.b(part,"<"+contentId+">");
 message.f(part,"inline");
+message.a(part,2);  // base64, typed by the image
+message.c(part,g(i).e());
 part++;
 }
 // Loop through non-inline attachments

@@ -11,7 +11,7 @@ namespace nsoftware.IPWorksSMIME {
    [ComVisible(false)]
    public class AboutShtmlmailerTypeEditor : ipm80by {
       public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value) {
-         return base.EditValue(42, context, provider, value);
+         return base.a(42, context, provider, value);
       }
    }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using nsoftware.core;
+using ICustomObjectComponent = nsoftware.core.ipm80d4;
+using MailboxData = nsoftware.core.ipm80hd;
 namespace nsoftware.IPWorksSMIME {
     [TypeConverter(typeof(ExpandableObjectConverter))]
     public class Mailbox : ICloneable, IDisposable, ICustomObjectComponent {

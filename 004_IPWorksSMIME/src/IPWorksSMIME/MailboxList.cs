@@ -4,6 +4,10 @@ namespace nsoftware.IPWorksSMIME {
     using nsoftware.core;
     using System.Collections;
     using nsoftware.core.j2cs;
+    using MailboxData = nsoftware.core.ipm80hd;
+    using ObjectWrapper = nsoftware.core.ipm80y;
+    using WrappingEnumerator = nsoftware.core.ipm80i8;
+    using ObjectList = nsoftware.core.j2cs.ipm80i;
 
     public sealed class MailboxList : ICloneable, IList<Mailbox>, IList {
         private IList m_List = null;

@@ -1,3 +1,6 @@
+using CoreException = nsoftware.core.ipm80o;
+using ICustomObjectComponent = nsoftware.core.ipm80d4;
+using MessageRecipientData = nsoftware.core.ipm80er;
 using System;
 using System.ComponentModel;
 using nsoftware.core;

@@ -4,13 +4,12 @@ namespace nsoftware.IPWorksSMIME {
 	
 	/// <summary>Fires when a document finishes transferring.</summary>
 
-	public class ShtmlmailerEndTransferEventArgs : System.EventArgs {
+	public partial class ShtmlmailerEndTransferEventArgs : System.EventArgs {
 
 		
     ///<summary>Indicates the direction of the transfer.</summary>
 		public int Direction {
 			get { return _Direction; }
 		}
-	internal int _Direction = 0;
 	}
 }

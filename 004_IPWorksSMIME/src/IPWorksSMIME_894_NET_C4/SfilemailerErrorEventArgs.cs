@@ -4,19 +4,17 @@ namespace nsoftware.IPWorksSMIME {
 	
 	/// <summary>Information about errors during data delivery.</summary>
 
-	public class ShtmlmailerErrorEventArgs : System.EventArgs {
+	public partial class ShtmlmailerErrorEventArgs : System.EventArgs {
 
 		
     ///<summary>The error code.</summary>
 		public int ErrorCode {
 			get { return _ErrorCode; }
 		}
-	internal int _ErrorCode = 0;
     
     ///<summary>A description of the error.</summary>
 		public string Description {
 			get { return _Description; }
 		}
-	internal string _Description = null;
 	}
 }

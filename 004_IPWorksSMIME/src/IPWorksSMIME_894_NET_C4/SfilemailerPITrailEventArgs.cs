@@ -4,19 +4,17 @@ namespace nsoftware.IPWorksSMIME {
 	
 	/// <summary>Fires when commands are sent and responses are received from the server.</summary>
 
-	public class ShtmlmailerPITrailEventArgs : System.EventArgs {
+	public partial class ShtmlmailerPITrailEventArgs : System.EventArgs {
 
 		
     ///<summary>Indicates the direction of the message.</summary>
 		public int Direction {
 			get { return _Direction; }
 		}
-	internal int _Direction = 0;
     
     ///<summary>Contains the message sent by the client or received from the server.</summary>
 		public string Message {
 			get { return _Message; }
 		}
-	internal string _Message = null;
 	}
 }

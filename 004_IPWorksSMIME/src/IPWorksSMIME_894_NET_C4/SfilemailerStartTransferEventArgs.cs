@@ -4,13 +4,12 @@ namespace nsoftware.IPWorksSMIME {
 	
 	/// <summary>Fires when a document starts transferring.</summary>
 
-	public class ShtmlmailerStartTransferEventArgs : System.EventArgs {
+	public partial class ShtmlmailerStartTransferEventArgs : System.EventArgs {
 
 		
     ///<summary>Indicates the direction of the transfer.</summary>
 		public int Direction {
 			get { return _Direction; }
 		}
-	internal int _Direction = 0;
 	}
 }

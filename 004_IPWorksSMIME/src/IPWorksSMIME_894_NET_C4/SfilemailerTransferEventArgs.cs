@@ -4,25 +4,22 @@ namespace nsoftware.IPWorksSMIME {
 	
 	/// <summary>Fires during a document transfer.</summary>
 
-	public class ShtmlmailerTransferEventArgs : System.EventArgs {
+	public partial class ShtmlmailerTransferEventArgs : System.EventArgs {
 
 		
     ///<summary>Indicates the direction of the transfer.</summary>
 		public int Direction {
 			get { return _Direction; }
 		}
-	internal int _Direction = 0;
     
     ///<summary>The number of bytes transferred.</summary>
 		public long BytesTransferred {
 			get { return _BytesTransferred; }
 		}
-	internal long _BytesTransferred = 0;
     
     ///<summary>The percentage of the transfer completed.</summary>
 		public int PercentDone {
 			get { return _PercentDone; }
 		}
-	internal int _PercentDone = 0;
 	}
 }

@@ -178,9 +178,10 @@ internal class ipm80dl
 		return new byte[] { (byte)value };
 	}
 
+	/// <summary>The pieces between the separators, empty ones left out (a tokenizer).</summary>
 	public static string[] d(string s, string separator)
 	{
-		return s.Split(new string[] { separator }, StringSplitOptions.None);
+		return s.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
 	}
 
 	public static string d(byte[] data, int offset, int count)

@@ -19,6 +19,14 @@ internal class ipm80er : ipm80d5
 	{
 	}
 
+	public ipm80er(string address) : this("", address, "", 0)
+	{
+	}
+
+	public ipm80er(string address, int type) : this("", address, "", type)
+	{
+	}
+
 	public ipm80er(string name, string address, string options, int type)
 	{
 		this.name = ipm80dl.j(name);
@@ -57,6 +65,16 @@ internal class ipm80er : ipm80d5
 	{
 		return options;
 	}
+
+	/// <summary>MessageRecipientData of the public MessageRecipient.</summary>
+	public string GetAddress() { return address; }
+	public void SetAddress(string value) { address = ipm80dl.j(value); }
+	public string GetName() { return name; }
+	public void SetName(string value) { name = ipm80dl.j(value); }
+	public string GetOptions() { return options; }
+	public void SetOptions(string value) { options = ipm80dl.j(value); }
+	public int GetRecipientType() { return type; }
+	public void SetRecipientType(int value) { type = value; }
 
 }
 

@@ -36,7 +36,7 @@ internal class ipm80hp : ipm80hi {
 	}
     protected internal override string dk(ipm80f4 setting)
     {
-        if (!setting.a("MessageTextEncoding"))
+        if (setting.a("MessageTextEncoding"))
         {
             if (setting.b())
             {
@@ -44,7 +44,7 @@ internal class ipm80hp : ipm80hi {
             }
             textEncoding = setting.g();
         }
-        else if (!setting.a("OverrideFilename"))
+        else if (setting.a("OverrideFilename"))
         {
             if (setting.b())
             {

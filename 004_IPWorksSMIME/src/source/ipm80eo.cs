@@ -1255,7 +1255,7 @@ namespace nsoftware.core
                 builder.a(" ").a(argument2.Length > 0 ? argument2 : "\"\"");
             }
             if (literal != null) {
-                builder.a(" {").a(literal.Length).a("}");
+                builder.a(" {").a(ipm80h4.km + literal.Length).a("}");
             }
             string line = builder.a();
             string traceLine = line;

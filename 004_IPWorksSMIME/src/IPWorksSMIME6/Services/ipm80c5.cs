@@ -2,11 +2,11 @@ using nsoftware.core;
 using nsoftware.core.j2cs;
 
 namespace nsoftware.core {
-	internal class SmimeEntity : ipm80hp {
+	internal class ipm80c5 : ipm80hp {
 		internal ipm80is engine;
 		private string resultHeaders = ipm80h4.km;
 
-		public SmimeEntity(object A_0, object A_1) : base(A_0, A_1) {
+		public ipm80c5(object A_0, object A_1) : base(A_0, A_1) {
 			engine = new ipm80is(A_0, A_1);
 		}
 
@@ -14,39 +14,39 @@ namespace nsoftware.core {
 			return false;
 		}
 
-		public void SetCertificate(ipm80d2 certificate) {
+		public void a(ipm80d2 certificate) {
 			((ipm80id)engine).b(certificate);
 		}
 
-		public ipm80d2 GetCertificate() {
+		public ipm80d2 e() {
 			return engine.ac();
 		}
 
-		public void SetData(byte[] data) {
+		public void a(byte[] data) {
 			engine.a(data);
 		}
 
-		public void SetFlag(bool value) {
+		public void a(bool value) {
 			engine.e(value);
 		}
 
-		public bool GetFlag() {
+		public bool a() {
 			return engine.z();
 		}
 
-		public void SetMessage(string value) {
+		public void b(string value) {
 			engine.g(value);
 		}
 
-		public string GetMessage() {
+		public string g() {
 			return engine.y();
 		}
 
-		public void SetInput(string value) {
+		public void a(string value) {
 			engine.h(value);
 		}
 
-		public string GetInput() {
+		public string d() {
 			return engine.r();
 		}
 
@@ -55,30 +55,30 @@ namespace nsoftware.core {
 			return ar() + resultHeaders;
 		}
 
-		public void ApplyPrimary() {
+		public void f() {
 			j();
 			engine.h(ao());
 			engine.d(base.ce());
 			engine.h();
-			SetMessage(engine.ah());
+			b(engine.ah());
 			resultHeaders = engine.q();
 		}
 
-		public void ApplySecondary() {
+		public void b() {
 			j();
 			engine.h(ao());
 			engine.d(base.ce());
 			engine.n();
-			SetMessage(engine.ah());
+			b(engine.ah());
 			resultHeaders = engine.q();
 		}
 
-		public void ApplyTertiary() {
+		public void c() {
 			j();
 			engine.h(ao());
 			engine.d(base.ce());
 			engine.g();
-			SetMessage(engine.ah());
+			b(engine.ah());
 			resultHeaders = engine.q();
 		}
 

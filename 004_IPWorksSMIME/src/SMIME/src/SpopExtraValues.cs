@@ -8,6 +8,8 @@ using System.Runtime.InteropServices;
 using nsoftware.IPWorksSMIME;
 
 using nsoftware.core;
+using LicenseInfo = nsoftware.core.ipm80fn;
+using AboutTypeEditor = nsoftware.core.ipm80by;
 
 #endregion
 
@@ -43,7 +45,7 @@ namespace nsoftware.IPWorksSMIME
 			{
 				string licKey = null;
 				try {
-					licKey = LicenseChecker.CheckKey(24,type,ref rc);
+					licKey = ipm80bn.a(24,type,ref rc);
 				}
 				catch (Exception)
 				{
@@ -68,7 +70,7 @@ namespace nsoftware.IPWorksSMIME
 		// editors
 		public override object EditValue(System.ComponentModel.ITypeDescriptorContext context, System.IServiceProvider provider, object value) 
 		{
-			return ShowAbout(24,context, provider, value);
+			return a(24,context, provider, value);
 		}
 	}
 	#endregion

@@ -23,6 +23,11 @@ namespace nsoftware.core.j2cs {
 
 		public ipm80k a(char[] chars, int offset, int count) { c.Append(chars, offset, count); return this; }
 
+		public ipm80k a(object o) { c.Append(o); return this; }
+
+		/// <summary>Cuts or pads (with NULs) the text to the length.</summary>
+		public void a(int length) { c.Length = length; }
+
 		public int b() { return c.Length; }
 
 		public override string ToString() { return c.ToString(); }

@@ -22,7 +22,7 @@ internal class ipm80ab
 	public void a(string providerName, string container, uint flags)
 	{
 		if (!ipm80ae.asg(ref provider, container, providerName, 1, flags))
-			throw new ipm80aa("Could not acquire the key container " + container + ": " + ipm80d.b());
+			throw new nsoftware.Sys.Internal.Public.ipm80aa("Could not acquire the key container " + container + ": " + ipm80d.b());
 		if ((flags & 0x10) != 0) provider = IntPtr.Zero;
 	}
 
@@ -30,14 +30,14 @@ internal class ipm80ab
 	public void a(int keySpec, uint flags)
 	{
 		if (!ipm80ae.asi(provider, keySpec, flags << 16 | 1, ref key))
-			throw new ipm80aa("Could not generate key: " + ipm80d.b());
+			throw new nsoftware.Sys.Internal.Public.ipm80aa("Could not generate key: " + ipm80d.b());
 	}
 
 	/// <summary>Imports a key blob (flags 1: exportable).</summary>
 	public void a(byte[] blob, int flags)
 	{
 		if (!ipm80ae.aso(provider, blob, blob.Length, IntPtr.Zero, (uint)flags, ref key))
-			throw new ipm80aa("Could not import key: " + ipm80d.b());
+			throw new nsoftware.Sys.Internal.Public.ipm80aa("Could not import key: " + ipm80d.b());
 	}
 
 	/// <summary>Whether the container holds a key of the spec (then e() is its handle).</summary>
@@ -48,7 +48,7 @@ internal class ipm80ab
 
 	public void b(int keySpec)
 	{
-		if (!a(keySpec)) throw new ipm80aa("The key container has no key of type " + keySpec + ": " + ipm80d.b());
+		if (!a(keySpec)) throw new nsoftware.Sys.Internal.Public.ipm80aa("The key container has no key of type " + keySpec + ": " + ipm80d.b());
 	}
 
 	public IntPtr c()

@@ -58,6 +58,11 @@ namespace nsoftware.core
         public virtual void ca(int code, String description) { }
         public virtual void cb(int code, String description) { }
         public virtual void cg(String connectionEvent, int code, String description, String extra) { }
+        /// <summary>Text mode of the data: 0 bytes as they come, 1 text; engines with a charset of their own take it.</summary>
+        public virtual void aw(int mode) { }
+        /// <summary>Most bytes handed on while a counted block (an IMAP literal) is read; 0 = no limit.</summary>
+        protected internal readonly Limit nk = new Limit();
+        internal class Limit { internal int n; public void b(int count) { n = count < 0 ? 0 : count; } }
         /// <summary>Longest line kept waiting for its end before it is handed on in pieces; 0 = no limit.</summary>
         protected internal virtual int ay() { return bufferSize; }
 
@@ -121,6 +126,11 @@ namespace nsoftware.core
             interrupted = true;
             a(false, true);
         }
+
+        public void be() { dn(); }
+
+        /// <summary>The wait for an answer starts again (the given seconds ago): traffic keeps the call alive.</summary>
+        internal void w(int seconds) { a1(seconds); }
 
         /// <summary>Serves what has arrived, then lets the window messages run.</summary>
         public void dh()
@@ -342,19 +352,21 @@ namespace nsoftware.core
         private bool Deliver()
         {
             bool any = false;
+            int limit = nk.n;
             while (delivering && inCount > 0)
             {
                 int end = eol.Length == 0 ? -1 : ipm80ee.b(inBuffer, eol, 0, inCount);
                 byte[] piece;
                 bool complete = end >= 0;
                 if (complete) piece = ipm80dl.h(inBuffer, 0, end);
-                else if (eol.Length == 0 || (ay() > 0 && inCount >= ay())) piece = ipm80dl.h(inBuffer, 0, inCount);
+                else if (eol.Length == 0 || (ay() > 0 && inCount >= ay())) piece = ipm80dl.h(inBuffer, 0, limit > 0 ? Math.Min(limit, inCount) : inCount);
                 else break;
                 int used = complete ? end + eol.Length : piece.Length;
                 Buffer.BlockCopy(inBuffer, used, inBuffer, 0, inCount - used);
                 inCount -= used;
                 any = true;
                 av(piece, complete);
+                if (limit > 0 && (limit -= used) <= 0) break;
             }
             return any;
         }
