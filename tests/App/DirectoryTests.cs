@@ -10,7 +10,8 @@ using Xunit;
 
 namespace Security.Tests.App
 {
-    // Directory import (issue [directory]) through FrmImportAnnuaireOnline: LDAP against the slapd of tests/servers.sh.
+    // Directory import (issue [directory]) through FrmImportAnnuaireOnline: LDAP against the slapd of tests/servers.sh,
+    // web against the web stand-in.
     [Collection("Formulaires")]
     public class DirectoryTests : IDisposable
     {
@@ -60,6 +61,38 @@ namespace Security.Tests.App
             book.getNumberOfContact(&count);
             ((IDisposable)book).Dispose();
             return count;
+        }
+
+        [Fact]
+        public void WebImportAddsTheMatchingDoctorsOnce()
+        {
+            var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            File.WriteAllText(Path.Combine(folder, "specialites.txt"), "CARDIOLOGIE\nRADIOLOGIE\n");
+            File.WriteAllText(Path.Combine(folder, "annuaire.xml"), "<annuaire>" + string.Concat(new[] { "75;MARTIN;CARDIOLOGIE", "69;BERNARD;CARDIOLOGIE", "69;PETIT;CARDIOLOGIE", "69;MOREAU;RADIOLOGIE" }.Select(e => e.Split(';')).Select(e =>
+                "<utilisateur><dep>" + e[0] + "</dep><nom>" + e[1] + "</nom><prenom>Luc</prenom><etablissement>Cabinet</etablissement><cp>" + e[0] + "001</cp><ville>Ville</ville><email>" + e[1] + "@medical" + e[0] + ".example</email><specialite>" + e[2] + "</specialite></utilisateur>")) + "</annuaire>");
+            var web = WebStandIn.Start(port, folder, folder);
+            ConfigServeurs.Valeurs["UrlAnnuaire"] = ConfigServeurs.Valeurs["UrlSpecialites"] = "http://127.0.0.1:" + port;
+            try
+            {
+                var options = new GestionOption(null, Path.Combine(folder, "options.xml"));
+                options.load();
+                options.ImportAnnuOptions.UseLdap = false;
+                string message = Import(options, folder, "69", "CARDIOLOGIE");
+                Assert.True(Contacts(folder) == 2, message);
+                Assert.Contains("0 contact(s) importé(s) sur 2", Import(options, folder, "69", "CARDIOLOGIE"));
+                Assert.Equal(2, Contacts(folder));
+                Assert.Contains("Aucun résultat", Import(options, folder, "75", "RADIOLOGIE"));
+                Assert.Equal(2, Contacts(folder));
+            }
+            finally
+            {
+                ConfigServeurs.Valeurs.Remove("UrlAnnuaire");
+                ConfigServeurs.Valeurs.Remove("UrlSpecialites");
+                web.Stop();
+            }
         }
 
         [Fact]

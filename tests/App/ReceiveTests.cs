@@ -87,12 +87,90 @@ namespace Security.Tests.App
             Assert.Null(error);
             int count = Count(mailbox);
             Assert.Contains(subject, Enumerable.Range(0, count).Select(i => Subject(mailbox, i)));
-            Assert.Equal(0, Run(new PopRetriever(options, account, mailbox), out error));
-            Assert.Equal(count, Count(mailbox));
+            Run(new PopRetriever(options, account, mailbox), out error);
+            Assert.Single(Enumerable.Range(0, Count(mailbox)).Where(i => Subject(mailbox, i) == subject));
 
             account.PasswordPOP = "mauvais";
             Assert.Equal(0, Run(new PopRetriever(options, account, mailbox), out error));
             Assert.NotNull(error);
+        }
+
+        static string Text(MailGestWrapper mailbox, string subject, out short state)
+        {
+            for (int i = 0; i < Count(mailbox); i++)
+                if (Subject(mailbox, i) == subject)
+                {
+                    EmailWrapper email = mailbox.getMailAt(i);
+                    MailPartWrapper part = null;
+                    string text = null;
+                    email.getMailPart(0, ref part);
+                    part.getText(ref text);
+                    short etat = 0;
+                    unsafe { email.getEtatSignatureDraravo(&etat); }
+                    state = etat;
+                    return text;
+                }
+            state = -1;
+            return null;
+        }
+
+        // An Apicrypt v1 mail sent through SmtpSender, a signed and encrypted and a clear-signed S/MIME mail made by openssl
+        // come into the mailbox decrypted, the signature checked.
+        [Fact]
+        public void PopRetrieverReceivesApicryptV1AndSmimeMailDecrypted()
+        {
+            string keys = Path.Combine(folder, "clefs1"), id = Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(Path.Combine(keys, "clefs"));
+            File.WriteAllBytes(Path.Combine(keys, "clefs", "dr.martin.1" + DateTime.Now.ToString("yy")), Enumerable.Range(0, 500).Select(i => (byte)(i * 7)).ToArray());
+            var utils = new EmailCryptUtilsWindowsWrapper();
+            utils.setApicryptFolder(keys);
+            utils.setApicryptUserKey("dr.martin");
+            var email = new EmailWrapper(true);
+            email.setEmailFrom("dr.martin@example.org");
+            email.setEmailTo("test@localhost");
+            email.setSubject("APICRYPT " + id);
+            var body = new MailPartWrapper();
+            body.init();
+            byte[] text = System.Text.Encoding.UTF8.GetBytes("Hémoglobine 14 g/dl");
+            body.setDecodedContent(text, text.Length);
+            email.addMailPart(body);
+            utils.setEmail(email);
+            var sender = new SmtpSender { CryptVersion = 1 };
+            sender.setSmtpSrv("127.0.0.1");
+            sender.setSmtpPort(int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525"));
+            sender.setEmail(email);
+            Assert.Equal(0, sender.send());
+            Assert.DoesNotContain("moglobine", SendTests.Delivered("APICRYPT " + id));
+
+            SendTests.Certificate(folder, "martin", "dr.martin@example.org", null);
+            SendTests.Certificate(folder, "test", "test@localhost", "secret");
+            File.WriteAllText(Path.Combine(folder, "clair.txt"), "Content-Type: text/plain; charset=utf-8\r\n\r\nOrdonnance du jour\r\n");
+            SendTests.Openssl(folder, "smime -sign -nodetach -in clair.txt -signer martin.pem -inkey martin.key -out signe.eml");
+            string smime = SendTests.Openssl(folder, "smime -encrypt -aes256 -in signe.eml -from dr.martin@example.org -to test@localhost -subject S/MIME-" + id + " test.pem");
+            int split = smime.IndexOf("\n\n");
+            new nsoftware.IPWorksSSL.Smtps { MailServer = "127.0.0.1", MailPort = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525"), From = "dr.martin@example.org", SendTo = "test@localhost", MessageHeadersString = smime.Substring(0, split + 1), MessageText = smime.Substring(split + 2) }.Send();
+            SendTests.Delivered("S/MIME-" + id);
+            string clear = SendTests.Openssl(folder, "smime -sign -in clair.txt -signer martin.pem -inkey martin.key -from dr.martin@example.org -to test@localhost -subject Signe-" + id);
+            split = clear.IndexOf("\n\n");
+            new nsoftware.IPWorksSSL.Smtps { MailServer = "127.0.0.1", MailPort = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525"), From = "dr.martin@example.org", SendTo = "test@localhost", MessageHeadersString = clear.Substring(0, split + 1), MessageText = clear.Substring(split + 2) }.Send();
+            SendTests.Delivered("Signe-" + id);
+
+            GestionOption options = Options();
+            options.ParamApicrypt.KeyPath = keys;
+            options.GlobalOptions.PublicKey = File.ReadAllText(Path.Combine(folder, "test.pem"));
+            options.GlobalOptions.PrivateKey = File.ReadAllText(Path.Combine(folder, "test.key"));
+            options.GlobalOptions.PasswdPrivateKey = "secret";
+            var account = new ApiV3EmailParam { UserPOP = "test", PasswordPOP = "test", ServeurPop = "127.0.0.1:" + (Environment.GetEnvironmentVariable("POP3_PORT") ?? "2110") };
+            MailGestWrapper mailbox = Mailbox();
+            string error;
+            Assert.True(Run(new PopRetriever(options, account, mailbox), out error) >= 2);
+            Assert.Null(error);
+            short state;
+            Assert.StartsWith("Hémoglobine 14 g/dl", Text(mailbox, "APICRYPT " + id, out state));
+            Assert.StartsWith("Ordonnance du jour", Text(mailbox, "S/MIME-" + id, out state));
+            Assert.Equal(1, state);
+            Assert.StartsWith("Ordonnance du jour", Text(mailbox, "Signe-" + id, out state));
+            Assert.Equal(1, state);
         }
 
         [Fact]

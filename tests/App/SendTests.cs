@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -37,6 +38,101 @@ namespace Security.Tests.App
             return sender;
         }
 
+        // openssl in a folder; its standard output.
+        internal static string Openssl(string folder, string args)
+        {
+            var info = new ProcessStartInfo("openssl", args) { WorkingDirectory = folder, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process process = Process.Start(info))
+            {
+                string output = process.StandardOutput.ReadToEnd(), error = process.StandardError.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(process.ExitCode == 0, args + "\n" + error);
+                return output;
+            }
+        }
+
+        // A self-signed certificate of an address and its private key (encrypted when a password is given), made by openssl.
+        internal static void Certificate(string folder, string name, string address, string password)
+        {
+            Openssl(folder, string.Format("req -x509 -newkey rsa:2048 -days 2 -subj /CN={0}/emailAddress={1} -keyout {0}.key -out {0}.pem {2}", name, address, password == null ? "-nodes" : "-passout pass:" + password));
+        }
+
+        // The text of the mail delivered to test@ with this subject (read in new/ or cur/, where POP sessions move it).
+        internal static string Delivered(string subject)
+        {
+            string maildir = Path.Combine(Environment.GetEnvironmentVariable("SERVERS_STATE") ?? "/var/tmp/security-servers", "mail", "test");
+            string delivered = null;
+            for (int i = 0; i < 50 && delivered == null; i++, Thread.Sleep(100))
+                foreach (string file in Directory.GetFiles(Path.Combine(maildir, "new")).Concat(Directory.GetFiles(Path.Combine(maildir, "cur"))))
+                    try { delivered = delivered ?? (File.ReadAllText(file).Contains(subject) ? File.ReadAllText(file) : null); } catch (IOException) { }
+            Assert.NotNull(delivered);
+            return delivered;
+        }
+
+        [Fact]
+        public void SmtpSenderSendsASignedAndEncryptedMailThatOpensWithOpensslAndTheRecipientsKey()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "smime" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                Certificate(folder, "martin", "dr.martin@example.org", "secret");
+                Certificate(folder, "test", "test@localhost", null);
+                var utils = new EmailCryptUtilsWindowsWrapper();
+                utils.setApicryptFolder(folder);
+                utils.setPrivateKeyPasswd("secret");
+                Assert.Equal(0, utils.setPkcs11(File.ReadAllText(Path.Combine(folder, "martin.pem")), File.ReadAllText(Path.Combine(folder, "martin.key"))));
+                bool valid = false;
+                utils.isCertificatValid(ref valid);
+                Assert.True(valid);
+                string subject = "Compte rendu S/MIME " + Guid.NewGuid().ToString("N");
+                var email = new EmailWrapper(true);
+                email.setEmailFrom("dr.martin@example.org");
+                email.setEmailTo("Test <test@localhost>");
+                email.setSubject(subject);
+                email.addMailPart(Part("text/plain", null, "Résultats confidentiels"));
+                email.addMailPart(Part("application/pdf", "cr.pdf", "PDF-1"));
+                utils.setEmail(email);
+                SmtpSender sender = Sender(email);
+                sender.SmimeSign = sender.SmimeCrypt = true;
+                Assert.Equal(0, sender.send());
+                string eml = Delivered(subject);
+                Assert.DoesNotContain("confidentiels", eml);
+                File.WriteAllText(Path.Combine(folder, "recu.eml"), eml);
+                Openssl(folder, "smime -decrypt -in recu.eml -recip test.pem -inkey test.key -out signed.eml");
+                string plain = Openssl(folder, "smime -verify -in signed.eml -CAfile martin.pem");
+                Assert.Contains("cr.pdf", plain);
+                Assert.Contains(Convert.ToBase64String(Encoding.UTF8.GetBytes("Résultats confidentiels")), plain);
+
+                var reader = new EmailCryptUtilsWindowsWrapper();
+                reader.setPkcs11(File.ReadAllText(Path.Combine(folder, "test.pem")), File.ReadAllText(Path.Combine(folder, "test.key")));
+                var received = new EmailWrapper(true);
+                reader.setEmail(received);
+                Assert.Equal(0, received.initFromEml(eml, eml.Length));
+                MailPartWrapper part = null;
+                string text = null;
+                short state = 0;
+                received.getMailPart(0, ref part);
+                part.getText(ref text);
+                unsafe { received.getEtatSignatureDraravo(&state); }
+                Assert.Equal("Résultats confidentiels", text);
+                Assert.Equal(1, state);
+
+                var unknown = new EmailWrapper(true);
+                unknown.setEmailFrom("dr.martin@example.org");
+                unknown.setEmailTo("inconnu@example.org");
+                unknown.addMailPart(Part("text/plain", null, "x"));
+                utils.setEmail(unknown);
+                sender = Sender(unknown);
+                sender.SmimeCrypt = true;
+                Assert.Equal(-5, sender.send());
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
         [Fact]
         public void SmtpSenderSendsTheMailWithItsAttachmentsAndRefusesNoRecipient()
         {
@@ -51,11 +147,7 @@ namespace Security.Tests.App
             email.addMailPart(Part("text/plain", "notes.txt", "notes"));
             SmtpSender sender = Sender(email);
             Assert.Equal(0, sender.send());
-            string maildir = Path.Combine(Environment.GetEnvironmentVariable("SERVERS_STATE") ?? "/var/tmp/security-servers", "mail", "test", "new");
-            string delivered = null;
-            for (int i = 0; i < 50 && delivered == null; i++, Thread.Sleep(100))
-                delivered = Directory.GetFiles(maildir).Select(File.ReadAllText).FirstOrDefault(t => t.Contains(subject));
-            Assert.NotNull(delivered);
+            string delivered = Delivered(subject);
             Assert.Contains("Cc: other@localhost", delivered);
             Assert.Contains("cr.pdf", delivered);
             Assert.Contains("notes.txt", delivered);

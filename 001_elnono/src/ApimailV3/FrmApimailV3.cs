@@ -37,6 +37,7 @@ namespace ApimailV3
 		private ColumnHeader columnFrom;
 		private ColumnHeader columnSubject;
 		private ColumnHeader columnDate;
+		private ColumnHeader columnSignature;
 		private StatusStrip statusStrip;
 		private ToolStripStatusLabel toolStripStatusLabel;
 		private ApiJournalViewer journalViewer;
@@ -85,6 +86,7 @@ namespace ApimailV3
 			this.columnFrom = new ColumnHeader();
 			this.columnSubject = new ColumnHeader();
 			this.columnDate = new ColumnHeader();
+			this.columnSignature = new ColumnHeader();
 			this.statusStrip = new StatusStrip();
 			this.toolStripStatusLabel = new ToolStripStatusLabel();
 			this.toolStrip.SuspendLayout();
@@ -140,7 +142,8 @@ namespace ApimailV3
 			this.listViewMails.Columns.AddRange(new ColumnHeader[] {
 			this.columnFrom,
 			this.columnSubject,
-			this.columnDate});
+			this.columnDate,
+			this.columnSignature});
 			this.listViewMails.Dock = DockStyle.Fill;
 			this.listViewMails.FullRowSelect = true;
 			this.listViewMails.Name = "listViewMails";
@@ -151,6 +154,8 @@ namespace ApimailV3
 			this.columnSubject.Width = 420;
 			this.columnDate.Text = "Date";
 			this.columnDate.Width = 140;
+			this.columnSignature.Text = "Signature";
+			this.columnSignature.Width = 90;
 			// 
 			// statusStrip
 			// 
@@ -212,10 +217,12 @@ namespace ApimailV3
 					continue;
 				}
 				string from = "", subject = "", date = "";
+				short signature = 0;
 				email.getEmailFrom(ref from);
 				email.getSubject(ref subject);
 				email.getDateEmail(ref date);
-				listViewMails.Items.Add(new ListViewItem(new string[] { from, subject, date }));
+				email.getEtatSignatureDraravo(&signature);
+				listViewMails.Items.Add(new ListViewItem(new string[] { from, subject, date, signature == 1 ? "valide" : signature == 2 ? "invalide" : "" }));
 				((IDisposable)email).Dispose();
 			}
 			listViewMails.EndUpdate();

@@ -191,6 +191,16 @@ namespace Options
 			return plain != null && Encoding.UTF8.GetString(plain).TrimStart('\uFEFF').StartsWith("<?xml") ? plain : null;
 		}
 
+		/// <summary>Clefs des messages : dossier des clefs APICRYPT, certificat (clef publique, sinon X509 de la carte) et clef privée S/MIME.</summary>
+		public MailStore.EmailCryptUtilsWindowsWrapper getEmailCryptUtils()
+		{
+			MailStore.EmailCryptUtilsWindowsWrapper cryptUtils = new MailStore.EmailCryptUtilsWindowsWrapper();
+			cryptUtils.setApicryptFolder(ParamApicrypt.KeyPath);
+			cryptUtils.setPrivateKeyPasswd(GlobalOptions.PasswdPrivateKey);
+			cryptUtils.setPkcs11(GlobalOptions.PublicKey.Length > 0 ? GlobalOptions.PublicKey : GlobalOptions.X509, GlobalOptions.PrivateKey);
+			return cryptUtils;
+		}
+
 		public void Dispose()
 		{
 			crypto = null;

@@ -70,7 +70,49 @@ namespace MailStore
 			Eml = eml;
 			Size = Encoding.UTF8.GetByteCount(eml);
 			Loaded = true;
-			return 0;
+			string type = headers.Find(h => h.Key.Equals("Content-Type", StringComparison.OrdinalIgnoreCase)).Value ?? "", boundary = Regex.Escape(MailPartCore.Param(type, "boundary") ?? "");
+			MailPartCore signature = Parts.Find(p => p.ContentType.EndsWith("pkcs7-signature", StringComparison.OrdinalIgnoreCase));
+			if (type.StartsWith("multipart/signed", StringComparison.OrdinalIgnoreCase) && signature != null)
+			{
+				// S/MIME signed in clear: the signature of the first part checked (EtatSignature 1: valid, 2: not)
+				Match signed = Regex.Match(body, "--" + boundary + "\r?\n(.*?)\r?\n--" + boundary, RegexOptions.Singleline);
+				EtatSignature = Module1.PkcsCheckSignature(Encoding.UTF8.GetBytes(Regex.Replace(signed.Groups[1].Value, "\r?\n", "\r\n")), signature.Content);
+			}
+			return Parts.Count == 1 && Parts[0].ContentType.EndsWith("pkcs7-mime", StringComparison.OrdinalIgnoreCase) ? OpenSmime(eml) : 0;
+		}
+
+		unsafe PkcsSession* Pkcs => Crypt == IntPtr.Zero ? null : (PkcsSession*)((CryptoSupport.CryptUtils*)Crypt)->Pkcs;
+
+		// S/MIME mail: decrypted with the key of the mail session, its signature checked (EtatSignature 1: valid, 2: not);
+		// the mail becomes its content under its own headers. Without the key it stays as received.
+		unsafe int OpenSmime(string eml)
+		{
+			short state = EtatSignature;
+			string content = Module1.PkcsOpenMessage(Pkcs, Parts[0].Content, ref state);
+			if (content == null) return 0;
+			EtatSignature = state;
+			string head = Regex.Replace(eml.Substring(0, Regex.Match(eml, "\r?\n\r?\n").Index) + "\r\n", "^(Content-[\\w-]*|MIME-Version):[^\n]*\n([ \t][^\n]*\n)*", "", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+			return Parse(head + "MIME-Version: 1.0\r\n" + content);
+		}
+
+		// S/MIME (crypt 2: signed, 3: encrypted for To, CC and BCC) with the keys of the mail session: the MIME entity of the
+		// mail becomes one application/pkcs7-mime part.
+		unsafe int Smime(int version)
+		{
+			PkcsSession* pkcs = Pkcs;
+			if (pkcs == null) return -1;
+			Generate();
+			byte[] entity = Encoding.UTF8.GetBytes(Eml.Substring(Eml.IndexOf("MIME-Version: 1.0\r\n", StringComparison.Ordinal) + 19));
+			sbyte* result = null;
+			ql rc;
+			fixed (byte* data = entity)
+				rc = version == 2 ? Module1.PkcsTransform(pkcs, data, entity.Length, &result) : Module1.PkcsTransformForRecipients(pkcs, data, entity.Length, Module1.PkcsKeys(pkcs, To + "," + CC + "," + BCC), &result);
+			if (rc.Code != 0) return rc.Code;
+			Parts.Clear();
+			Parts.Add(new MailPartCore { ContentType = "application/pkcs7-mime; smime-type=" + (version == 2 ? "signed-data" : "enveloped-data") + "; name=\"smime.p7m\"", Content = Convert.FromBase64String(Marshal.PtrToStringAnsi((IntPtr)result)) });
+			Marshal.FreeHGlobal((IntPtr)result);
+			Touch();
+			return Generate();
 		}
 
 		internal int Generate()
@@ -165,6 +207,7 @@ namespace MailStore
 		// Apicrypt v1: the text through APICcrypterMem2, the attachments through APICrypterPieceJointe.
 		internal unsafe int Encrypt(int version)
 		{
+			if (version == 2 || version == 3) return Smime(version);
 			if (version != 1) return -1;
 			string folder, user;
 			Keys(out folder, out user);

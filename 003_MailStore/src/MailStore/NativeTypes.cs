@@ -5,7 +5,7 @@ internal struct AddressBook { }
 internal struct SessionContext { }
 internal struct MailSession { }
 internal struct MyCrypt { }
-internal struct PkcsSession { }
+internal struct PkcsSession { internal IntPtr Obj; }
 internal struct KeyObject { }
 internal struct SqliteStatement { }
 internal struct SqliteConnection { }

@@ -438,22 +438,7 @@ internal partial class Module1
     [DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     internal static extern unsafe void __std_exception_copy(F* p0, F* p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe ql PkcsTransform(PkcsSession* p0, byte* p1, int p2, sbyte** p3);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe ql PkcsTransformForRecipients(PkcsSession* p0, byte* p1, int p2, StackHandle* p3, sbyte** p4);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe KeyObject* PkcsFindKey(PkcsSession* p0, sbyte* p1);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern unsafe bool PkcsIsCertificateValid(PkcsSession* p0);
+    // PkcsTransform, PkcsTransformForRecipients, PkcsFindKey, PkcsIsCertificateValid: Module1.Pkcs.cs.
 
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]

@@ -9,6 +9,8 @@ namespace	ApimailCore
 {
 	internal	partial	class	PopRetriever
 	{
+		private	EmailCryptUtilsWindowsWrapper	cryptUtils;
+
 		static	PopRetriever()
 		{
 			initSemaphore=new	Semaphore(6,6);
@@ -47,6 +49,7 @@ namespace	ApimailCore
 			messagesToDelete=new	ArrayList();
 			initThreads=new	ArrayList();
 			retrieverId=account.UserPOP;
+			cryptUtils=options.getEmailCryptUtils();
 			if	(account.DelayDeleteFromServer)
 			{
 				deleteOlderThan((ValueType)DateTime.Now.AddDays(-account.LeaveOnServerFor));
@@ -147,7 +150,15 @@ namespace	ApimailCore
 			try
 			{
 				EmailWrapper	email=new	EmailWrapper(true);
-				if	(email.initFromEml(message,message.Length)!=0)
+				lock	(cryptUtils)
+				{
+					cryptUtils.setEmail(email);
+				}
+				// APICRYPT v1 déchiffré, sinon en clair ou S/MIME (déchiffré, signature vérifiée)
+				byte[]	data=Encoding.UTF8.GetBytes(message);
+				int	result;
+				unsafe	{ fixed	(byte*	p=data) result=email.initFromCryptEml(p,data.Length); }
+				if	(result!=0 && email.initFromEml(message,message.Length)!=0)
 				{
 					raise_onRetrieveError(string.Format("Message {0} illisible",args[1]));
 					return;

@@ -8,6 +8,8 @@ namespace	ApimailCore
 	{
 		// 0 = en clair, 1 = chiffré APICRYPT v1 (dllapi)
 		public	int	CryptVersion;
+		// S/MIME signé, chiffré pour les destinataires (clefs de la session de l'email)
+		public	bool	SmimeSign,SmimeCrypt;
 
 		public	SmtpSender()
 		{
@@ -30,6 +32,16 @@ namespace	ApimailCore
 				{
 					errorString="Chiffrement APICRYPT impossible (clef absente ?)";
 					return	-2;
+				}
+				if	(SmimeSign && email.crypt(2)!=0)
+				{
+					errorString="Signature S/MIME impossible (certificat ou clef privée ?)";
+					return	-4;
+				}
+				if	(SmimeCrypt && email.crypt(3)!=0)
+				{
+					errorString="Chiffrement S/MIME impossible (certificat d'un destinataire absent ?)";
+					return	-5;
 				}
 				email.generateEml();
 				string	eml="",from="",to="",cc="",bcc="";

@@ -53,9 +53,8 @@ namespace ApimailV3
             tableLayoutPanelToEmailField.SetCellPosition(flowLayoutPanelSecuApicrypt, new TableLayoutPanelCellPosition(1, 4));
             flowLayoutPanelSecuApicrypt.Visible = true;
             flowLayoutPanelSecuSMIME.Visible = true;
-            // S/MIME : pas encore de chiffrement S/MIME dans MailStore
-            checkBoxSMIMECrypt.Enabled = false;
-            checkBoxSMIMESign.Enabled = false;
+            checkBoxSMIMECrypt.CheckedChanged += new EventHandler(checkBoxSMIMECrypt_CheckedChanged_1);
+            checkBoxSMIMESign.CheckedChanged += new EventHandler(checkBoxSMIMESign_CheckedChanged);
         }
 
         private void EmailComposerForm_Load(object sender, EventArgs e)
@@ -64,7 +63,11 @@ namespace ApimailV3
             comboBoxApicryptSelectedKey.Items.Add(SansChiffrement);
             try
             {
-                _EmailCryptUtils = new EmailCryptUtilsWindowsWrapper();
+                _EmailCryptUtils = _GestionOption.getEmailCryptUtils();
+                bool certificatValide = false;
+                _EmailCryptUtils.isCertificatValid(ref certificatValide);
+                // S/MIME : certificat et clef privée valides dans les options
+                checkBoxSMIMECrypt.Enabled = checkBoxSMIMESign.Enabled = certificatValide;
                 ArrayList keys = null;
                 _EmailCryptUtils.getApicryptKeyList(ref keys);
                 foreach (string key in keys)
@@ -118,11 +121,11 @@ namespace ApimailV3
         private void timerResizeWindow_Tick(object sender, EventArgs e)
         {
             timerResizeWindow.Stop();
-            float secuSmime = flowLayoutPanelSecuSMIME.Visible ? 56F : 30F;
+            float secuSmime = 30F;
             float secuApicrypt = flowLayoutPanelSecuApicrypt.Visible ? 30F : 20F;
             tableLayoutPanelToEmailField.RowStyles[3].Height = secuSmime;
             tableLayoutPanelToEmailField.RowStyles[4].Height = secuApicrypt;
-            tableLayoutPanelInterface.RowStyles[0].Height = 97F + secuSmime + secuApicrypt;
+            tableLayoutPanelInterface.RowStyles[0].Height = 120F + secuSmime + secuApicrypt;
             tableLayoutPanelToEmailField.PerformLayout();
             tableLayoutPanelInterface.PerformLayout();
         }
@@ -154,6 +157,10 @@ namespace ApimailV3
             }
             ApimailCore.SmtpSender smtpSender = (ApimailCore.SmtpSender)_SmtpSender;
             smtpSender.CryptVersion = comboBoxApicryptSelectedKey.SelectedIndex > 0 ? 1 : 0;
+            smtpSender.SmimeSign = checkBoxSMIMESign.Checked;
+            smtpSender.SmimeCrypt = checkBoxSMIMECrypt.Checked;
+            _EmailCryptUtils.setApicryptUserKey(smtpSender.CryptVersion == 1 ? (string)comboBoxApicryptSelectedKey.SelectedItem : "");
+            _EmailCryptUtils.setEmail(_Email);
             _SmtpSender.setEmail(_Email);
             Enabled = false;
             _WaitForm = new FrmWait();
