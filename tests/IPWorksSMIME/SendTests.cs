@@ -1,9 +1,11 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using nsoftware.core;
+using nsoftware.IPWorksSMIME;
 using Xunit;
 
 namespace Security.Tests.IPWorksSMIME
@@ -13,7 +15,7 @@ namespace Security.Tests.IPWorksSMIME
     public class SendTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "send" + Guid.NewGuid().ToString("N"));
-        static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("SERVERS_STATE") ?? "/var/tmp/security-servers", "mail", "test", "new");
+        static readonly string Maildir = Path.Combine(Environment.GetEnvironmentVariable("SERVERS_STATE") ?? "/var/tmp/security-servers", "mail", "test");
         readonly string subject = "envoi " + Guid.NewGuid().ToString("N");
 
         class Events : ipm80fp, ipm80ip, ipm80dc
@@ -60,12 +62,20 @@ namespace Security.Tests.IPWorksSMIME
             return m;
         }
 
+        // The mails received with this test's subject (in new/, or in cur/ once a POP3 or IMAP session has seen them).
+        string[] Mails()
+        {
+            for (int tries = 0; ; tries++)
+                try { return new[] { "new", "cur" }.SelectMany(d => Directory.GetFiles(Path.Combine(Maildir, d))).Select(File.ReadAllText).Where(m => m.Contains(subject)).ToArray(); }
+                catch (FileNotFoundException) when (tries < 5) { }
+        }
+
         // The mail received with this test's subject, saved to the given file.
         string Received(string name)
         {
-            string file = Directory.GetFiles(Maildir).Single(f => File.ReadAllText(f).Contains(subject));
-            File.Copy(file, F(name));
-            return File.ReadAllText(file);
+            string mail = Mails().Single();
+            File.WriteAllText(F(name), mail);
+            return mail;
         }
 
         [Theory]
@@ -93,7 +103,7 @@ namespace Security.Tests.IPWorksSMIME
             File.WriteAllBytes(F("logo.png"), image);
             var events = new Events();
             var html = Mail(new ipm80gs(events, null), TransportTests.Port("SMTP_TLS_PORT", 2587));
-            html.b(true);
+            html.b(true); // ParseHTML, as Shtmlmailer sets it
             html.ar("SSLStartMode=2");
             html.ar("SSLAcceptServerCert=*");
             html.e(dir);
@@ -134,24 +144,30 @@ namespace Security.Tests.IPWorksSMIME
         [Fact]
         public void RefusedRecipientAndUnreachableServerGiveErrorsAndTheComponentSendsAgain()
         {
-            var ev = new Events();
-            var html = Mail(new ipm80gs(ev, null));
+            var html = Mail(new ipm80gs(new Events(), null));
             html.g("<p>Bonjour</p>");
             html.t("user@");
             ipm80o refused = Assert.Throws<ipm80o>(() => html.cd());
             Assert.Equal(161, refused.a());
             Assert.Contains("553", refused.Message);
             html.t("test@localhost");
-            html.g("<p>Bonjour</p>");
             html.cd();
-            Assert.True(1 == Directory.GetFiles(Maildir).Count(f => File.ReadAllText(f).Contains(subject)), ev.Trail);
+            Assert.Single(Mails());
             var files = Mail(new ipm80c5(new Events(), null), 1);
             files.c(F("id.pfx"));
             ipm80o unreachable = Assert.Throws<ipm80o>(() => files.cd());
             Assert.Equal(10061, unreachable.a());
             files.n(TransportTests.Port("SMTP_PORT", 2525));
             files.cd();
-            Assert.Equal(2, Directory.GetFiles(Maildir).Count(f => File.ReadAllText(f).Contains(subject)));
+            Assert.Equal(2, Mails().Length);
+        }
+
+        [Fact]
+        public void PublicComponentsNeedALicence()
+        {
+            Assert.Throws<LicenseException>(() => new Ssmtp().Send());
+            Assert.Throws<LicenseException>(() => new Shtmlmailer().Send());
+            Assert.Throws<LicenseException>(() => new Sfilemailer().Send());
         }
     }
 }

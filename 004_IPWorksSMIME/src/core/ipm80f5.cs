@@ -199,7 +199,7 @@ internal class ipm80f5 : ipm80h4
 	}
 
 	/// <summary>
-	/// Entities the owner knows become its marker characters; numeric ones the character (or its marker);
+	/// Entities the owner knows become its marker characters; numeric and other named ones the character;
 	/// characters past Latin-1 and unknown entities stay as written.
 	/// </summary>
 	private string Entities(string text)
@@ -222,6 +222,11 @@ internal class ipm80f5 : ipm80h4
 				}
 				marker[0] = null;
 				if (owner != null) owner.cp(entity, marker);
+				if (code < 0 && marker[0] == null)
+				{
+					string named = System.Net.WebUtility.HtmlDecode("&" + entity + ";");
+					if (named.Length == 1) code = named[0];
+				}
 				if (marker[0] != null || (code >= 0 && code < 256))
 				{
 					r.Append(marker[0] != null ? marker[0] : ((char)code).ToString());

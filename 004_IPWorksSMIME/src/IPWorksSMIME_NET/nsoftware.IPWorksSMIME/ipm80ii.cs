@@ -1,10 +1,12 @@
+using System;
+
 namespace nsoftware.core
 {
 
 /// <summary>
 /// Engine of Ssmtp: the SMTP engine with S/MIME (through the Smime engine) on the message: Sign, Encrypt and
-/// SignAndEncrypt turn MessageText (with the Content-* headers of OtherHeaders) into the S/MIME entity sent
-/// by the next Send, whose headers follow OtherHeaders.
+/// SignAndEncrypt turn MessageText (with OtherHeaders as its headers) into the S/MIME entity sent by the next
+/// Send, whose headers follow the other headers of OtherHeaders.
 /// </summary>
 internal class ipm80ii : ipm80hi
 {
@@ -29,11 +31,17 @@ internal class ipm80ii : ipm80hi
 	public void b(string value) { aka.g(value); }
 	public string d() { return aka.r(); }
 	public void a(string value) { aka.h(value); }
-	public void be() { dn(); }
 
+	/// <summary>After Sign/Encrypt: OtherHeaders without the content headers (now inside the entity), then the entity's.</summary>
 	public override string ce()
 	{
-		return resultHeaders.Length > 0 ? ar() + resultHeaders : base.ce();
+		if (resultHeaders.Length == 0) return base.ce();
+		string others = ipm80h4.km;
+		foreach (string line in ipm80dl.d(ar().Replace("\r\n ", " ").Replace("\r\n\t", " "), ipm80h4.ko))
+		{
+			if (line.Length > 0 && !line.StartsWith("Content-", StringComparison.OrdinalIgnoreCase) && !line.StartsWith("MIME-Version:", StringComparison.OrdinalIgnoreCase)) others += line + ipm80h4.ko;
+		}
+		return others + resultHeaders;
 	}
 
 	protected internal override void cf()
@@ -46,6 +54,7 @@ internal class ipm80ii : ipm80hi
 	public void b() { Apply(3); }
 	public void c() { Apply(4); }
 
+	/// <summary>Operation of the Smime engine: 2 encrypt, 3 sign, 4 sign and encrypt.</summary>
 	private void Apply(int A_0)
 	{
 		aka.h(ao());
