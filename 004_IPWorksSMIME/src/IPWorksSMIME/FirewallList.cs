@@ -1,3 +1,7 @@
+using ObjectList = nsoftware.core.j2cs.ipm80i;
+using ObjectWrapper = nsoftware.core.ipm80y;
+using WrappingEnumerator = nsoftware.core.ipm80i8;
+using FirewallData = nsoftware.core.ipm80a9;
 namespace nsoftware.IPWorksSMIME {
     using System;
     using System.Collections.Generic;

@@ -382,6 +382,23 @@ namespace nsoftware.core
             throw new ipm80o(10000, "Kerberos authentication needs the Windows security support provider, not available on " + ipm80fl.b() + ".");
         }
 
+        /// <summary>Events of a connection it owns (ipm80bt) or queued for its thread (ipm80it), handed to its own hooks.</summary>
+        public void e(byte[] data, bool complete) { av(data, complete); }
+        public void cq() { cb(0, "Remote host closed the connection."); }
+        public void c(ipm80o error) { ca(error.a(), error.b()); }
+        public void f(ipm80o error) { cb(error.a(), error.b()); }
+        public void e(ipm80o error) { g(error); }
+        public void b(ipm80o error) { d(error); }
+        public void a(ipm80o error) { d(error); k(true); }
+        public void a(String tag, ipm80o error) { dv(error.a(), tag + " " + error.b()); }
+        public void a(ipm80o error, Object context, Object arg) { cg("" + context, error.a(), error.b(), "" + arg); }
+        public void am(String headers) { av(ipm80dl.f(headers), true); }
+        public void a(byte[] data, String message, String info, String headers, bool[] cancel)
+        {
+            if (headers != null) am(headers);
+            if (cancel == null || !cancel[0]) av(data, true);
+        }
+
         public override void Dispose()
         {
             Close(true, null);
