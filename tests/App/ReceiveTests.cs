@@ -76,9 +76,9 @@ namespace Security.Tests.App
         {
             int pop = int.Parse(Environment.GetEnvironmentVariable("POP3_PORT") ?? "2110");
             int smtp = int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525");
-            string subject = "Résultats " + Guid.NewGuid().ToString("N");
+            string id = Guid.NewGuid().ToString("N"), subject = "Résultats " + id;
             using (var client = new SmtpClient("127.0.0.1", smtp))
-                client.Send(new MailMessage("labo@example.org", "test@localhost", subject, "Bonjour"));
+                client.Send(new MailMessage("labo@example.org", "test@localhost", subject, "Bonjour " + id));
             var account = new ApiV3EmailParam { UserPOP = "test", PasswordPOP = "test", ServeurPop = "127.0.0.1:" + pop };
             GestionOption options = Options();
             MailGestWrapper mailbox = Mailbox();
@@ -89,6 +89,17 @@ namespace Security.Tests.App
             Assert.Contains(subject, Enumerable.Range(0, count).Select(i => Subject(mailbox, i)));
             Run(new PopRetriever(options, account, mailbox), out error);
             Assert.Single(Enumerable.Range(0, Count(mailbox)).Where(i => Subject(mailbox, i) == subject));
+
+            // mail already received and kept longer than LeaveOnServerFor days is deleted on the server
+            string maildir = Path.Combine(Environment.GetEnvironmentVariable("SERVERS_STATE") ?? "/var/tmp/security-servers", "mail", "test");
+            Func<bool> onServer = () => Directory.GetFiles(maildir, "*", SearchOption.AllDirectories).Any(f => File.ReadAllText(f).Contains(id));
+            Assert.True(onServer());
+            account.DelayDeleteFromServer = true;
+            account.LeaveOnServerFor = 0;
+            Run(new PopRetriever(options, account, mailbox), out error);
+            Assert.Null(error);
+            Assert.False(onServer());
+            account.DelayDeleteFromServer = false;
 
             account.PasswordPOP = "mauvais";
             Assert.Equal(0, Run(new PopRetriever(options, account, mailbox), out error));
