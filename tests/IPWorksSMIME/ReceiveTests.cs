@@ -42,7 +42,7 @@ namespace Security.Tests.IPWorksSMIME
             int end = mail.IndexOf("\r\n\r\n");
             var smtp = new ipm80hi(null, null);
             smtp.q("127.0.0.1");
-            smtp.n(TransportTests.Port("SMTP_PORT", 2525));
+            smtp.n(Servers.Port("SMTP_PORT", 2525));
             smtp.s("docteur@example.org");
             smtp.t("other@localhost");
             smtp.ac("\r\nFrom: docteur@example.org\r\nTo: other@localhost\r\nSubject: " + subject + "\r\n" + mail.Substring(0, end + 2));
@@ -56,7 +56,7 @@ namespace Security.Tests.IPWorksSMIME
         {
             Sh("openssl smime -encrypt -des3 -in s.eml -out e.eml c.pem");
             Send("e.eml");
-            var spop = new Spop { MailServer = "127.0.0.1", MailPort = TransportTests.Port("POP3_PORT", 2110), User = "other", Password = "other" };
+            var spop = new Spop { MailServer = "127.0.0.1", MailPort = Servers.Port("POP3_PORT", 2110), User = "other", Password = "other" };
             var listed = new List<SpopMessageListEventArgs>();
             spop.OnMessageList += (sender, e) => listed.Add(e);
             ipm80aw pop = spop.obj;
@@ -95,7 +95,7 @@ namespace Security.Tests.IPWorksSMIME
         public void SimapListsSelectsFetchesSearchesCopiesAndDeletes()
         {
             Send("s.eml");
-            var simap = new Simap { MailServer = "127.0.0.1", MailPort = TransportTests.Port("IMAP_PORT", 2143), User = "other", Password = "other" };
+            var simap = new Simap { MailServer = "127.0.0.1", MailPort = Servers.Port("IMAP_PORT", 2143), User = "other", Password = "other" };
             ipm80fv imap = simap.obj;
             imap.b3();
             try

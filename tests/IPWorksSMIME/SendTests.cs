@@ -55,7 +55,7 @@ namespace Security.Tests.IPWorksSMIME
         T Mail<T>(T m, int port = 0) where T : ipm80hi
         {
             m.q("127.0.0.1");
-            m.n(port > 0 ? port : TransportTests.Port("SMTP_PORT", 2525));
+            m.n(port > 0 ? port : Servers.Port("SMTP_PORT", 2525));
             m.s("Docteur <docteur@example.org>");
             m.t("test@localhost");
             m.ah(subject);
@@ -102,7 +102,7 @@ namespace Security.Tests.IPWorksSMIME
             byte[] image = Enumerable.Range(0, 256).Select(i => (byte)i).ToArray();
             File.WriteAllBytes(F("logo.png"), image);
             var events = new Events();
-            var html = Mail(new ipm80gs(events, null), TransportTests.Port("SMTP_TLS_PORT", 2587));
+            var html = Mail(new ipm80gs(events, null), Servers.Port("SMTP_TLS_PORT", 2587));
             html.b(true); // ParseHTML, as Shtmlmailer sets it
             html.ar("SSLStartMode=2");
             html.ar("SSLAcceptServerCert=*");
@@ -157,7 +157,7 @@ namespace Security.Tests.IPWorksSMIME
             files.c(F("id.pfx"));
             ipm80o unreachable = Assert.Throws<ipm80o>(() => files.cd());
             Assert.Equal(10061, unreachable.a());
-            files.n(TransportTests.Port("SMTP_PORT", 2525));
+            files.n(Servers.Port("SMTP_PORT", 2525));
             files.cd();
             Assert.Equal(2, Mails().Length);
         }

@@ -16,7 +16,7 @@ namespace Security.Tests.IPWorksSMIME
         {
             var news = new ipm80el(null, null);
             news.v("127.0.0.1");
-            news.d(TransportTests.Port("NNTP_PORT", 1119));
+            news.d(Servers.Port("NNTP_PORT", 1119));
             news.w("MODE READER");
             return news;
         }
@@ -62,7 +62,7 @@ namespace Security.Tests.IPWorksSMIME
             openssl.WaitForExit();
             var news = new SnntpCore(null, null);
             news.setNewsServer("127.0.0.1");
-            news.setNewsPort(TransportTests.Port("NNTP_PORT", 1119));
+            news.setNewsPort(Servers.Port("NNTP_PORT", 1119));
             try
             {
                 news.setCommand("MODE READER");
