@@ -76,7 +76,7 @@ start() {
   fi
 
   if alive "$S/dovecot/master.pid"; then echo "dovecot already running"; else
-    dovecot -c "$S/dovecot.conf"
+    dovecot -c "$S/dovecot.conf" </dev/null >>"$S/log/dovecot.log" 2>&1
     wait_up dovecot "$S/log/dovecot.log" "$POP3_PORT" "$POP3S_PORT" "$IMAP_PORT" "$IMAPS_PORT"
   fi
 
@@ -92,7 +92,7 @@ start() {
   if alive "$S/ldap/slapd.pid"; then echo "slapd already running"; else
     rm -rf "$S/ldap/db"; install -d -m 700 "$S/ldap/db"
     slapadd -q -f "$S/slapd.conf" -l "$S/base.ldif"
-    slapd -f "$S/slapd.conf" -h "ldap://127.0.0.1:$LDAP_PORT/" 2>>"$S/log/slapd.log"
+    slapd -f "$S/slapd.conf" -h "ldap://127.0.0.1:$LDAP_PORT/" </dev/null >>"$S/log/slapd.log" 2>&1
     wait_up slapd "$S/log/slapd.log" "$LDAP_PORT"
   fi
   env_lines >"$S/env"
