@@ -80,6 +80,10 @@ namespace Security.Tests.App
                 var options = new GestionOption(null, Path.Combine(folder, "options.xml"));
                 options.load();
                 options.ImportAnnuOptions.UseLdap = false;
+                var form = new FrmImportAnnuaireOnline(null, options, folder);
+                form.Show();
+                Assert.Equal(new[] { "CARDIOLOGIE", "RADIOLOGIE" }, ((ComboBox)form.Controls.Find("comboBoxSpe", true)[0]).Items.Cast<string>());
+                form.Close();
                 string message = Import(options, folder, "69", "CARDIOLOGIE");
                 Assert.True(Contacts(folder) == 2, message);
                 Assert.Contains("0 contact(s) importé(s) sur 2", Import(options, folder, "69", "CARDIOLOGIE"));

@@ -78,8 +78,9 @@ namespace Security.Tests.App
             {
                 Certificate(folder, "martin", "dr.martin@example.org", "secret");
                 Certificate(folder, "test", "test@localhost", null);
+                Environment.SetEnvironmentVariable("APICRYPT_KEYPATH", folder);
                 var utils = new EmailCryptUtilsWindowsWrapper();
-                utils.setApicryptFolder(folder);
+                utils.setApicryptFolder("");
                 utils.setPrivateKeyPasswd("secret");
                 Assert.Equal(0, utils.setPkcs11(File.ReadAllText(Path.Combine(folder, "martin.pem")), File.ReadAllText(Path.Combine(folder, "martin.key"))));
                 bool valid = false;
@@ -129,6 +130,7 @@ namespace Security.Tests.App
             }
             finally
             {
+                Environment.SetEnvironmentVariable("APICRYPT_KEYPATH", null);
                 Directory.Delete(folder, true);
             }
         }

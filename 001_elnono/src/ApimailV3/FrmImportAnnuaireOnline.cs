@@ -557,7 +557,7 @@ namespace ApimailV3
                 reader = XmlReader.Create(input);
                 string str = "";
                 Encoding encoding = Encoding.GetEncoding(28591);
-                while (reader.Read())
+                while (!reader.EOF)
                 {
                     if ((reader.NodeType == XmlNodeType.Element) && (string.Compare(reader.Name, "spe") == 0))
                     {
@@ -565,6 +565,7 @@ namespace ApimailV3
                         str = encoding.GetString(bytes);
                         this.comboBoxSpe.Items.Add(str);
                     }
+                    else reader.Read();
                 }
                 reader.Close();
             }

@@ -30,7 +30,7 @@ namespace MailStore
 		public unsafe int setPkcs11(string x509, string privateKey)
 		{
 			Module1.PkcsClose(*(PkcsSession**)((byte*)nativeSession + 8));
-			PkcsSession* pkcs = string.IsNullOrEmpty(x509) ? null : Module1.PkcsOpen(x509, privateKey, Module1.S((sbyte*)nativeSession + 64), Module1.S((sbyte*)nativeSession + 128));
+			PkcsSession* pkcs = string.IsNullOrEmpty(x509) ? null : Module1.PkcsOpen(x509, privateKey, Module1.S((sbyte*)nativeSession + 64), Module1.S(keyFolder()));
 			return pkcs == null ? Module1.ClearPkcs11(nativeSession) - 1 : Module1.SetPkcs11(nativeSession, pkcs);
 		}
 
@@ -52,13 +52,19 @@ namespace MailStore
 			return email.setEmailCryptUtils(cryptUtils);
 		}
 
-		// Key names: files {keyFolder}/clefs/{name}.1yy; the key folder is the one set, else dllapi's default, else
-		// My Documents. The user's own key (APIClefParDefaut) comes first.
+		// The key folder: the one set, else dllapi's default, else My Documents.
+		private unsafe sbyte* keyFolder()
+		{
+			sbyte* path = (sbyte*)nativeSession + 128;
+			if (*path == 0 && (Module1.APICheminParDefaut(path) != 0 || *path == 0)) Module1.WriteKeyPathToDocuments(nativeSession, path);
+			return path;
+		}
+
+		// Key names: files {keyFolder}/clefs/{name}.1yy. The user's own key (APIClefParDefaut) comes first.
 		public unsafe int getApicryptKeyList(ref ArrayList keyList)
 		{
 			keyList = new ArrayList();
-			sbyte* path = (sbyte*)nativeSession + 128;
-			if (*path == 0 && (Module1.APICheminParDefaut(path) != 0 || *path == 0)) Module1.WriteKeyPathToDocuments(nativeSession, path);
+			sbyte* path = keyFolder();
 			string folder = Path.Combine(Module1.S(path).TrimEnd('\\', '/'), "clefs");
 			if (!Directory.Exists(folder)) return -1;
 			string[] files = Directory.GetFiles(folder);

@@ -751,7 +751,7 @@ namespace ApimailV3
                             while (*ptr != (sbyte)0) ptr++;
                             sbyte* cut = start + (ptr - start);
 
-                            while (*cut != (sbyte)'\\') cut-- ;
+                            while (*cut != (sbyte)Path.DirectorySeparatorChar) cut-- ;
                             cut += 1;
                             MailStore.MailPartWrapper NewMailPart = new MailStore.MailPartWrapper();
                             NewMailPart.init();
