@@ -106,6 +106,39 @@ namespace Security.Tests.App
             Assert.NotNull(error);
         }
 
+        // Export on receipt: the HPRIM text split into one file a result named Resutextxxx_<prenom>_<nom> after the exports
+        // already there; the attachment under its name with a sequence number, the image left out.
+        [Fact]
+        public void PopRetrieverExportsTheTextAndTheAttachmentsOfANewMail()
+        {
+            var account = new ApiV3EmailParam { UserPOP = "test", PasswordPOP = "test", ServeurPop = "127.0.0.1:" + (Environment.GetEnvironmentVariable("POP3_PORT") ?? "2110") };
+            GestionOption options = Options();
+            MailGestWrapper mailbox = Mailbox();
+            string error;
+            Run(new PopRetriever(options, account, mailbox), out error);
+            string texts = Path.Combine(folder, "biologie"), files = Path.Combine(folder, "pj");
+            Directory.CreateDirectory(texts);
+            Directory.CreateDirectory(files);
+            File.WriteAllText(Path.Combine(texts, "Resutext001.hpr"), "");
+            File.WriteAllText(Path.Combine(files, "cr.pdf"), "");
+            var message = new MailMessage("labo@example.org", "test@localhost", "HPRIM", "P1\r\nDUPONT\r\nJean\r\n****LAB****\r\n****FIN****\r\nP2\r\nMARTIN\r\nPaul\r\n****LAB****\r\n****FIN****\r\n");
+            message.Attachments.Add(new Attachment(new MemoryStream(new byte[] { 37, 80, 68, 70 }), "cr.pdf", "application/pdf"));
+            message.Attachments.Add(new Attachment(new MemoryStream(new byte[] { 137, 80, 78, 71 }), "photo.png", "image/png"));
+            using (var client = new SmtpClient("127.0.0.1", int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "2525")))
+                client.Send(message);
+            ApiV3ExportOptions text = options.getExportOptions("biologie"), pj = options.getExportOptions("pj");
+            text.AutoExport = pj.AutoExport = options.GlobalOptions.SplitEmailMultiHPRIM = options.GlobalOptions.RenamePJIfExist = text.ExportLastNameFirstName = true;
+            text.ExportPath = texts;
+            text.ExportExt = "hpr";
+            pj.ExportPath = files;
+            Assert.Equal(1, Run(new PopRetriever(options, account, mailbox), out error));
+            Assert.Null(error);
+            Assert.Equal(new[] { "Resutext001.hpr", "Resutext002_Jean_DUPONT.hpr", "Resutext003_Paul_MARTIN.hpr" }, Directory.GetFiles(texts).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Matches("^P2\r?\nMARTIN\r?\nPaul\r?\n\\*{4}LAB", File.ReadAllText(Path.Combine(texts, "Resutext003_Paul_MARTIN.hpr")));
+            Assert.Equal(new[] { "cr.pdf", "cr_1.pdf" }, Directory.GetFiles(files).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Equal("%PDF", File.ReadAllText(Path.Combine(files, "cr_1.pdf")));
+        }
+
         static string Text(MailGestWrapper mailbox, string subject, out short state)
         {
             for (int i = 0; i < Count(mailbox); i++)

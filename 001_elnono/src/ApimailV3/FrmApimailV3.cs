@@ -41,6 +41,8 @@ namespace ApimailV3
 		private StatusStrip statusStrip;
 		private ToolStripStatusLabel toolStripStatusLabel;
 		private ApiJournalViewer journalViewer;
+		private Timer timerAutoCheck;
+		private NotifyIcon notifyIcon;
 
 		public unsafe FrmApimailV3(GestionOption gestion, ApicCryptUtils.MyCryptManaged crypto, ApimailCore.CryptHandle* rKey, string password, string codePorteur, string workFolder, string keyFolder)
 		{
@@ -69,6 +71,8 @@ namespace ApimailV3
 			journalViewer.Visible = true;
 			ApiV3EmailParam compte = gestion.getEmailAccount(0);
 			SetStatus(compte == null ? "Aucun compte de messagerie : ouvrez les options" : string.Format("Compte {0}", compte.MailFrom));
+			notifyIcon.Icon = Icon;
+			ApplyAutoCheck();
 		}
 
 		private void InitializeComponent()
@@ -89,6 +93,8 @@ namespace ApimailV3
 			this.columnSignature = new ColumnHeader();
 			this.statusStrip = new StatusStrip();
 			this.toolStripStatusLabel = new ToolStripStatusLabel();
+			this.timerAutoCheck = new Timer();
+			this.notifyIcon = new NotifyIcon();
 			this.toolStrip.SuspendLayout();
 			this.tabControl.SuspendLayout();
 			this.tabPageInbox.SuspendLayout();
@@ -164,6 +170,8 @@ namespace ApimailV3
 			this.statusStrip.Name = "statusStrip";
 			this.toolStripStatusLabel.Name = "toolStripStatusLabel";
 			this.toolStripStatusLabel.Text = "Prêt";
+			this.timerAutoCheck.Tick += new EventHandler(this.timerAutoCheck_Tick);
+			this.notifyIcon.Text = "ApimailV3";
 			// 
 			// FrmApimailV3
 			// 
@@ -261,7 +269,40 @@ namespace ApimailV3
 		private void OnRetrieveFinish(int received)
 		{
 			RefreshMailList();
-			BeginInvoke(new MethodInvoker(delegate { toolStripButtonReceive.Enabled = true; }));
+			BeginInvoke(new MethodInvoker(delegate
+			{
+				toolStripButtonReceive.Enabled = true;
+				if (received > 0 && gestion.GlobalOptions.PopupOnNewMail)
+				{
+					MessageBox.Show(string.Format("{0} nouveau(x) message(s)", received), "ApimailV3");
+				}
+				else if (received > 0 && gestion.GlobalOptions.NotifyOnNewMail)
+				{
+					notifyIcon.Visible = true;
+					notifyIcon.ShowBalloonTip(5000, "ApimailV3", string.Format("{0} nouveau(x) message(s)", received), ToolTipIcon.Info);
+				}
+			}));
+		}
+
+		/// <summary>Relève automatique selon les options : toutes les AutoCheckDelay minutes (DelayAutoCheck avec APICRYPT 2).</summary>
+		private void ApplyAutoCheck()
+		{
+			APImailOptionAPICRYPT2 apicrypt2 = gestion.OptionAPICRYPT2;
+			int delay = apicrypt2.UseApicrypt2 ? (apicrypt2.HasAutoCheck ? apicrypt2.DelayAutoCheck : 0) : (gestion.GlobalOptions.AutoCheckMail ? gestion.GlobalOptions.AutoCheckDelay : 0);
+			timerAutoCheck.Enabled = false;
+			if (delay > 0)
+			{
+				timerAutoCheck.Interval = delay * 60000;
+				timerAutoCheck.Enabled = true;
+			}
+		}
+
+		private void timerAutoCheck_Tick(object sender, EventArgs e)
+		{
+			if (toolStripButtonReceive.Enabled)
+			{
+				toolStripButtonReceive_Click(sender, e);
+			}
 		}
 
 		private void OnRetrieveError(string message)
@@ -300,6 +341,7 @@ namespace ApimailV3
 			optionWindow.ShowDialog();
 			optionWindow.Dispose();
 			this.Enabled = true; // Mono laisse la fenêtre désactivée quand un dialogue modal se termine par Hide()
+			ApplyAutoCheck();
 			ApiV3EmailParam compte = gestion.getEmailAccount(0);
 			SetStatus(compte == null ? "Aucun compte de messagerie : ouvrez les options" : string.Format("Compte {0}", compte.MailFrom));
 		}
@@ -318,6 +360,8 @@ namespace ApimailV3
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
+			timerAutoCheck.Enabled = false;
+			notifyIcon.Dispose();
 			if (retriever != null)
 			{
 				retriever.Stop();

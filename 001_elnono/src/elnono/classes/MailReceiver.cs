@@ -119,6 +119,7 @@ namespace ApimailCore
 					this.mailGest.putEmail(email);
 					this.mailGest.save();
 					unsafe { this.mailGest.getNumberOfMail(&count); }
+					this.exportEmail(email, this.exportOptions, this.secondaryExportOptions, this.globalOptions);
 				}
 				this.uidRegistry.AddUidWithCurrentTime(uid);
 				Interlocked.Increment(ref this.receivedCount);

@@ -363,7 +363,7 @@ namespace ApimailCore
 			}
 		}
 
-		private string SanitizeFileName(string fileName)
+		protected override string SanitizeFileName(string fileName)
 		{
 			string text = fileName.Replace("*", "_");
 			text = text.Replace("<", "_");

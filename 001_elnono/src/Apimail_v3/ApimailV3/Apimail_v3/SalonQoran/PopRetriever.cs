@@ -170,6 +170,7 @@ namespace	ApimailCore
 					mailManager.putEmail(email);
 					mailManager.save();
 					unsafe	{ mailManager.getNumberOfMail(&count); }
+					exportEmail(email,exportOptions,alternateExportOptions,globalOptions);
 				}
 				finally
 				{

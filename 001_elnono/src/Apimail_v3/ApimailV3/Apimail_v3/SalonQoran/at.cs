@@ -396,7 +396,7 @@ namespace	ApimailCore
 			pendingUid=uid.ToString();
 		}
 
-		private	string	SanitizeFileName(string	name)
+		protected	override	string	SanitizeFileName(string	name)
 		{
 			string	result = name.Replace	("*","_");
 			result=result	.	Replace	("<","_");
