@@ -253,7 +253,7 @@ namespace	ApimailCore
 					number++;
 				}
 				string	name=string.Format(format,number)+suffix;
-				File.WriteAllText(Path.Combine(options.ExportPath,string.IsNullOrEmpty(options.ExportExt)?name:name+"."+options.ExportExt),content,Encoding.Default);
+				File.WriteAllText(Path.Combine(options.ExportPath,string.IsNullOrEmpty(options.ExportExt)?name:name+"."+options.ExportExt),content,Encoding.GetEncoding(28591));
 			}
 		}
 	}
