@@ -79,6 +79,11 @@ namespace Security.Tests.App
             string id = Guid.NewGuid().ToString("N"), subject = "Résultats " + id;
             using (var client = new SmtpClient("127.0.0.1", smtp))
                 client.Send(new MailMessage("labo@example.org", "test@localhost", subject, "Bonjour " + id));
+            // a text sent 8bit is stored as the text its bytes mean in its charset, UTF-8 or ISO-8859-1
+            foreach (string charset in new[] { "utf-8", "iso-8859-1" })
+                new nsoftware.IPWorksSSL.Smtps { MailServer = "127.0.0.1", MailPort = smtp, From = "labo@example.org", SendTo = "test@localhost",
+                    MessageHeadersString = "From: labo@example.org\r\nSubject: 8bit " + charset + " " + id + "\r\nContent-Type: text/plain; charset=" + charset + "\r\nContent-Transfer-Encoding: 8bit\r\n",
+                    MessageText = System.Text.Encoding.GetEncoding(28591).GetString(System.Text.Encoding.GetEncoding(charset).GetBytes("Hémoglobine élevée, à revoir.\r\n")) }.Send();
             var account = new ApiV3EmailParam { UserPOP = "test", PasswordPOP = "test", ServeurPop = "127.0.0.1:" + pop };
             GestionOption options = Options();
             MailGestWrapper mailbox = Mailbox();
@@ -87,6 +92,9 @@ namespace Security.Tests.App
             Assert.Null(error);
             int count = Count(mailbox);
             Assert.Contains(subject, Enumerable.Range(0, count).Select(i => Subject(mailbox, i)));
+            short state;
+            Assert.StartsWith("Hémoglobine élevée, à revoir.", Text(mailbox, "8bit utf-8 " + id, out state));
+            Assert.StartsWith("Hémoglobine élevée, à revoir.", Text(mailbox, "8bit iso-8859-1 " + id, out state));
             Run(new PopRetriever(options, account, mailbox), out error);
             Assert.Single(Enumerable.Range(0, Count(mailbox)).Where(i => Subject(mailbox, i) == subject));
 

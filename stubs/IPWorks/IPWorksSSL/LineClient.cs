@@ -10,6 +10,8 @@ namespace nsoftware.IPWorksSSL
 	{
 		internal static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
 
+		private static readonly Encoding Utf8 = new UTF8Encoding(false, true);
+
 		private readonly TcpClient tcp = new TcpClient();
 
 		private Stream net, reader;
@@ -51,7 +53,9 @@ namespace nsoftware.IPWorksSSL
 			}
 			byte[] data = line.ToArray();
 			int length = data.Length > 0 && data[data.Length - 1] == '\r' ? data.Length - 1 : data.Length;
-			return Latin1.GetString(data, 0, length);
+			// a line that is valid UTF-8 is read as UTF-8 (8bit text in UTF-8), any other as ISO-8859-1
+			try { return Utf8.GetString(data, 0, length); }
+			catch (DecoderFallbackException) { return Latin1.GetString(data, 0, length); }
 		}
 
 		internal void WriteLine(string text)
