@@ -72,7 +72,7 @@ namespace Security.Tests.App
             free.Stop();
             File.WriteAllText(Path.Combine(folder, "specialites.txt"), "CARDIOLOGIE\nRADIOLOGIE\n");
             File.WriteAllText(Path.Combine(folder, "annuaire.xml"), "<annuaire>" + string.Concat(new[] { "75;MARTIN;CARDIOLOGIE", "69;BERNARD;CARDIOLOGIE", "69;PETIT;CARDIOLOGIE", "69;MOREAU;RADIOLOGIE" }.Select(e => e.Split(';')).Select(e =>
-                "<utilisateur><dep>" + e[0] + "</dep><nom>" + e[1] + "</nom><prenom>Luc</prenom><etablissement>Cabinet</etablissement><cp>" + e[0] + "001</cp><ville>Ville</ville><email>" + e[1] + "@medical" + e[0] + ".example</email><specialite>" + e[2] + "</specialite></utilisateur>")) + "</annuaire>");
+                "<utilisateur><dep>" + e[0] + "</dep><nom>" + e[1] + "</nom><prenom>Luc</prenom><etablissement>Cabinet</etablissement><cp>" + e[0] + "001</cp><ville>Ville</ville><email>" + e[1] + "@medical" + e[0] + ".example</email><specialite>" + e[2] + "</specialite><telephone>0102030405</telephone></utilisateur>")) + "</annuaire>");
             var web = WebStandIn.Start(port, folder, folder);
             ConfigServeurs.Valeurs["UrlAnnuaire"] = ConfigServeurs.Valeurs["UrlSpecialites"] = "http://127.0.0.1:" + port;
             try

@@ -503,6 +503,18 @@ namespace ApimailV3
                                                 this.FrmWaitImport.SetNewProgress(*nbUsersSelected * 100 / userCount);
                                                 flag = false;
                                             }
+                                            else
+                                            {
+                                                reader.Read();
+                                            }
+                                            break;
+                                        }
+                                    default:
+                                        {
+                                            if (!reader.Read())
+                                            {
+                                                flag = false;
+                                            }
                                             break;
                                         }
                                 }
@@ -661,8 +673,11 @@ namespace ApimailV3
                 searcher.PageSize = 50;
                 // searcher.Asynchronous = true; : absent du System.DirectoryServices de Mono (MissingMethodException)
             }
-            catch (Exception)
+            catch (Exception exception0)
             {
+                MessageBox.Show("Connexion au serveur LDAP impossible ");
+                MessageBox.Show(exception0.ToString());
+                return 0;
             }
             builder = new StringBuilder("");
             criteriaCount = 0;
