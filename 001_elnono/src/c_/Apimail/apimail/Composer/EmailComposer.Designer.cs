@@ -730,7 +730,7 @@ namespace ApimailV3
         {
             this.openFileDialogAddPJFile.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             this.openFileDialogAddPJFile.Multiselect = true;
-			this.openFileDialogAddPJFile.ShowDialog();
+			if (this.openFileDialogAddPJFile.ShowDialog() != DialogResult.OK) return;
             
             if (this.openFileDialogAddPJFile.FileNames.Length > 0)
             {
@@ -739,7 +739,7 @@ namespace ApimailV3
                     for (int i = 0; i < this.openFileDialogAddPJFile.FileNames.Length; i++) { 
                         unsafe
                         {
-                            FileStream filestream = new FileStream(openFileDialogAddPJFile.FileNames[i], FileMode.Open);
+                            FileStream filestream = new FileStream(openFileDialogAddPJFile.FileNames[i], FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                             uint length = (uint)filestream.Length;
                             byte[] temp = new byte[length];
                             filestream.Read(temp, 0, (int)length);
