@@ -159,8 +159,11 @@ namespace ApimailV3
             smtpSender.CryptVersion = comboBoxApicryptSelectedKey.SelectedIndex > 0 ? 1 : 0;
             smtpSender.SmimeSign = checkBoxSMIMESign.Checked;
             smtpSender.SmimeCrypt = checkBoxSMIMECrypt.Checked;
-            _EmailCryptUtils.setApicryptUserKey(smtpSender.CryptVersion == 1 ? (string)comboBoxApicryptSelectedKey.SelectedItem : "");
-            _EmailCryptUtils.setEmail(_Email);
+            if (_EmailCryptUtils != null)
+            {
+                _EmailCryptUtils.setApicryptUserKey(smtpSender.CryptVersion == 1 ? (string)comboBoxApicryptSelectedKey.SelectedItem : "");
+                _EmailCryptUtils.setEmail(_Email);
+            }
             _SmtpSender.setEmail(_Email);
             Enabled = false;
             _WaitForm = new FrmWait();
