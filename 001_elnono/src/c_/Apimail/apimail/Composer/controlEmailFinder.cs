@@ -15,6 +15,7 @@ namespace ControlApimailV3
 		private TextBox textBoxEmail;
 		private AddressBookWrapper addressBook;
 		private string lastQuery = "";
+		private string lastHead = "";
 
 		public string LdapServer { get; set; } = "";
 		public string BaseDn { get; set; } = "";
@@ -68,11 +69,12 @@ namespace ControlApimailV3
 			string text = textBoxEmail.Text;
 			string head = text.Substring(0, text.LastIndexOf(';') + 1);
 			string query = text.Substring(head.Length).Trim();
-			if (query.Length < 2 || query.StartsWith(lastQuery, StringComparison.OrdinalIgnoreCase) && lastQuery.Length > 0)
+			if (query.Length < 2 || query.StartsWith(lastQuery, StringComparison.OrdinalIgnoreCase) && lastQuery.Length > 0 && head == lastHead)
 			{
 				return;
 			}
 			lastQuery = query;
+			lastHead = head;
 			List<string> found = Find(addressBook, query);
 			if (UseLdap && LdapServer.Length > 0)
 			{
