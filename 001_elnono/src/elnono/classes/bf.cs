@@ -63,6 +63,10 @@ namespace ApimailCore
 						throw new Exception(orderResponse4.ErrorPrettyMessage());
 					}
 				}
+				else
+				{
+					throw new Exception("La connexion au service n'a pas pu être établie.");
+				}
 			}
 			catch (ThreadAbortException ex)
 			{
