@@ -413,9 +413,9 @@ namespace ApimailV3
             if (result != 0)
             {
                 //message
-                this.Visible = false;
-                MessageBox.Show("Mot de passe incorrect");
-                this.Visible = true;
+                this.TopMost = false;
+                MessageBox.Show(this, "Mot de passe incorrect");
+                this.TopMost = true;
                 textBoxMdpMailgest.Text = "";
             }
             else
