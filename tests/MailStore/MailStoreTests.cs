@@ -138,7 +138,7 @@ namespace Security.Tests.MailStore
         [Fact]
         public void EmlIsParsedAndGeneratedWithItsParts()
         {
-            string eml = "From: =?iso-8859-1?Q?Andr=E9?= <a@b.fr>\r\nTo: c@d.fr\r\nSubject: =?utf-8?B?UsOpc3VsdGF0cw==?=\r\nX-Hprim: 1\r\n"
+            string eml = "From: =?iso-8859-1?Q?Andr=E9?= <a@b.fr>\r\nTo: c@d.fr\r\nSubject: =?utf-8?B?UsOpc3VsdGF0cw==?=\r\nX-Hprim: 1\r\nX-Ref: =?utf-8?B?UsOpc3V?=\r\n"
                 + "Content-Type: multipart/mixed; boundary=\"b1\"\r\n\r\npreamble\r\n--b1\r\nContent-Type: text/plain; charset=iso-8859-1\r\n"
                 + "Content-Transfer-Encoding: quoted-printable\r\n\r\nR=E9sultat ****LAB****\r\n--b1\r\nContent-Type: application/pdf; name=\"r.pdf\"\r\n"
                 + "Content-Transfer-Encoding: base64\r\nContent-Disposition: attachment; filename=\"r.pdf\"\r\n\r\nAQIDBA==\r\n--b1--\r\n";

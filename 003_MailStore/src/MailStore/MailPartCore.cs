@@ -56,7 +56,9 @@ namespace MailStore
 			value = Regex.Replace(value, "(=\\?[^?]+\\?[BbQq]\\?[^?]*\\?=)\\s+(?==\\?)", "$1");
 			return Regex.Replace(value, "=\\?([^?]+)\\?([BbQq])\\?([^?]*)\\?=", m =>
 			{
-				byte[] bytes = char.ToUpper(m.Groups[2].Value[0]) == 'B' ? Convert.FromBase64String(m.Groups[3].Value) : QpDecode(m.Groups[3].Value.Replace('_', ' '));
+				byte[] bytes;
+				try { bytes = char.ToUpper(m.Groups[2].Value[0]) == 'B' ? Convert.FromBase64String(m.Groups[3].Value) : QpDecode(m.Groups[3].Value.Replace('_', ' ')); }
+				catch (FormatException) { return m.Value; }
 				return Enc(m.Groups[1].Value).GetString(bytes);
 			});
 		}
