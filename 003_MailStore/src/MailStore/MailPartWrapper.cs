@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace MailStore
 {
@@ -27,10 +28,8 @@ namespace MailStore
 
 		private unsafe int Set(string value, TextSetter setter)
 		{
-			IntPtr buffer = Marshal.StringToHGlobalAnsi(value ?? "");
-			int result = setter(nativeMailPart, (sbyte*)buffer.ToPointer());
-			Marshal.FreeHGlobal(buffer);
-			return result;
+			byte[] buffer = Encoding.UTF8.GetBytes((value ?? "") + "\0");
+			fixed (byte* data = buffer) return setter(nativeMailPart, (sbyte*)data);
 		}
 
 		public unsafe int init() => Module1.yy(nativeMailPart);

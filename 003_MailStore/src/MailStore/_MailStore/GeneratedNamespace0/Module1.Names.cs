@@ -172,10 +172,10 @@ internal partial class Module1
     internal static unsafe MailPart* sk(MailPart* p) { p->Obj = Hold(new MailPartCore()); return p; }
     internal static unsafe void sl(MailPart* p) => Drop(ref p->Obj);
     internal static unsafe int yy(MailPart* p) { GCHandle h = GCHandle.FromIntPtr(p->Obj); h.Target = new MailPartCore(); return 0; }
-    internal static unsafe int so(MailPart* p, sbyte* v) { P(p).ContentType = S(v); return 0; }
-    internal static unsafe int sp(MailPart* p, sbyte* v) { P(p).ContentEncoding = S(v).ToLowerInvariant(); return 0; }
-    internal static unsafe int st(MailPart* p, sbyte* v) { P(p).FileName = S(v); return 0; }
-    internal static unsafe int su(MailPart* p, sbyte* v) { P(p).ContentDisposition = S(v); return 0; }
+    internal static unsafe int so(MailPart* p, sbyte* v) { P(p).ContentType = S8(v); return 0; }
+    internal static unsafe int sp(MailPart* p, sbyte* v) { P(p).ContentEncoding = S8(v).ToLowerInvariant(); return 0; }
+    internal static unsafe int st(MailPart* p, sbyte* v) { P(p).FileName = S8(v); return 0; }
+    internal static unsafe int su(MailPart* p, sbyte* v) { P(p).ContentDisposition = S8(v); return 0; }
 
     internal static unsafe int ss(MailPart* p, byte* data, int length)
     {
