@@ -220,9 +220,9 @@ namespace Security.Tests.App
             short state;
             Assert.StartsWith("Hémoglobine 14 g/dl", Text(mailbox, "APICRYPT " + id, out state));
             Assert.StartsWith("Ordonnance du jour", Text(mailbox, "S/MIME-" + id, out state));
-            Assert.Equal(1, state);
+            Assert.Equal(2, state);
             Assert.StartsWith("Ordonnance du jour", Text(mailbox, "Signe-" + id, out state));
-            Assert.Equal(1, state);
+            Assert.Equal(2, state);
         }
 
         [Fact]

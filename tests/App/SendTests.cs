@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using ApimailCore;
@@ -92,7 +93,7 @@ namespace Security.Tests.App
                 email.setEmailTo("Test <test@localhost>");
                 email.setSubject(subject);
                 email.addMailPart(Part("text/plain", null, "Résultats confidentiels"));
-                email.addMailPart(Part("application/pdf", "cr.pdf", "PDF-1"));
+                email.addMailPart(Part("application/pdf", "cr.pdf", "PDF-1" + new string('x', 70000)));
                 utils.setEmail(email);
                 SmtpSender sender = Sender(email);
                 sender.SmimeSign = sender.SmimeCrypt = true;
@@ -117,7 +118,28 @@ namespace Security.Tests.App
                 part.getText(ref text);
                 unsafe { received.getEtatSignatureDraravo(&state); }
                 Assert.Equal("Résultats confidentiels", text);
-                Assert.Equal(1, state);
+                byte[] pdf = null;
+                received.getMailPart(1, ref part);
+                part.getDecodedContent(ref pdf);
+                Assert.Equal(70005, pdf.Length);
+                Assert.Equal(2, state);
+                var root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+                var signer = new X509Certificate2(Path.Combine(folder, "martin.pem"));
+                root.Open(OpenFlags.ReadWrite);
+                root.Add(signer);
+                try
+                {
+                    received = new EmailWrapper(true);
+                    reader.setEmail(received);
+                    Assert.Equal(0, received.initFromEml(eml, eml.Length));
+                    unsafe { received.getEtatSignatureDraravo(&state); }
+                    Assert.Equal(1, state);
+                }
+                finally
+                {
+                    root.Remove(signer);
+                    root.Close();
+                }
 
                 var unknown = new EmailWrapper(true);
                 unknown.setEmailFrom("dr.martin@example.org");

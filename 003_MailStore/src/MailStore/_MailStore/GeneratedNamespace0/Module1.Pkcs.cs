@@ -130,12 +130,12 @@ internal partial class Module1
         if (p3 == null) return new ql { Code = -2 };
         X509Certificate2Collection to = new X509Certificate2Collection(new X509Certificate2(Certs(p0)[0].RawData));
         foreach (IntPtr key in Take<List<IntPtr>>((IntPtr)p3)) to.Add(Take<X509Certificate2>(key));
-        byte[] data = new byte[p2 + 4];
+        int n = p2 > 0xffff ? 4 : 2;
+        byte[] data = new byte[p2 + 2 + n];
         data[0] = 4;
-        data[1] = 0x82;
-        data[2] = (byte)(p2 >> 8);
-        data[3] = (byte)p2;
-        Marshal.Copy((IntPtr)p1, data, 4, p2);
+        data[1] = (byte)(0x80 | n);
+        for (int i = 0; i < n; i++) data[2 + i] = (byte)(p2 >> 8 * (n - 1 - i));
+        Marshal.Copy((IntPtr)p1, data, 2 + n, p2);
         EnvelopedCms cms = new EnvelopedCms(new ContentInfo(new Oid("1.2.840.113549.1.7.2"), data));
         cms.Encrypt(new CmsRecipientCollection(SubjectIdentifierType.IssuerAndSerialNumber, to));
         return Out(cms.Encode(), p4);
@@ -183,7 +183,7 @@ internal partial class Module1
         try
         {
             cms.Decode(signature);
-            cms.CheckSignature(true);
+            cms.CheckSignature(false);
             return 1;
         }
         catch (CryptographicException)
@@ -212,7 +212,7 @@ internal partial class Module1
                 SignedCms signed = new SignedCms();
                 signed.Decode(data);
                 content = signed.ContentInfo.Content;
-                try { signed.CheckSignature(true); state = 1; } catch (CryptographicException) { state = 2; }
+                try { signed.CheckSignature(false); state = 1; } catch (CryptographicException) { state = 2; }
             }
         }
         catch (CryptographicException)
