@@ -1283,6 +1283,11 @@ internal partial class Module1
         EnsureAddressBookOpen(book);
         uint* position = (uint*)((byte*)book + 52);
         ReadCount(book, position);
+        if (*position != 0u)
+        {
+            *position = *position - 1u;
+        }
+
         jj(book, *position, entry);
         return 0;
     }
@@ -2071,7 +2076,7 @@ internal partial class Module1
             start = (int)SourceLen - findLength;
         }
 
-        for (int position = start; position > 0; position--)
+        for (int position = start; position >= 0; position--)
         {
             if (MatchesAt(texte, position, stringtofind, findLength))
             {
