@@ -307,7 +307,7 @@ namespace nsoftware.core
 		{
 			long crc = bq();
 			byte[] retVal = new byte[4];
-			for (int i = 0; i < 3; i++)
+			for (int i = 0; i < 4; i++)
 			{
 				retVal[i] = unchecked((byte)((crc >> (24 - (8 * i))) & 0xff));
 			}
