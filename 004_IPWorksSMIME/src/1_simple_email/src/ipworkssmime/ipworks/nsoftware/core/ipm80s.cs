@@ -83,21 +83,22 @@ namespace nsoftware.core
 			}
 
 			int i = 0;
-			for (int end = this.pos + this.ct; i < nbytes && this.pos < end;)
+			int end = this.pos + this.ct;
+			for (; i < nbytes && this.pos < end;)
 			{
 				if (this.buf[this.pos] == '.')
 				{
 					if (this.first)
 					{
-						buf[i++] = (byte)'.';
+						buf[off + i++] = (byte)'.';
 						this.first = false;
 						continue;
 					}
 				}
 				this.first = this.buf[this.pos] == '\n';
-				buf[i++] = this.buf[this.pos++];
+				buf[off + i++] = this.buf[this.pos++];
 			}
-			this.ct = (this.pos + this.ct) - this.pos;
+			this.ct = end - this.pos;
 
 			return i;
 		}
