@@ -44,6 +44,18 @@ namespace Security.Tests.IPWorksSMIME
                 Assert.Equal("Docteur <docteur@example.org>", news.ab());
                 Assert.Contains("Newsgroups: local.test\r\n", news.t());
                 Assert.Equal("Bonjour\r\n.point en tete\r\nfin\r\n", news.ak());
+                news.e(subject + " corps");
+                news.n(".point en tete\r\nfin");
+                news.ap();
+                ipm80el reader = News();
+                try
+                {
+                    reader.f("local.test");
+                    reader.k("" + reader.y());
+                    reader.au();
+                    Assert.Equal(".point en tete\r\nfin\r\n", reader.ak());
+                }
+                finally { reader.p(); }
                 ipm80o missing = Assert.Throws<ipm80o>(() => news.f("local.absent"));
                 Assert.Equal(181, missing.a());
                 Assert.Contains("411", missing.Message);

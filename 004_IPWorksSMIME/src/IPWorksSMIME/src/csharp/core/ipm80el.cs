@@ -1197,6 +1197,7 @@ namespace nsoftware.core
                         ci(1);
                         receiveState = 3;
                         lineCount = 0;
+                        atLineStart = true;
                         if (A_0.Length == 0)
                         {
                             return;
