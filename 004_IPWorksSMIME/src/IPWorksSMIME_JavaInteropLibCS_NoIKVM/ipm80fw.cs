@@ -150,6 +150,8 @@ internal class ipm80fw :ipm80aq
         r = tr;
       }
     }
+    if (r == null)
+      return ipm80h4.km;
     return ipm80aq.a(r.b);
   }
 
