@@ -406,7 +406,6 @@ namespace nsoftware.Sys.Internal.Public {
 				{
 					if (certContexts[i] != null)
 					{
-						ipm80ae.a(recipientCerts[i]);
 						nsoftware.Sys.Internal.Private.ipm80i.CertFreeCertificateContext(certContexts[i]);
 						certContexts[i] = null;
 					}
