@@ -39,7 +39,8 @@ namespace nsoftware.Sys.Internal.Private
 		internal static bool a(string container, string provider, uint providerType, int keySpec, uint flags, IntPtr cert, bool set)
 		{
 			int p = IntPtr.Size;
-			IntPtr info = Marshal.AllocHGlobal(6 * p);
+			int r = (2 * p + 12 + p - 1) & ~(p - 1);
+			IntPtr info = Marshal.AllocHGlobal(r + 2 * p);
 			IntPtr name = Marshal.StringToHGlobalUni(container), prov = provider == null ? IntPtr.Zero : Marshal.StringToHGlobalUni(provider);
 			try
 			{
@@ -48,8 +49,8 @@ namespace nsoftware.Sys.Internal.Private
 				Marshal.WriteInt32(info, 2 * p, (int)providerType);
 				Marshal.WriteInt32(info, 2 * p + 4, (int)flags);
 				Marshal.WriteInt32(info, 2 * p + 8, 0);
-				Marshal.WriteIntPtr(info, 4 * p, IntPtr.Zero);
-				Marshal.WriteInt32(info, 5 * p, keySpec);
+				Marshal.WriteIntPtr(info, r, IntPtr.Zero);
+				Marshal.WriteInt32(info, r + p, keySpec);
 				return ipm80i.CertSetCertificateContextProperty(cert, 2, 0, info);
 			}
 			finally
@@ -98,10 +99,9 @@ namespace nsoftware.Sys.Internal.Private
 			int length = 0;
 			if (!ipm80i.a(65537, 4, request, request.Length, 0, null, ref length)) throw new ipm80aa(ipm80n.a());
 			byte[] decoded = new byte[length];
-			if (!ipm80i.a(65537, 4, request, request.Length, 0, decoded, ref length)) throw new ipm80aa(ipm80n.a());
-			IntPtr kept = Marshal.AllocHGlobal(length);
-			Marshal.Copy(decoded, 0, kept, length);
-			return *(Public.ipm80o*)kept;
+			GCHandle kept = GCHandle.Alloc(decoded, GCHandleType.Pinned);
+			if (!ipm80i.a(65537, 4, request, request.Length, 0, decoded, ref length)) { kept.Free(); throw new ipm80aa(ipm80n.a()); }
+			return *(Public.ipm80o*)kept.AddrOfPinnedObject();
 		}
 
 		/// <summary>The chain context of the certificate.</summary>
