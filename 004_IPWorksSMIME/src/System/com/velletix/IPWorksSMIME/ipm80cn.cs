@@ -104,7 +104,7 @@ namespace nsoftware.core
 		
 		public  override int cw()
 		{
-			if (position >= available)
+			while (position >= available)
 			{
 				available = source.a0(rawBuffer);
 				if (available <= 0)
@@ -168,7 +168,7 @@ namespace nsoftware.core
 				}
 				else
 				{
-					break;
+					continue;
 				}
 			}
 			return copied;
