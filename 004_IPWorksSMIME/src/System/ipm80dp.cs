@@ -82,6 +82,21 @@ namespace nsoftware.core
 			source.d0();
 		}
 		
+		private  int ReadFully(byte[] target, int offset, int length)
+		{
+			int total = 0;
+			while (total < length)
+			{
+				int n = source.cx(target, offset + total, length - total);
+				if (n <= 0)
+				{
+					break;
+				}
+				total += n;
+			}
+			return total;
+		}
+		
 		private  void  FillBuffer()
 		{
 			count = position = 0;
@@ -92,12 +107,12 @@ namespace nsoftware.core
 			if (tailOffset > - 1)
 			{
 				ipm80h.a(buffer, tailOffset, buffer, 0, blockSize);
-				count = source.cx(buffer, blockSize, buffer.Length - blockSize);
+				count = ReadFully(buffer, blockSize, buffer.Length - blockSize);
 				tailOffset = count;
 			}
 			else
 			{
-				count = source.cx(buffer, 0, buffer.Length);
+				count = ReadFully(buffer, 0, buffer.Length);
 				tailOffset = count - blockSize;
 			}
 			if (count > 0 && tailOffset > 0)
