@@ -275,6 +275,7 @@ internal class ipm80ef : ipm80d5
 		r.hl = new ipm80i();
 		foreach (ipm80dz h in hl) r.hl.a(h.Clone());
 		r.mp = ipm80dl.h(mp);
+		if (deleteFile && mt >= 0) r.df = ""; else r.deleteFile = false;
 		return r;
 	}
 
