@@ -130,6 +130,20 @@ namespace Security.Tests.IPWorksSMIME
         }
 
         [Fact]
+        public void DecodesAFileNameInThreeEncodedParts()
+        {
+            const string name = "Compte rendu échographique abdominal et pelvien du patient Jean-Édouard Dupont, février, résultats détaillés.pdf";
+            byte[] message = Python(
+                "import sys, email.message, email.policy\n" +
+                "m = email.message.EmailMessage()\n" +
+                "m.set_content('x')\n" +
+                "m.add_attachment(b'%PDF', maintype='application', subtype='pdf', filename='" + name + "')\n" +
+                "sys.stdout.buffer.write(m.as_bytes(policy=email.policy.SMTP))\n", new byte[0]);
+            Assert.Contains("filename*2*=", Encoding.ASCII.GetString(message));
+            Assert.Equal(name, Decode(message).b(1).v());
+        }
+
+        [Fact]
         public void PublicMethodsNeedALicence()
         {
             var mime = new Mime();

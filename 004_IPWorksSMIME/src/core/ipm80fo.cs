@@ -108,6 +108,7 @@ internal class ipm80fo {
 							j--;
 						}
 						part++;
+						continue;
 					}
 					k++;
 				}
