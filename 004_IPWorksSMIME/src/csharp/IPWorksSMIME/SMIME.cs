@@ -542,7 +542,7 @@ namespace nsoftware.core {
 					index++;
 				}
 				
-				int startAt = parts.a() - 1;
+				int startAt = parts.a();
 				if (p == buildingPart) startAt = -1;
 				
 				index = 0;
