@@ -1184,7 +1184,7 @@ namespace nsoftware.core {
 
       public virtual void a(String name, String value)
       {
-        if ((name.Length == 0) && !(maxHeaders != -1 && headerList.a() > maxHeaders))
+        if ((name.Length == 0) && headerList.a() > 0 && !(maxHeaders != -1 && headerList.a() > maxHeaders))
         {
           ((nsoftware.core.ipm80dz) headerList.c()).d(value);
         }
