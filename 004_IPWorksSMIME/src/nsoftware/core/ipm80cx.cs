@@ -60,7 +60,7 @@ internal class ipm80cx
 	private byte[] Derive(int id, int iterations, int length)
 	{
 		HashAlgorithm h = (HashAlgorithm)CryptoConfig.CreateFromName(hash);
-		int u = h.HashSize / 8, v = 64;
+		int u = h.HashSize / 8, v = u > 32 ? 128 : 64;
 		byte[] d = new byte[v];
 		for (int k = 0; k < v; k++) d[k] = (byte)id;
 		byte[] s = Fill(salt, v), p = Fill(password, v), i = new byte[s.Length + p.Length];
