@@ -135,7 +135,7 @@ namespace nsoftware.core
         /// <summary>Serves what has arrived, then lets the window messages run.</summary>
         public void dh()
         {
-            if (delivering && socket != null && (inCount > 0 || socket.Available > 0)) dl();
+            if (delivering && socket != null && !Deliver() && socket != null && socket.Available > 0) dl();
             ipm80gg.a(this, 0);
         }
 
@@ -357,9 +357,9 @@ namespace nsoftware.core
             {
                 int end = eol.Length == 0 ? -1 : ipm80ee.b(inBuffer, eol, 0, inCount);
                 byte[] piece;
-                bool complete = end >= 0;
+                bool complete = end >= 0 && (limit <= 0 || end <= limit);
                 if (complete) piece = ipm80dl.h(inBuffer, 0, end);
-                else if (eol.Length == 0 || (ay() > 0 && inCount >= ay())) piece = ipm80dl.h(inBuffer, 0, limit > 0 ? Math.Min(limit, inCount) : inCount);
+                else if (end >= 0 || eol.Length == 0 || (ay() > 0 && inCount >= ay())) piece = ipm80dl.h(inBuffer, 0, limit > 0 ? Math.Min(limit, inCount) : inCount);
                 else break;
                 int used = complete ? end + eol.Length : piece.Length;
                 Buffer.BlockCopy(inBuffer, used, inBuffer, 0, inCount - used);
@@ -423,7 +423,8 @@ namespace nsoftware.core
                     if (parts.Length < 2 || parts[1] != "200") throw new ipm80o(277, "Firewall error: " + status);
                     break;
                 case 2:
-                    IPAddress ip = Dns.GetHostAddresses(host)[0];
+                    IPAddress ip = Array.Find(Dns.GetHostAddresses(host), a => a.AddressFamily == AddressFamily.InterNetwork);
+                    if (ip == null) throw new ipm80o(278, "SOCKS4 firewall needs an IPv4 address for " + host + ".");
                     ipm80ee r4 = new ipm80ee().a((byte)4).a((byte)1).a((byte)(port >> 8)).a((byte)port);
                     r4.d(ip.GetAddressBytes()).d(ipm80dl.f(user)).a((byte)0);
                     Send(s, r4.e());
