@@ -769,6 +769,8 @@ namespace nsoftware.core {
             for (int i = 0; i < lines.Length; i++) {
                 int colon = lines[i].IndexOf(":");
                 if (colon == -1 || lines[i][0] == ' ' || lines[i][0] == '\t') {
+                    if (headers.a() == 0)
+                        continue;
                     ipm80dz last = (ipm80dz)headers.c();
                     last.c(last.a() + "\r\n" + lines[i]);
                 }
