@@ -133,7 +133,7 @@ namespace nsoftware.Sys.Internal.Private
 				{
 					networkParameters.dnsServer = serverList.c().a();
 				}
-				serverList = serverList.a();
+				serverList = (serverList != null) ? serverList.a() : null;
 			}
 			networkParameters.otherDNSServers = JoinDnsServers(serverList);
 			networkParameters.scopeId = networkInfo.ScopeId();
