@@ -262,7 +262,7 @@ public sealed class GroupInfoList: System.ICloneable, IList<GroupInfo>, IList {
 	{
 		nsoftware.core.j2cs.ipm80i coll = new nsoftware.core.j2cs.ipm80i();
 		for (int i = 0; i < Count; i++) 
-			coll.Add(this[i].Clone());
+			coll.Add(UnwrapHelper(this[i].Clone()));
 		return new GroupInfoList(coll, readOnly);
 	}
 

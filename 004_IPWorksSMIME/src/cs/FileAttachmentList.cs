@@ -144,7 +144,7 @@ namespace nsoftware.IPWorksSMIME {
 	public object Clone() {
       ipm80i coll = new ipm80i();
       for (int i = 0; i < Count; i++) {
-        coll.Add(this[i].Clone());
+        coll.Add(UnwrapHelper(this[i].Clone()));
       }
       return new FileAttachmentList(coll, readOnly);
     }
