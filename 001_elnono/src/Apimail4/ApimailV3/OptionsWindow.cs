@@ -503,14 +503,14 @@ namespace ApimailV3
 		private void OnBrowseV1KeyPath(object sender, EventArgs e)
 		{
 			this.folderDialog.Description = "Chemin des clefs APICRYPT v1 :";
-			this.folderDialog.ShowDialog();
+			if (this.folderDialog.ShowDialog() != DialogResult.OK) return;
 			this.folderTextBox.Text = this.folderDialog.SelectedPath;
 		}
 		
 		private void OnBrowseExportPath(object sender, EventArgs e)
 		{
 			this.folderDialog.Description = "Chemin d'exportation :";
-			this.folderDialog.ShowDialog();
+			if (this.folderDialog.ShowDialog() != DialogResult.OK) return;
 			this.generalTextBox.Text = this.folderDialog.SelectedPath;
 		}
 		
@@ -537,7 +537,7 @@ namespace ApimailV3
 		{
 			this.openFileDialog.Title = "Chemin de la clef privée :";
 			this.openFileDialog.Filter = "fichier clef (*.key)|*.key";
-			this.openFileDialog.ShowDialog();
+			if (this.openFileDialog.ShowDialog() != DialogResult.OK) return;
 			this.proxyHostTextBox.Text = this.openFileDialog.FileName;
 			this.isModified = true;
 			MessageBox.Show("Il est nécessaire de relancer Apimail après avoir modifié les paramètres S/MIME");

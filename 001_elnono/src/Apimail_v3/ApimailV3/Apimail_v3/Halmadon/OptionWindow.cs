@@ -33,7 +33,7 @@ namespace ApimailV3
 		private void	BrowseKeyPath(object	sender,System	.	EventArgs	e)
 		{
 			folderDialog.Description="Chemin des clefs APICRYPT v2 :";
-			folderDialog.ShowDialog();
+			if	(folderDialog.ShowDialog()!=DialogResult.OK)	return;
 			keyPathBox.Text=folderDialog.SelectedPath;
 		}
 
@@ -50,7 +50,7 @@ namespace ApimailV3
 		private void	BrowseExportPath(object	sender,System	.	EventArgs	e)
 		{
 			folderDialog.Description="Chemin d'exportation :";
-			folderDialog.ShowDialog();
+			if	(folderDialog.ShowDialog()!=DialogResult.OK)	return;
 			advancedTextBox.Text=folderDialog.SelectedPath;
 		}
 
