@@ -8,22 +8,22 @@ internal static class Module1
 {
 	private static unsafe CryptHandle* rKey;
 
-	internal static unsafe void gb(NativeCell* cell)
+	internal static unsafe void ClearCell(NativeCell* cell)
 	{
 		*(int*)cell = 0;
 	}
 
-	internal static unsafe void gc(NativeCell* destination, NativeCell* source)
+	internal static unsafe void CopyCell(NativeCell* destination, NativeCell* source)
 	{
 		*(int*)destination = *(int*)source;
 	}
 
-	internal static unsafe void gd(NativeSlot* slot)
+	internal static unsafe void ClearSlot(NativeSlot* slot)
 	{
 		*(int*)slot = 0;
 	}
 
-	internal static unsafe void ge(NativeSlot* destination, NativeSlot* source)
+	internal static unsafe void CopySlot(NativeSlot* destination, NativeSlot* source)
 	{
 		*(int*)destination = *(int*)source;
 	}

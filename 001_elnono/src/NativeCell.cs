@@ -8,12 +8,12 @@ internal struct NativeCell
 	[SpecialName]
 	public unsafe static void Assign(NativeCell* destination, NativeCell* source)
 	{
-		Module1.gc(destination, source);
+		Module1.CopyCell(destination, source);
 	}
 
 	[SpecialName]
 	public unsafe static void Release(NativeCell* cell)
 	{
-		Module1.gb(cell);
+		Module1.ClearCell(cell);
 	}
 }

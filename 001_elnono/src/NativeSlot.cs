@@ -8,12 +8,12 @@ internal struct NativeSlot
 	[SpecialName]
 	public unsafe static void Assign(NativeSlot* destination, NativeSlot* source)
 	{
-		Module1.ge(destination, source);
+		Module1.CopySlot(destination, source);
 	}
 
 	[SpecialName]
 	public unsafe static void Release(NativeSlot* slot)
 	{
-		Module1.gd(slot);
+		Module1.ClearSlot(slot);
 	}
 }

@@ -5,12 +5,12 @@ namespace ApimailCore
 {
 	// Base of the program's own exceptions (NestedAppException).
 	[Serializable]
-	internal class cv : Exception
+	internal class AppException : Exception
 	{
-		public cv() { }
+		public AppException() { }
 
-		public cv(string message, Exception innerException) : base(message, innerException) { }
+		public AppException(string message, Exception innerException) : base(message, innerException) { }
 
-		protected cv(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		protected AppException(SerializationInfo info, StreamingContext context) : base(info, context) { }
 	}
 }

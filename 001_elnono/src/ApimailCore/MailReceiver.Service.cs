@@ -80,7 +80,7 @@ namespace ApimailCore
 				string text4 = string.Format("Impossible de se connecter au service APICRYPT2 - {0}", ex2.ToString());
 				if (this.debugEnabled)
 				{
-					this.debugWindow.kh(text4);
+					this.debugWindow.Log(text4);
 				}
 				if (!stopRequested)
 				{
@@ -99,7 +99,7 @@ namespace ApimailCore
 			{
 				this.LogDebug("Récupération des messages APICRYPT 2 début");
 				this.LogDebug(string.Format("APImail : {0} ", Assembly.GetExecutingAssembly().GetName().Version.ToString()));
-				Thread thread = new Thread(new ThreadStart(this.bqa));
+				Thread thread = new Thread(new ThreadStart(this.ReceiveLoop));
 				this.receiveThread = thread;
 				thread.Name = "Thread de reception ";
 				this.receiveThread.Priority = ThreadPriority.BelowNormal;
@@ -120,12 +120,12 @@ namespace ApimailCore
 				string str = "Lancement du thread de récéption ERR global";
 				if (this.debugEnabled)
 				{
-					this.debugWindow.kh(str);
+					this.debugWindow.Log(str);
 				}
 				string text = e2.ToString();
 				if (this.debugEnabled)
 				{
-					this.debugWindow.kh(text);
+					this.debugWindow.Log(text);
 				}
 				this.pipeCommunicator.Disconnect();
 				if (!stopRequested)
@@ -156,17 +156,17 @@ namespace ApimailCore
 			str = string.Format("Arrêt demandé. Lancement du thread d'arrêt", array3);
 			if (this.debugEnabled)
 			{
-				this.debugWindow.kh(str);
+				this.debugWindow.Log(str);
 			}
 			stopRequested = true;
 			if (this.pipeCommunicator.IsConnected)
 			{
-				ThreadPool.QueueUserWorkItem(new WaitCallback(this.bqi));
+				ThreadPool.QueueUserWorkItem(new WaitCallback(this.StopReceiving));
 				array2 = new object[0];
 				text2 = string.Format("Lancement du thread d'arrêt OK", array2);
 				if (this.debugEnabled)
 				{
-					this.debugWindow.kh(text2);
+					this.debugWindow.Log(text2);
 				}
 			}
 			else
@@ -174,12 +174,12 @@ namespace ApimailCore
 				Thread thread = this.receiveThread;
 				if (thread != null && thread.IsAlive == flag)
 				{
-					ThreadPool.QueueUserWorkItem(new WaitCallback(this.bqi));
+					ThreadPool.QueueUserWorkItem(new WaitCallback(this.StopReceiving));
 					array = new object[0];
 					text = string.Format("Lancement du thread d'arret OK", array);
 					if (this.debugEnabled)
 					{
-						this.debugWindow.kh(text);
+						this.debugWindow.Log(text);
 					}
 				}
 			}
@@ -270,7 +270,7 @@ namespace ApimailCore
 		{
 			if (this.debugEnabled)
 			{
-				this.debugWindow.kh(message);
+				this.debugWindow.Log(message);
 			}
 		}
 
@@ -283,7 +283,7 @@ namespace ApimailCore
 		{
 			if (this.debugEnabled)
 			{
-				this.debugWindow.kh("Ordre envoyé au service :");
+				this.debugWindow.Log("Ordre envoyé au service :");
 			}
 			string sentOrder = resp.OrderSendedString;
 			if (!string.IsNullOrEmpty(secret) && !string.IsNullOrEmpty(sentOrder))
@@ -293,12 +293,12 @@ namespace ApimailCore
 			string text = string.Format("Requête : {0}", sentOrder);
 			if (this.debugEnabled)
 			{
-				this.debugWindow.kh(text);
+				this.debugWindow.Log(text);
 			}
 			text = string.Format("Réponse : {0}", resp.ResponseString);
 			if (this.debugEnabled)
 			{
-				this.debugWindow.kh(text);
+				this.debugWindow.Log(text);
 			}
 		}
 
@@ -311,14 +311,14 @@ namespace ApimailCore
 			}
 			catch (Exception)
 			{
-				this.uidRegistry.abs(this.options.GlobalOptions.UIDFilePath);
+				this.uidRegistry.SaveUidFile(this.options.GlobalOptions.UIDFilePath);
 			}
 			this.uidSource = source.ToString();
 		}
 
 		private void ResetUidList(string source)
 		{
-			this.uidRegistry.abs(this.options.GlobalOptions.UIDFilePath);
+			this.uidRegistry.SaveUidFile(this.options.GlobalOptions.UIDFilePath);
 			this.uidSource = source.ToString();
 		}
 
@@ -330,7 +330,7 @@ namespace ApimailCore
 				this.LogDebug(string.Format("ID: {0} Attente qu'un thread d'initialisation soit disponible.", messageNumber));
 				this.LogDebug(string.Format("ID: {0} Thread d'initialisation disponible. Début du traitement.", messageNumber));
 
-				Thread thread = new Thread(new ParameterizedThreadStart(this.bqe));
+				Thread thread = new Thread(new ParameterizedThreadStart(this.InitializeMessage));
 				thread.Name = string.Format("Thread initialisation message {0}", messageNumber);
 
 				this.initThreads.Add(thread);

@@ -29,7 +29,7 @@ namespace ApimailCore
 		}
 
 		// boucle de réception
-		private void bqa()
+		private void ReceiveLoop()
 		{
 			this.receivedCount = 0;
 			stopRequested = false;
@@ -93,7 +93,7 @@ namespace ApimailCore
 		}
 
 		// initialisation d'un message : { numéro, texte } ; un message déjà reçu (même empreinte) est ignoré
-		private void bqe(object state)
+		private void InitializeMessage(object state)
 		{
 			object[] args = (object[])state;
 			string message = (string)args[1];
@@ -132,7 +132,7 @@ namespace ApimailCore
 		}
 
 		// arrêt
-		private void bqi(object state)
+		private void StopReceiving(object state)
 		{
 			Thread thread = this.receiveThread;
 			if (thread != null && !thread.Join(10000))

@@ -6,7 +6,7 @@ using System.Security;
 namespace ApimailCore
 {
 	[Serializable]
-	internal class NestedAppException : cv
+	internal class NestedAppException : AppException
 	{
 		private const string MessageFormat = "\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n";
 

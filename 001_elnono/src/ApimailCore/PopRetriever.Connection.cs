@@ -36,7 +36,7 @@ namespace	ApimailCore
 			{
 				if	(debugEnabled)
 				{
-					debugWindow.kh(ex	.	ToString	());
+					debugWindow.Log(ex	.	ToString	());
 				}
 				throw	ex;
 			}
@@ -55,7 +55,7 @@ namespace	ApimailCore
 			{
 				if	(debugEnabled)
 				{
-					debugWindow.kh(ex	.	ToString	());
+					debugWindow.Log(ex	.	ToString	());
 				}
 				if	(!silentMode)
 				{
@@ -74,7 +74,7 @@ namespace	ApimailCore
 				if	(debugEnabled)
 				{
 					object[]	args=new	object[0];
-					debugWindow.kh(string	.	Format("Debut supression des anciens message",args));
+					debugWindow.Log(string	.	Format("Debut supression des anciens message",args));
 				}
 				if	(messagesToDelete	.	Count > 0)
 				{
@@ -85,7 +85,7 @@ namespace	ApimailCore
 					if	(debugEnabled)
 					{
 						object[]	args=new	object[0];
-						debugWindow.kh(string	.	Format("Rien a supprimer ",args));
+						debugWindow.Log(string	.	Format("Rien a supprimer ",args));
 					}
 				}
 				int	index=0;
@@ -93,7 +93,7 @@ namespace	ApimailCore
 				{
 					if	(debugEnabled)
 					{
-						debugWindow.kh(string	.	Format("suppression du message {0}",(int	)messagesToDelete[index]));
+						debugWindow.Log(string	.	Format("suppression du message {0}",(int	)messagesToDelete[index]));
 					}
 					pop.MessageNumber=(int	)messagesToDelete[index];
 					pop.Delete();
@@ -104,7 +104,7 @@ namespace	ApimailCore
 				if	(debugEnabled)
 				{
 					object[]	args=new	object[0];
-					debugWindow.kh(string	.	Format("fin supression des anciens message",args));
+					debugWindow.Log(string	.	Format("fin supression des anciens message",args));
 				}
 				return;
 			}
@@ -112,7 +112,7 @@ namespace	ApimailCore
 			{
 				if	(debugEnabled)
 				{
-					debugWindow.kh(string	.	Format("Exception levée lors de la suppression :\r\n {0}",ex	.	ToString	()));
+					debugWindow.Log(string	.	Format("Exception levée lors de la suppression :\r\n {0}",ex	.	ToString	()));
 				}
 			}
 			return	;
@@ -130,13 +130,13 @@ namespace	ApimailCore
 				if	(debugEnabled)
 				{
 					object[]	args=new	object[0];
-					debugWindow.kh(string	.	Format("Lancement du Thread d'arret",args));
+					debugWindow.Log(string	.	Format("Lancement du Thread d'arret",args));
 				}
 				ThreadPool.QueueUserWorkItem(new	WaitCallback(StopRetrieval));
 				if	(debugEnabled)
 				{
 					object[]	args=new	object[0];
-					debugWindow.kh(string	.	Format("Lancement du Thread d'arret OK",args));
+					debugWindow.Log(string	.	Format("Lancement du Thread d'arret OK",args));
 				}
 			}
 			else
@@ -148,7 +148,7 @@ namespace	ApimailCore
 					if	(debugEnabled)
 					{
 						object[]	args=new	object[0];
-						debugWindow.kh(string	.	Format("Lancement du Thread d'arret OK",args));
+						debugWindow.Log(string	.	Format("Lancement du Thread d'arret OK",args));
 					}
 				}
 			}
@@ -208,7 +208,7 @@ namespace	ApimailCore
 			{
 				if	(debugEnabled)
 				{
-					debugWindow.kh(ex	.	ToString	());
+					debugWindow.Log(ex	.	ToString	());
 				}
 				throw	ex;
 			}
@@ -255,20 +255,20 @@ namespace	ApimailCore
 					args[1]=message.Length;
 					args[2]="";
 					args[3]=ComputeMd5(bodyText.ToString());
-					debugWindow.kh(string	.	Format	("ID: {0}  --> Fin récup message taille du corps {1} , header:\r\n{2} ( md5 *{3}* ) ",args));
+					debugWindow.Log(string	.	Format	("ID: {0}  --> Fin récup message taille du corps {1} , header:\r\n{2} ( md5 *{3}* ) ",args));
 				}
 				if	(debugEnabled)
 				{
-					debugWindow.kh(message);
+					debugWindow.Log(message);
 				}
 				if	(debugEnabled)
 				{
-					debugWindow.kh(string	.	Format("ID: {0}  --> avant Sémaphor",retrieverId));
+					debugWindow.Log(string	.	Format("ID: {0}  --> avant Sémaphor",retrieverId));
 				}
 				initSemaphore	.	WaitOne	(10000,false);
 				if	(debugEnabled)
 				{
-					debugWindow.kh(string	.	Format("ID: {0}  --> après Sémaphor",retrieverId));
+					debugWindow.Log(string	.	Format("ID: {0}  --> après Sémaphor",retrieverId));
 				}
 				initThread=new	Thread	(new	ParameterizedThreadStart(InitializeEmail));
 				initThread	.	Name="initialisation email";
@@ -281,19 +281,19 @@ namespace	ApimailCore
 				{
 					if	(debugEnabled)
 					{
-						debugWindow.kh(string	.	Format("ID: {0}  --> Lancement du Thread d'init du message ( md5 *{1}* )",retrieverId,ComputeMd5(message.ToString())));
+						debugWindow.Log(string	.	Format("ID: {0}  --> Lancement du Thread d'init du message ( md5 *{1}* )",retrieverId,ComputeMd5(message.ToString())));
 					}
 					initThread	.	Start	(threadArgs);
 					if	(debugEnabled)
 					{
-						debugWindow.kh(string	.	Format("ID: {0}  --> Lancement du Thread d'init du message OK",retrieverId));
+						debugWindow.Log(string	.	Format("ID: {0}  --> Lancement du Thread d'init du message OK",retrieverId));
 					}
 				}
 				catch	(Exception	ex)
 				{
 					if	(debugEnabled)
 					{
-						debugWindow.kh(string	.	Format("ID: {0}  --> Erreur lors du lancement du thread d'init : exception :{1}",retrieverId,ex	.	ToString	()));
+						debugWindow.Log(string	.	Format("ID: {0}  --> Erreur lors du lancement du thread d'init : exception :{1}",retrieverId,ex	.	ToString	()));
 					}
 				}
 				processedCount=processedCount+1;
@@ -365,7 +365,7 @@ namespace	ApimailCore
 				if	(debugEnabled)
 				{
 					int	direction=e.Direction;
-					debugWindow.kh(string	.	Format("sens {0} : msg > MDP POP",direction	.	ToString	()));
+					debugWindow.Log(string	.	Format("sens {0} : msg > MDP POP",direction	.	ToString	()));
 				}
 			}
 			else
@@ -373,7 +373,7 @@ namespace	ApimailCore
 				if	(debugEnabled)
 				{
 					int	direction = e.Direction;
-					debugWindow.kh(string	.	Format	("sens {0} : msg > {1}",direction	.	ToString	(),e	.	Message	));
+					debugWindow.Log(string	.	Format	("sens {0} : msg > {1}",direction	.	ToString	(),e	.	Message	));
 				}
 			}
 			return;

@@ -182,7 +182,7 @@ namespace	ApimailCore
 			{
 				if	(debugEnabled)
 				{
-					debugWindow.kh(ex.ToString());
+					debugWindow.Log(ex.ToString());
 				}
 				raise_onRetrieveError(ex.Message);
 			}

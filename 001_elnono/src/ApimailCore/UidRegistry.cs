@@ -38,11 +38,6 @@ namespace	ApimailCore
 			}
 		}
 
-		public	int	abs(string	path)
-		{
-			return	SaveUidFile(path);
-		}
-
 		// Position de l'UID (et sa date), -1 si inconnu
 		public	int	LookupUid(string	uid,ref	System	.	ValueType	date)
 		{

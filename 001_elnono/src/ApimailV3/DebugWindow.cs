@@ -30,7 +30,7 @@ namespace ApimailV3
 			this.ResumeLayout(false);
 		}
 
-		public void kh(string text)
+		public void Log(string text)
 		{
 			string line = string.Format("{0:yyyy-MM-dd HH:mm:ss} {1}\r\n", DateTime.Now, text);
 			lock (sync)
