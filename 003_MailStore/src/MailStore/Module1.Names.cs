@@ -4,7 +4,7 @@ using System.Text;
 using CryptoSupport;
 using MailStore;
 
-// The module's functions under the short names Class.cs calls (Module1.cs declares them under long names, without body).
+// The module's functions under the short names the wrappers (EmailWrapper, MailGestWrapper) call (Module1.cs declares them under long names, without body).
 // A native Email, MailGest or MailPart holds a handle to the C# object doing the work (EmailCore, MailGestCore, MailPartCore).
 internal partial class Module1
 {
