@@ -104,7 +104,7 @@ namespace MailStore
 			Generate();
 			byte[] entity = Encoding.UTF8.GetBytes(Eml.Substring(Eml.IndexOf("MIME-Version: 1.0\r\n", StringComparison.Ordinal) + 19));
 			sbyte* result = null;
-			ql rc;
+			PkcsResult rc;
 			fixed (byte* data = entity)
 				rc = version == 2 ? Module1.PkcsTransform(pkcs, data, entity.Length, &result) : Module1.PkcsTransformForRecipients(pkcs, data, entity.Length, Module1.PkcsKeys(pkcs, To + "," + CC + "," + BCC), &result);
 			if (rc.Code != 0) return rc.Code;

@@ -100,14 +100,14 @@ internal partial class Module1
         free(s);
     }
 
-    static unsafe ql Out(byte[] cms, sbyte** result)
+    static unsafe PkcsResult Out(byte[] cms, sbyte** result)
     {
         *result = (sbyte*)Marshal.StringToHGlobalAnsi(Convert.ToBase64String(cms));
-        return new ql();
+        return new PkcsResult();
     }
 
     // Signature with the session's key: CMS SignedData holding the data and the certificate; base64 text.
-    internal static unsafe ql PkcsTransform(PkcsSession* p0, byte* p1, int p2, sbyte** p3)
+    internal static unsafe PkcsResult PkcsTransform(PkcsSession* p0, byte* p1, int p2, sbyte** p3)
     {
         byte[] data = new byte[p2];
         Marshal.Copy((IntPtr)p1, data, 0, p2);
@@ -118,16 +118,16 @@ internal partial class Module1
         }
         catch (CryptographicException)
         {
-            return new ql { Code = -1 };
+            return new PkcsResult { Code = -1 };
         }
         return Out(cms.Encode(), p3);
     }
 
     // Encryption (CMS EnvelopedData) for the keys of the stack (freed) and the session's own; base64 text. The data goes
     // DER-wrapped under a type other than "data", for the framework encrypts "data" inside an OCTET STRING other readers keep.
-    internal static unsafe ql PkcsTransformForRecipients(PkcsSession* p0, byte* p1, int p2, StackHandle* p3, sbyte** p4)
+    internal static unsafe PkcsResult PkcsTransformForRecipients(PkcsSession* p0, byte* p1, int p2, StackHandle* p3, sbyte** p4)
     {
-        if (p3 == null) return new ql { Code = -2 };
+        if (p3 == null) return new PkcsResult { Code = -2 };
         X509Certificate2Collection to = new X509Certificate2Collection(new X509Certificate2(Certs(p0)[0].RawData));
         foreach (IntPtr key in Take<List<IntPtr>>((IntPtr)p3)) to.Add(Take<X509Certificate2>(key));
         int n = p2 > 0xffff ? 4 : 2;

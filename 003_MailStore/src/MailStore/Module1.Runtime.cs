@@ -46,7 +46,7 @@ internal partial class Module1
 
     static uint Rol(uint x, int n) => (x << n) | (x >> (32 - n));
 
-    internal static unsafe void sha1_process(ar* ctx, byte* data)
+    internal static unsafe void sha1_process(Sha1Context* ctx, byte* data)
     {
         uint* state = (uint*)((byte*)ctx + 8);
         uint* w = stackalloc uint[80];
@@ -69,7 +69,7 @@ internal partial class Module1
         sbyte* text = (sbyte*)malloc(length + 1u);
         uint textLength;
         ApiSIGNFiltrerTexteMode0(donnees, length, text, &textLength);
-        ar ctx;
+        Sha1Context ctx;
         sha1_starts(&ctx);
         sha1_update(&ctx, (byte*)text, textLength);
         free(text);

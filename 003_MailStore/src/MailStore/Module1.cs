@@ -1970,7 +1970,7 @@ internal partial class Module1
         return ApiSIGNGetCondensatEtSignature(donnees, strlen(donnees), condensat, signature);
     }
 
-    internal static unsafe void sha1_starts(ar* ctx)
+    internal static unsafe void sha1_starts(Sha1Context* ctx)
     {
         uint* total = (uint*)ctx;
         total[0] = 0u;
@@ -1983,7 +1983,7 @@ internal partial class Module1
         state[4] = 0xC3D2E1F0u;
     }
 
-    internal static unsafe void sha1_update(ar* ctx, byte* input, uint length)
+    internal static unsafe void sha1_update(Sha1Context* ctx, byte* input, uint length)
     {
         if (length == 0u)
         {
@@ -2213,7 +2213,7 @@ internal partial class Module1
 
     internal static void RegisterUnloadHandler(EventHandler handler)
     {
-        bf.W.zx(handler);
+        ModuleUnload.Instance.Register(handler);
     }
 
     [SecuritySafeCritical]

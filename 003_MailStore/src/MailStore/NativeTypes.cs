@@ -24,10 +24,10 @@ internal enum bg { }
 internal struct br { }
 internal struct B { }
 internal struct F { }
-internal struct ql { internal int Code; }
+internal struct PkcsResult { internal int Code; }
 internal struct q7 { }
 internal struct qT { }
 internal struct qU { }
 internal struct qF { }
-internal unsafe struct ar { internal fixed byte Data[92]; }
+internal unsafe struct Sha1Context { internal fixed byte Data[92]; }
 namespace std { internal struct ac { } }
