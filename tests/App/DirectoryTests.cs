@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Security.Tests.App
 {
-    // Directory import (issue [directory]) through FrmImportAnnuaireOnline: LDAP against the slapd of tests/servers.sh,
+    // Directory import through FrmImportAnnuaireOnline: LDAP against the slapd of tests/servers.sh,
     // web against the web stand-in.
     [Collection("Formulaires")]
     public class DirectoryTests : IDisposable

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Security.Tests.App
 {
-    // Log-in and options of Apimail (issue [login]); the forms run under xvfb-run.
+    // Log-in and options of Apimail; the forms run under xvfb-run.
     [Collection("Formulaires")]
     public class LoginTests : IDisposable
     {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Security.Tests.App
 {
-    // Options (issue [login]): OptionWindow as the main window opens it, with the companion stand-in on "ApiPipe"
+    // Options: OptionWindow as the main window opens it, with the companion stand-in on "ApiPipe"
     // and the web stand-in answering the autoconfiguration.
     [Collection("Formulaires")]
     public class OptionsTests : IDisposable

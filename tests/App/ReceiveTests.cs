@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Security.Tests.App
 {
-    // Receive (issue [receive]): PopRetriever against the local POP3 server of tests/servers.sh, MailReceiver through
+    // Receive: PopRetriever against the local POP3 server of tests/servers.sh, MailReceiver through
     // the companion stand-in, and the rules of the UID registry.
     public class ReceiveTests : IDisposable
     {

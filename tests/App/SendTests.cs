@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Security.Tests.App
 {
-    // Send (issue [send]): SmtpSender builds the mail and sends it to the local SMTP server of tests/servers.sh.
+    // Send: SmtpSender builds the mail and sends it to the local SMTP server of tests/servers.sh.
     public class SendTests
     {
         static MailPartWrapper Part(string type, string name, string text)

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Security.Tests.IPWorksSMIME
 {
-    // Certmgr (issue [lib-rest]) through its public calls, on PFX and PEM stores made by openssl for the test.
+    // Certmgr through its public calls, on PFX and PEM stores made by openssl for the test.
     public class CertmgrTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "certmgr" + Guid.NewGuid().ToString("N"));

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Security.Tests.IPWorksSMIME
 {
-    // Mime (issue [lib-base]): the engine behind the licence check encodes and decodes; python3's email package reads and writes the other side.
+    // Mime: the engine behind the licence check encodes and decodes; python3's email package reads and writes the other side.
     public class MimeTests
     {
         const string Text = "Bonjour,\r\nvoici les résultats = 42.\r\n";

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Security.Tests.IPWorksSMIME
 {
-    // Smime (issue [lib-smime]) behind the licence check, through its engine: what it signs and encrypts openssl accepts, and back.
+    // Smime behind the licence check, through its engine: what it signs and encrypts openssl accepts, and back.
     public class SmimeTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "smime" + Guid.NewGuid().ToString("N"));

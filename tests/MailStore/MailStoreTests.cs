@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Security.Tests.MailStore
 {
-    // The mailbox store (issue [mailstore]): mails, mailbox files, password, address book, Apicrypt v1 stand-in.
+    // The mailbox store: mails, mailbox files, password, address book, Apicrypt v1 stand-in.
     public unsafe class MailStoreTests : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), "mailstore" + Guid.NewGuid().ToString("N"));
