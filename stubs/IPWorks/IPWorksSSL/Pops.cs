@@ -1,4 +1,4 @@
-// Stand-in for nsoftware.IPWorksSSL.Pops (POP3 client component of IP*Works! SSL), own code written from at.cs and test.cs: plain POP3 over TcpClient
+// Stand-in for nsoftware.IPWorksSSL.Pops (POP3 client component of IP*Works! SSL), own code written from PopRetriever.Connection.cs and test.cs: plain POP3 over TcpClient
 // (USER/PASS, STAT, LIST, UIDL, RETR, TOP, DELE, QUIT). Retrieve fires StartTransfer, one Transfer per body line, EndTransfer; PITrail: 0 sent, 1 received.
 using System;
 using System.ComponentModel;

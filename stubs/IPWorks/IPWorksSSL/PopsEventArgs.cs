@@ -1,4 +1,4 @@
-// Stand-ins for the event arguments of nsoftware.IPWorksSSL.Pops, with the members at.cs reads.
+// Stand-ins for the event arguments of nsoftware.IPWorksSSL.Pops, with the members PopRetriever.Connection.cs reads.
 using System;
 
 namespace nsoftware.IPWorksSSL

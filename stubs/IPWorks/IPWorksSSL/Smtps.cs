@@ -1,4 +1,4 @@
-// Stand-in for nsoftware.IPWorksSSL.Smtps (SMTP client component of IP*Works! SSL), own code written from aq.cs and test.cs: plain SMTP over TcpClient.
+// Stand-in for nsoftware.IPWorksSSL.Smtps (SMTP client component of IP*Works! SSL), own code written from SmtpSender.Settings.cs and test.cs: plain SMTP over TcpClient.
 // Send(): EHLO, AUTH PLAIN when User is set, MAIL FROM, RCPT TO for every address of SendTo, Cc and BCc, DATA, QUIT. The data sent is
 // MessageHeadersString, a blank line and MessageText; with no MessageHeadersString, MessageText is sent as the whole raw message (headers included).
 using System;
