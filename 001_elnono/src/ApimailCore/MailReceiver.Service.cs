@@ -21,7 +21,6 @@ namespace ApimailCore
 		private bool completedFlag = false;
 		public override int connect()
 		{
-			int result;
 			string text = null;
 			try
 			{
@@ -68,9 +67,8 @@ namespace ApimailCore
 					throw new Exception("La connexion au service n'a pas pu être établie.");
 				}
 			}
-			catch (ThreadAbortException ex)
+			catch (ThreadAbortException e)
 			{
-				ThreadAbortException e = ex;
 				this.LogDebug("on rentre ici");
 				this.LogDebug(e.ToString());
 				throw e;
@@ -87,11 +85,9 @@ namespace ApimailCore
 					string text2 = string.Format("Impossible de se connecter au service APICRYPT2 \r\n Erreur :\r\n{0}", ex2.ToString());
 					MessageBox.Show(string.Format("Erreur [{0}] - {1}.", -201, text2));
 				}
-				result = -1;
-				return result;
+				return -1;
 			}
-			result = 0;
-			return result;
+			return 0;
 		}
 		public override void retrieveMail(object state)
 		{
@@ -107,16 +103,14 @@ namespace ApimailCore
 				this.receiveThread.Start();
 				this.LogDebug("Lancement du thread de récéption OK");
 			}
-			catch (ThreadAbortException ex)
+			catch (ThreadAbortException e)
 			{
-				ThreadAbortException e = ex;
 				this.LogDebug("Lancement du thread de récéption ERR thread Abort");
 				this.pipeCommunicator.Disconnect();
 				throw e;
 			}
-			catch (Exception ex3)
+			catch (Exception e2)
 			{
-				Exception e2 = ex3;
 				string str = "Lancement du thread de récéption ERR global";
 				if (this.debugEnabled)
 				{
@@ -146,14 +140,10 @@ namespace ApimailCore
 
 		public override void Stop()
 		{
-			bool flag = true;
 			string text;
-			object[] array;
 			string text2;
-			object[] array2;
 			string str;
-			object[] array3 = new object[0];
-			str = string.Format("Arrêt demandé. Lancement du thread d'arrêt", array3);
+			str = "Arrêt demandé. Lancement du thread d'arrêt";
 			if (this.debugEnabled)
 			{
 				this.debugWindow.Log(str);
@@ -162,8 +152,7 @@ namespace ApimailCore
 			if (this.pipeCommunicator.IsConnected)
 			{
 				ThreadPool.QueueUserWorkItem(new WaitCallback(this.StopReceiving));
-				array2 = new object[0];
-				text2 = string.Format("Lancement du thread d'arrêt OK", array2);
+				text2 = "Lancement du thread d'arrêt OK";
 				if (this.debugEnabled)
 				{
 					this.debugWindow.Log(text2);
@@ -172,11 +161,10 @@ namespace ApimailCore
 			else
 			{
 				Thread thread = this.receiveThread;
-				if (thread != null && thread.IsAlive == flag)
+				if (thread != null && thread.IsAlive)
 				{
 					ThreadPool.QueueUserWorkItem(new WaitCallback(this.StopReceiving));
-					array = new object[0];
-					text = string.Format("Lancement du thread d'arret OK", array);
+					text = "Lancement du thread d'arret OK";
 					if (this.debugEnabled)
 					{
 						this.debugWindow.Log(text);
@@ -346,20 +334,17 @@ namespace ApimailCore
 					thread.Start(array);
 					this.LogDebug(string.Format("ID: {0} Lancement du Thread d'initialisation du message OK", messageNumber));
 				}
-				catch (Exception ex)
+				catch (Exception e)
 				{
-					Exception e = ex;
 					this.LogDebug(string.Format("ID: {0} Erreur lors du lancement du thread d'initialisation. [{1}]", messageNumber, e.ToString()));
 				}
 			}
-			catch (ThreadAbortException ex)
+			catch (ThreadAbortException e2)
 			{
-				ThreadAbortException e2 = ex;
 				throw e2;
 			}
-			catch (Exception ex)
+			catch (Exception e3)
 			{
-				Exception e3 = ex;
 				if (!stopRequested)
 				{
 					this.raise_onRetrieveError(e3.ToString());

@@ -44,8 +44,7 @@ namespace	ApimailCore
 			{
 				if	(!silentMode)
 				{
-					object[]	args=new	object[0];
-					raise_onRetrieveError	(string	.	Format("Impossible de se connecter au serveur de messagerie",args));
+					raise_onRetrieveError	("Impossible de se connecter au serveur de messagerie");
 				}
 				connected=false;
 				int result = -(1);
@@ -73,8 +72,7 @@ namespace	ApimailCore
 			{
 				if	(debugEnabled)
 				{
-					object[]	args=new	object[0];
-					debugWindow.Log(string	.	Format("Debut supression des anciens message",args));
+					debugWindow.Log("Debut supression des anciens message");
 				}
 				if	(messagesToDelete	.	Count > 0)
 				{
@@ -84,8 +82,7 @@ namespace	ApimailCore
 				{
 					if	(debugEnabled)
 					{
-						object[]	args=new	object[0];
-						debugWindow.Log(string	.	Format("Rien a supprimer ",args));
+						debugWindow.Log("Rien a supprimer ");
 					}
 				}
 				int	index=0;
@@ -103,8 +100,7 @@ namespace	ApimailCore
 				}
 				if	(debugEnabled)
 				{
-					object[]	args=new	object[0];
-					debugWindow.Log(string	.	Format("fin supression des anciens message",args));
+					debugWindow.Log("fin supression des anciens message");
 				}
 				return;
 			}
@@ -129,14 +125,12 @@ namespace	ApimailCore
 			{
 				if	(debugEnabled)
 				{
-					object[]	args=new	object[0];
-					debugWindow.Log(string	.	Format("Lancement du Thread d'arret",args));
+					debugWindow.Log("Lancement du Thread d'arret");
 				}
 				ThreadPool.QueueUserWorkItem(new	WaitCallback(StopRetrieval));
 				if	(debugEnabled)
 				{
-					object[]	args=new	object[0];
-					debugWindow.Log(string	.	Format("Lancement du Thread d'arret OK",args));
+					debugWindow.Log("Lancement du Thread d'arret OK");
 				}
 			}
 			else
@@ -147,8 +141,7 @@ namespace	ApimailCore
 					ThreadPool	.	QueueUserWorkItem	(new	WaitCallback(StopRetrieval));
 					if	(debugEnabled)
 					{
-						object[]	args=new	object[0];
-						debugWindow.Log(string	.	Format("Lancement du Thread d'arret OK",args));
+						debugWindow.Log("Lancement du Thread d'arret OK");
 					}
 				}
 			}

@@ -356,11 +356,9 @@ namespace ApimailV3
             }
             if (this.GestOptions.ParamDraravo.ProxyMode == true)
             {
-                object[] objArray1 = new object[0];
-                builder.AppendFormat("&proxy=true", objArray1);
+                builder.Append("&proxy=true");
             }
-            object[] objArray2 = new object[0];
-            builder.AppendFormat("&encode=base64", objArray2);
+            builder.Append("&encode=base64");
             string userQuery = builder.ToString();
             userQuery = userQuery.Replace(" ", "%20");
             try
@@ -703,8 +701,7 @@ namespace ApimailV3
             }
             if (criteriaCount == 0)
             {
-                object[] args = new object[0];
-                searcher.Filter = string.Format("(objectClass=person)", args);
+                searcher.Filter = "(objectClass=person)";
             }
             else
             {
