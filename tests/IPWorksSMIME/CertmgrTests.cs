@@ -31,9 +31,9 @@ namespace Security.Tests.IPWorksSMIME
 
         string F(string name) => Path.Combine(dir, name);
 
-        string OpenSsl(string args)
+        string OpenSsl(string args, string program = "openssl")
         {
-            var p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            var p = Process.Start(new ProcessStartInfo(program, args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             string output = p.StandardOutput.ReadToEnd();
             string error = p.StandardError.ReadToEnd();
             p.WaitForExit();
@@ -115,6 +115,30 @@ namespace Security.Tests.IPWorksSMIME
             cm.ListStoreCertificates();
             Assert.Contains("CN=Demande, O=Apimail +key", listed);
             Assert.Equal(before, Directory.Exists(keys) ? Directory.GetFiles(keys).Length : 0);
+        }
+
+        [Fact]
+        public void ListsAndExportsForSshTheDsaKeyOfAPemStore()
+        {
+            OpenSsl("dsaparam -out dsa.param 1024");
+            OpenSsl("req -x509 -newkey dsa:dsa.param -nodes -keyout pkcs8.pem -out dsa.crt -days 2 -subj /CN=Dsa");
+            OpenSsl("pkey -in pkcs8.pem -traditional -out dsakey.pem");
+            OpenSsl("x509 -in dsa.crt -pubkey -noout -out dsapub.pem");
+            File.WriteAllText(F("dsa.pem"), File.ReadAllText(F("dsa.crt")) + File.ReadAllText(F("dsakey.pem")));
+            Store(CertStoreTypes.cstPEMKeyFile, "dsa.pem", "");
+            cm.CreateCertificate("CN=Cabinet", 5);
+            Assert.Contains("DSA PRIVATE KEY", File.ReadAllText(F("dsa.pem")));
+            cm.ListStoreCertificates();
+            Assert.Equal(new[] { "CN=Dsa +key", "CN=Cabinet +key" }, listed);
+
+            cm.Cert = new Certificate(CertStoreTypes.cstPEMKeyFile, F("dsa.pem"), "", "Dsa");
+            string expected = OpenSsl("-i -m PKCS8 -f dsapub.pem", "ssh-keygen").Trim();
+            cm.Config("CertificateOutputFormat=OpenSSHPublicKey");
+            cm.SaveCertificate(F("dsa.pub"));
+            Assert.Equal(expected, File.ReadAllText(F("dsa.pub")).Trim());
+            cm.Config("CertificateOutputFormat=SSH2PublicKey");
+            cm.SaveCertificate(F("dsa.ssh2"));
+            Assert.Equal(expected, OpenSsl("-i -f dsa.ssh2", "ssh-keygen").Trim());
         }
     }
 }

@@ -134,6 +134,10 @@ namespace Security.Tests.IPWorksSMIME
                 imap.ao();
             }
             finally { imap.p(); }
+            imap.ar("SSLStartMode=2");
+            imap.ar("SSLAcceptServerCert=*");
+            imap.b3();
+            imap.p();
             simap.Password = "wrong";
             ipm80o denied = Assert.Throws<ipm80o>(() => imap.b3());
             Assert.Equal(311, denied.a());

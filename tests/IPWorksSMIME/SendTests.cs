@@ -97,24 +97,37 @@ namespace Security.Tests.IPWorksSMIME
         }
 
         [Fact]
+        public void SsmtpSendsNoOldTextAfterReset()
+        {
+            var smtp = Mail(new ipm80ii(new Events(), null));
+            smtp.d("Compte rendu");
+            smtp.cd();
+            smtp.cf();
+            Mail(smtp).cd();
+            Assert.Single(Mails(), m => !m.Contains("Compte rendu"));
+        }
+
+        [Fact]
         public void ShtmlmailerSendsHtmlWithInlineImageOverStartTls()
         {
             byte[] image = Enumerable.Range(0, 256).Select(i => (byte)i).ToArray();
-            File.WriteAllBytes(F("logo.png"), image);
+            File.WriteAllBytes(F("logo.v2.gif"), image);
             var events = new Events();
             var html = Mail(new ipm80gs(events, null), Servers.Port("SMTP_TLS_PORT", 2587));
             html.b(true); // ParseHTML, as Shtmlmailer sets it
             html.ar("SSLStartMode=2");
             html.ar("SSLAcceptServerCert=*");
             html.e(dir);
-            html.g("<html><body><p>Bonjour &amp; <b>merci</b></p><img src=\"logo.png\"></body></html>");
+            html.g("<html><body><p>Bonjour&nbsp;docteur &amp; <b>merci</b></p><img src=\"logo.v2.gif\"></body></html>");
             html.cd();
             Assert.Contains("STARTTLS", events.Trail);
             string mail = Received("html.eml");
             Assert.Contains("Content-Type: multipart/related", mail);
             string id = Regex.Match(mail, @"Content-ID: <([^>]+)>").Groups[1].Value;
             Assert.Contains("<IMG src=\"cid:" + id + "\">", mail.Replace("=\n", "").Replace("=3D", "="));
-            Assert.Contains("Bonjour & merci", mail);
+            Assert.Contains("Bonjour docteur & merci", mail);
+            Assert.Contains("Bonjour&nbsp;docteur", mail);
+            Assert.Contains("Content-Type: image/gif", mail);
             string part = mail.Substring(mail.IndexOf("Content-ID: <" + id));
             part = part.Substring(part.IndexOf("\n\n") + 2);
             Assert.Equal(image, Convert.FromBase64String(part.Substring(0, part.IndexOf("--")).Trim()));

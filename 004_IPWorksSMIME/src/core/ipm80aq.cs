@@ -81,9 +81,13 @@ internal class ipm80aq : ipm80be
 		}
 		foreach (ipm80b1 key in keys)
 		{
+			// a DSA key (version, p, q, g, y, x) goes with the certificate whose public key is its y
+			ipm80d9.List dsa = new ipm80d9.List(0x30, () => new ipm80d9.Big());
+			if (!(key.lq is ipm80bb)) dsa.a(key.lq.df());
 			foreach (ipm80g1 entry in aco)
 			{
 				if (key.lq is ipm80bb && ipm80dl.a(((ipm80bb)key.lq).a().df(), i(entry.b).df())) key.a = entry.a;
+				if (dsa.a() > 4 && ipm80dl.a(new ipm80d9.Big { a = new ipm80eh(1, ((ipm80d9.Big)dsa.jk()[4]).a).k() }.d(), i(entry.b).df())) key.a = entry.a;
 			}
 		}
 	}

@@ -591,6 +591,7 @@ internal class ipm80ay : ipm80aq, ipm80be {
                 catch (Sys.Internal.Public.ipm80aa ex) {
                     throw new ipm80o(ex, 283, ex.Message);
                 }
+                Array.Resize(ref encoded, length);
             }
             else {
                 encoded = this.SignCertInfo(certInfo);
@@ -754,11 +755,11 @@ internal class ipm80ay : ipm80aq, ipm80be {
     
     
     public override void ee(IntPtr context) {
-        if (certContext != IntPtr.Zero) {
-           ipm80ae.a(certContext);
-        }
         if (context != IntPtr.Zero) {
             context = ipm80ae.c(context);
+        }
+        if (certContext != IntPtr.Zero) {
+           ipm80ae.a(certContext);
         }
         certContext = context;
     }    

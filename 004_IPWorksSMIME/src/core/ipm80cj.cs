@@ -242,7 +242,7 @@ namespace nsoftware.core {
                     blob.a(rsaKey.b1().k());
                     blob.a(rsaKey.b2().k());
                 } else if (certificate.aa() == 2) {
-                    blob.a("");
+                    blob.a("ssh-dss");
                     ipm80de dsaKey = (ipm80de)certificate.an();
                     blob.a(dsaKey.de().v().k());
                     blob.a(dsaKey.de().w().k());
@@ -263,7 +263,7 @@ namespace nsoftware.core {
                     if (certificate.aa() == 1) {
                         line = "ssh-rsa ";
                     } else if (certificate.aa() == 2) {
-                        line = "ssh-dsa ";
+                        line = "ssh-dss ";
                     }
                     line += ipm80dl.b(ipm80dl.f(blob.k())).Replace("\r\n", "");
                     if (certComment.Length > 0) {
@@ -367,7 +367,7 @@ namespace nsoftware.core {
                     throw new ipm80o(221, message);
                 }
 
-                if (!ipm80ae.asi.Invoke(provider, keyType, (uint)(genKeyLength << 16 | 1), ref key)) {
+                if (!ipm80ae.asi.Invoke(provider, keyType, (uint)(keyLength << 16 | 1), ref key)) {
                     String error = Sys.Internal.Public.ipm80d.b();
                     throw new ipm80o(222, "Could not generate key: " + error);
                 }
@@ -390,7 +390,7 @@ namespace nsoftware.core {
 
             CspParameters cspParams = new CspParameters(1, cspName, keyName);
             cspParams.KeyNumber = keyType;
-            System.Security.Cryptography.RSACryptoServiceProvider rsa = new System.Security.Cryptography.RSACryptoServiceProvider(cspParams);
+            System.Security.Cryptography.RSACryptoServiceProvider rsa = new System.Security.Cryptography.RSACryptoServiceProvider(keyLength, cspParams);
         }
         }
 
@@ -536,6 +536,7 @@ namespace nsoftware.core {
                 dy();
                 enumFlags = 0;
                 containerName = ReadCString(buffer);
+                length = buffer.Length - 1;
 
                 // Open the key container
                 ipm80ab container = new ipm80ab();

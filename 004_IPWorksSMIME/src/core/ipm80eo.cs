@@ -1441,7 +1441,7 @@ namespace nsoftware.core
                             az();
                             greetingRead = true;
                             ch(1, og);
-                            SendCommand("");
+                            SendCommand("STARTTLS");
                             c5();
                         } else if (sslMode == 0 || sslMode == 1) {
                             c5();

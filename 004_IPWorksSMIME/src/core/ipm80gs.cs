@@ -90,12 +90,12 @@ namespace nsoftware.core
           }
           catch (System.IO.IOException) {
           }
-
-          if (qw.g())
-            qw.i();
-          qw = tempFile;
-          ak(qw.f());
         }
+
+        if (qw.g())
+          qw.i();
+        qw = tempFile;
+        ak(qw.f());
       }
 
       else {
@@ -140,12 +140,12 @@ namespace nsoftware.core
           }
           catch (System.IO.IOException) {
           }
-
-          if (qw.g())
-            qw.i();
-          qw = tempFile;
-          ak(qw.f());
         }
+
+        if (qw.g())
+          qw.i();
+        qw = tempFile;
+        ak(qw.f());
       }
 
       else {
@@ -190,12 +190,12 @@ namespace nsoftware.core
           }
           catch (System.IO.IOException) {
           }
-
-          if (qw.g())
-            qw.i();
-          qw = tempFile;
-          ak(qw.f());
         }
+
+        if (qw.g())
+          qw.i();
+        qw = tempFile;
+        ak(qw.f());
       }
 
       else {
@@ -246,12 +246,11 @@ namespace nsoftware.core
         }
         catch (System.IO.IOException) {
         }
-
-        if (qw.g())
-          qw.i();
-        qw = tempFile;
       }
 
+      if (qw.g())
+        qw.i();
+      qw = tempFile;
       return qw;
     }
 

@@ -560,6 +560,7 @@ namespace nsoftware.core
         {
             generatedMessageId = generatedDate = returnPath = returnReceiptTo = dispositionNotificationTo = ((ipm80a7)this).f = messageText = otherHeaders = subject = replyTo = from = ipm80h4.km;
             messageId = date = "*";
+            messageBytes = (byte[])null;
             priority = importance = sensitivity = 0;
             recipients.Clear();
         }

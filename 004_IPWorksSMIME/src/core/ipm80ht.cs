@@ -119,6 +119,7 @@ partCount=1+images.a()+attachments.a()+stylesheets.a();  // body, images, attach
 if(partCount==1 && htmlText.b()==0) { // No parts; the plain text is the whole message.
 base.d(textBody.a());
 z(ce());
+if(bu()) body.d0();
 }else {
 // Set the message to MIME-encoded
 message.ar("MaxParts="+partCount+3);
@@ -546,7 +547,7 @@ if(index==-1 || index>=list.a()) {
 index=findResource(name,list);
 }
 if((index==-1)) { // We need to add the file
-string extension=name.IndexOf(".")>=0 ? ipm80dl.a(name,name.IndexOf(".")) : "";
+string extension=name.LastIndexOf(".")>=0 ? ipm80dl.a(name,name.LastIndexOf(".")) : "";
 if(ipm80dl.c(extension,".GIF")) {
 list.Add(new ipm80av(name, makeContentId(name), "image/gif"));
 }else if(ipm80dl.c(extension,".JPG") || ipm80dl.c(extension,".JPEG")) {
@@ -662,7 +663,7 @@ break;
 case '\u0004':
 textBody.a(' ');
 inWhitespace=true;
-htmlText.a("");
+htmlText.a("&nbsp;");
 break;
 case '\u0005':
 textBody.a('"');
