@@ -103,9 +103,12 @@ namespace Security.Tests.IPWorksSMIME
             string keys = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "keypairs");
             int before = Directory.Exists(keys) ? Directory.GetFiles(keys).Length : 0;
             string name = "apimail" + Guid.NewGuid().ToString("N");
+            cm.Config("CertKeyLength=2048");
+            cm.CreateKey(name);
+            Assert.Equal(221, Assert.Throws<IPWorksSMIMECertmgrException>(() => cm.CreateKey(name)).Code);
             string csr = cm.GenerateCSR("CN=Demande, O=Apimail", name);
             File.WriteAllText(F("req.csr"), csr);
-            OpenSsl("req -in req.csr -verify -noout");
+            Assert.Contains("(2048 bit)", OpenSsl("req -in req.csr -verify -noout -text"));
             Store(CertStoreTypes.cstPEMKeyFile, "ca.pem", "");
             File.WriteAllText(F("ca.pem"), File.ReadAllText(F("cert.pem")) + File.ReadAllText(F("key.pem")));
             cm.Cert = new Certificate(CertStoreTypes.cstPEMKeyFile, F("ca.pem"), "", "*");

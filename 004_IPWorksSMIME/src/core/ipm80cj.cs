@@ -382,8 +382,10 @@ namespace nsoftware.core {
             }
         }
         else {
-            CspKeyContainerInfo containerInfo = new CspKeyContainerInfo(new CspParameters(1, cspName, keyName));
-            if (containerInfo.Accessible){
+            bool exists = true;
+            try { new RSACryptoServiceProvider(new CspParameters(1, cspName, keyName) { Flags = CspProviderFlags.UseExistingKey, KeyNumber = keyType }); }
+            catch (CryptographicException) { exists = false; }
+            if (exists){
                 String message = "Could not generate key: a key with that name already exists.";
                 throw new ipm80o(221, message);
             }
@@ -391,6 +393,7 @@ namespace nsoftware.core {
             CspParameters cspParams = new CspParameters(1, cspName, keyName);
             cspParams.KeyNumber = keyType;
             System.Security.Cryptography.RSACryptoServiceProvider rsa = new System.Security.Cryptography.RSACryptoServiceProvider(keyLength, cspParams);
+            rsa.ExportParameters(false); // the key is made, and kept, at its first use
         }
         }
 
