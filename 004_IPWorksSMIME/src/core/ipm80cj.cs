@@ -383,8 +383,12 @@ namespace nsoftware.core {
         }
         else {
             bool exists = true;
-            try { new RSACryptoServiceProvider(new CspParameters(1, cspName, keyName) { Flags = CspProviderFlags.UseExistingKey, KeyNumber = keyType }); }
-            catch (CryptographicException) { exists = false; }
+            try {
+                new RSACryptoServiceProvider(new CspParameters(1, cspName, keyName) { Flags = CspProviderFlags.UseExistingKey, KeyNumber = keyType });
+            }
+            catch (CryptographicException) {
+                exists = false;
+            }
             if (exists){
                 String message = "Could not generate key: a key with that name already exists.";
                 throw new ipm80o(221, message);
